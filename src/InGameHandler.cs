@@ -73,6 +73,7 @@ static public int playerLife=1;
 
 static public float X_LIMIT=22.5f;
 static public float Y_LIMIT=15.0f;
+static public float Z_START_POS=40.0f;
 //INFINITY_MODE
 //-const
 static public int INFINITY_MODE = 1;

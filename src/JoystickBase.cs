@@ -1,14 +1,9 @@
 using UnityEngine;
 
 [System.Serializable]
-public class JoystickBase : LoopHandler {
-	public static int TYPE_MOVE = 0;
-	public static int TYPE_SHOOT = 1;
-	
+public class JoystickBase : Joystick {
 	public static JoystickBase[] joystickBases;
 	public static bool enumeratedJoysticks = false;
-	
-	public int tapCount;
 	
 	/// <summary>
 	/// -1 means no finger is latched; IsFingerDown and the latching checks rely on this value.
@@ -17,7 +12,6 @@ public class JoystickBase : LoopHandler {
 	private float tapTimeWindow;
 	private Vector2 fingerDownPos;
 	private float fingerDownTime;
-	public static float tapTimeDelta = 0.3f;
 	
 	private float firstDeltaTime = 0.5f;
 	
@@ -26,22 +20,16 @@ public class JoystickBase : LoopHandler {
 	
 	private bool hideForPause = false;
 	
-	public bool isActive = false;
-	
 	private Vector2 clickPoint;
 	private Vector2 mousePos;
 	private Vector2 touchPoint;
 	private Vector2 touchPos;
 	public static float colliderRadius;
 	
-	public int type;
-	
 	private bool toShow = true;
 	
 	private Vector3 defaultPos;
 	
-	public CircleCollider2D buttonACollider;
-
 	private Renderer spriteRenderer;
 	private Transform objectTransform;
 	private Transform parentTransform;
@@ -54,7 +42,7 @@ public class JoystickBase : LoopHandler {
 		objectTransform = (Transform)GetComponent(typeof(Transform));
 		parentTransform = objectTransform.parent;
 		objectCollider = (CircleCollider2D)objectTransform.GetComponent(typeof(CircleCollider2D));
-		if(isTablet) objectCollider.radius = 2F;
+		if(LoopHandler.isTablet) objectCollider.radius = 2F;
 		// Static, so every joystick uses the radius from whichever Awake ran last.
 		colliderRadius = objectCollider.radius * objectTransform.lossyScale.x;
 		spriteRenderer = objectTransform.GetComponent(typeof(Renderer)) as Renderer;
@@ -128,7 +116,7 @@ public class JoystickBase : LoopHandler {
 	}
 
 	public override void Update () {
-		if(gameInPause){
+		if(LoopHandler.gameInPause){
 			if(!hideForPause) hideForPause = true;
 		}else{
 			if(hideForPause) hideForPause = false;
@@ -143,7 +131,7 @@ public class JoystickBase : LoopHandler {
 			float rayHitDist = 0;
 			Vector3 rayPoint = new Vector3();
 			
-			if(devicePlatform == PLATFORM_IOS || devicePlatform == PLATFORM_ANDROID || devicePlatform == PLATFORM_WINDOWS){
+			if(LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS || LoopHandler.devicePlatform == LoopHandler.PLATFORM_ANDROID || LoopHandler.devicePlatform == LoopHandler.PLATFORM_WINDOWS){
 				int numTouches = Input.touchCount;
 				
 				// The window counts down each frame, and tapCount drops to 0 once it runs out.
@@ -165,17 +153,17 @@ public class JoystickBase : LoopHandler {
 						if(type == TYPE_MOVE){
 							// An unlatched joystick only takes touches on its own half of the
 							// screen. Once latched, the finger may cross the middle.
-							if(lastFingerId == -1 && !(touchPos.x < xWidth*0.5F)){
+							if(lastFingerId == -1 && !(touchPos.x < LoopHandler.xWidth*0.5F)){
 								continue;
 							}
 						}else if(type == TYPE_SHOOT){
-							if(lastFingerId == -1 && !(touchPos.x > xWidth*0.5F)){
+							if(lastFingerId == -1 && !(touchPos.x > LoopHandler.xWidth*0.5F)){
 								continue;
 							}
 						}
 
 						cameraRay = cameraUITop.ScreenPointToRay(touchPos);
-						restart = plane.Raycast(cameraRay, out rayHitDist);
+						restart = LoopHandler.plane.Raycast(cameraRay, out rayHitDist);
 						rayPoint = cameraRay.GetPoint(rayHitDist);
 
 						//button is on other joys
@@ -239,7 +227,7 @@ public class JoystickBase : LoopHandler {
 						}
 					}
 				}
-			}else if(devicePlatform == PLATFORM_EDITOR){
+			}else if(LoopHandler.devicePlatform == LoopHandler.PLATFORM_EDITOR){
 			
 				if(!Input.GetMouseButton(0)){
 					ResetJoystick();
@@ -250,7 +238,7 @@ public class JoystickBase : LoopHandler {
 
 					cameraRay = cameraUITop.ScreenPointToRay(Input.mousePosition);
 				
-					if(plane.Raycast(cameraRay, out rayHitDist)){
+					if(LoopHandler.plane.Raycast(cameraRay, out rayHitDist)){
 						if(!spriteRenderer.enabled || toShow){
 							spriteRenderer.enabled = true;
 							objectTransform.position = cameraRay.GetPoint(rayHitDist);

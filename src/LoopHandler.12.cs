@@ -246,7 +246,7 @@ public partial class LoopHandler : MonoBehaviour {
                 // Only the first joystick slot counts. Unity can report an empty name for a slot
                 // whose device has gone, so a non-empty list with an empty first name is treated
                 // as no gamepad.
-                if (UnityScript.Lang.Extensions.get_length((Array)joystickNames) > 0 && joystickNames[0] != string.Empty) {
+                if (UnityScript.Lang.Extensions.get_length((System.Array)joystickNames) > 0 && joystickNames[0] != string.Empty) {
                     // This acts only on the change from touch to gamepad. While a pad stays
                     // connected, later polls change nothing, so the player's leaderboard choice is
                     // kept.

@@ -1,49 +1,7 @@
 using UnityEngine;
 
-[System.Serializable]
-public class LoopHandler : MonoBehaviour
+public partial class LoopHandler : MonoBehaviour
 {
-	/// <summary>
-	/// These fields are static, so every instance shares them.
-	/// </summary>
-	[System.NonSerialized]
-	public static int devicePlatform;
-	public TextMesh textBestPlayerName;
-	public TextMesh textBestPlayerScore;
-	public TextMesh textNetworkState;
-	public TextMesh textInfinityGameTime;
-	public InGameHandler inGameScript;
-	public Transform leaderboardColumnHeaderTransform;
-	public Transform playerNamesTransform;
-	public Transform playerTimesTransform;
-	public Transform playerScoresTransform;
-	private int pageIdLDB;
-	private int currentSelectedLeaderboard;
-	
-	[System.NonSerialized]
-	public static int PLATFORM_N3DS;
-	[System.NonSerialized]
-	public static string[] playersNamesLeaderboardArcade;
-	[System.NonSerialized]
-	public static string[] playersNamesLeaderboardInfinity;
-	[System.NonSerialized]
-	public static string[] playersNamesLeaderboardPanic;
-	[System.NonSerialized]
-	public static int[] playersTimesLeaderboardInfinity;
-	[System.NonSerialized]
-	public static int[] playersTimesLeaderboardPanic;
-	[System.NonSerialized]
-	public static int[] playersScoresLeaderboardArcade;
-	[System.NonSerialized]
-	public static int[] playersScoresLeaderboardInfinity;
-	[System.NonSerialized]
-	public static int[] playersScoresLeaderboardPanic;
-	[System.NonSerialized]
-	public static string[] playersIDsLeaderboardArcade;
-	[System.NonSerialized]
-	public static string[] playersIDsLeaderboardInfinity;
-	[System.NonSerialized]
-	public static string[] playersIDsLeaderboardPanic;
 	
 	private void UpdateLeaderboardUI()
 	{

@@ -1,27 +1,7 @@
 using UnityEngine;
 using System;
 
-[Serializable]
-public class LoopHandler : MonoBehaviour {
-	
-	public SpriteRenderer[] eStagesRenderer;
-	public SpriteRenderer[] eStagesLinesRenderer;
-	public Transform arcadeModeScreenTransform;
-	int STAGE_EXPLODE = 0;
-	int STAGE_ADD_LINE = 1;
-	
-	int arcadeStageId = 0;
-	int arcadeModeStageState = 0;
-	float arcadeModeAnimTimer = 0;
-	int[] stagesUnlockedState;
-	public Sprite eStageBlueSprite;
-	public Sprite eStageBossBlueSprite;
-	public Transform uiStageCompleteFXPrefab;
-	
-	[NonSerialized]
-	public static int SET_TO_ON;
-	[NonSerialized]
-	public static int gameSoundsFXOn;
+public partial class LoopHandler : MonoBehaviour {
 	
 	/// <summary>
 	/// Advances one step of the unlock animation per call, using Time.deltaTime, so it is meant to

@@ -64,6 +64,9 @@ public partial class LoopHandler : MonoBehaviour {
     public static int UPDATE_STATE  = 1;
     public static int EXIT_STATE    = 2;
     public static int NONE          = -1;
+    public static int iSCENE_MENU   = 0;
+    public static int iSCENE_INGAME = 1;
+    public static int C_LIFE_INIT   = 2;
     /// <summary>
     /// Toggles are kept as int 1 or 0 rather than bool, so they must be compared against these
     /// constants and not treated as truthy.
@@ -145,6 +148,9 @@ public partial class LoopHandler : MonoBehaviour {
     public static float lastFTLCharge = 0;
     public static float lastBOSSCharge = 0;
     public static bool isGamepadConnected = false;
+    public static int XBOX360_FOR_WIN = 0;
+    public static int XBOX360_FOR_MAC = 1;
+    public static int GamepadStyle = -1;
     private bool needAnalogNeutral = false;
     /// <summary>
     /// indexUI_I and indexUI_J index the 10x10 screen matrices below, so each must stay within

@@ -2284,6 +2284,10 @@ public class SocialGaming : MonoBehaviour
 		}
 	}
 
+	public static void ReplaceLeaderboardData(string[] names, string[] scores, string[] times, int mode)
+	{
+	}
+
 	/// <summary>
 	/// update=false loads every milestone flag and achievementsPoints from PlayerPrefs, with 0 (not
 	/// yet earned) for missing keys. update=true writes them back and saves. The PlayerPrefs keys

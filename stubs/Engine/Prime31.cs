@@ -1,0 +1,43 @@
+// Stand-in for the Play Games plug-in (Prime31), a sign-in service: it never signs in. Silent
+// sign-in, score submits and achievement unlocks raise their failed events; the show calls print
+// what they would show.
+using System;
+using System.Collections.Generic;
+
+namespace Prime31
+{
+    public enum GPGToastPlacement { Top = 0, Bottom = 1 }
+
+    public static class GPGManager
+    {
+        public static event Action<string> authenticationSucceededEvent;
+        public static event Action<string> authenticationFailedEvent;
+        public static event Action userSignedOutEvent;
+        public static event Action<string, Dictionary<string, object>> submitScoreSucceededEvent;
+        public static event Action<string, string> submitScoreFailedEvent;
+        public static event Action<string, bool> unlockAchievementSucceededEvent;
+        public static event Action<string, string> unlockAchievementFailedEvent;
+
+        internal static void AuthenticationFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
+        internal static void SubmitScoreFailed(string id, string error) { if (submitScoreFailedEvent != null) submitScoreFailedEvent(id, error); }
+        internal static void UnlockAchievementFailed(string id, string error) { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }
+
+        /// Keeps the compiler from warning on the events that this stand-in never raises.
+        internal static bool AnyUnraised()
+        {
+            return authenticationSucceededEvent != null || userSignedOutEvent != null || submitScoreSucceededEvent != null || unlockAchievementSucceededEvent != null;
+        }
+    }
+
+    public static class PlayGameServices
+    {
+        public static bool isSignedIn() { return false; }
+        public static void attemptSilentAuthentication() { GPGManager.AuthenticationFailed("not signed in"); }
+        public static void setWelcomeBackToastSettings(GPGToastPlacement placement, int offset) { }
+        public static void setAchievementToastSettings(GPGToastPlacement placement, int offset) { }
+        public static void showLeaderboards() { UnityEngine.Debug.Log("Play Games: leaderboards"); }
+        public static void showAchievements() { UnityEngine.Debug.Log("Play Games: achievements"); }
+        public static void submitScore(string leaderboardId, long score, string scoreTag) { GPGManager.SubmitScoreFailed(leaderboardId, "not signed in"); }
+        public static void unlockAchievement(string achievementId, bool showsCompletionNotification) { GPGManager.UnlockAchievementFailed(achievementId, "not signed in"); }
+    }
+}

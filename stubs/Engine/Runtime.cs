@@ -1,0 +1,474 @@
+// Stand-in for the engine's core loop (UnityEngine): the scene, the message order, coroutines,
+// delayed destruction, 2D triggers and the blank-scene rule of DESIGN.md. The player
+// (stubs/Player) loads the first scene and calls Frame once per frame.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+
+namespace UnityEngine
+{
+    internal static class Runtime
+    {
+        internal const float FixedStep = 1f / 60f;
+        internal static readonly List<GameObject> scene = new List<GameObject>();
+        internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
+        static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+        static readonly Dictionary<string, GameObject> blankRoots = new Dictionary<string, GameObject>();
+        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static HashSet<long> overlapping = new HashSet<long>();
+        static List<Component> deferred;
+        internal static readonly List<string> errors = new List<string>();
+        internal static int frameCount;
+        internal static bool quitRequested;
+        internal static Action<string> log = Console.WriteLine;
+
+        internal static void Reset()
+        {
+            scene.Clear(); scripts.Clear(); destroyQueue.Clear(); blankRoots.Clear(); overlapping.Clear();
+            errors.Clear(); frameCount = 0; quitRequested = false; deferred = null;
+            Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
+            Application.Reset(); Camera.mainCamera = null;
+        }
+
+        /// Loads a scene that holds one blank object for each of the given scripts.
+        internal static void LoadScene(params Type[] sceneScripts)
+        {
+            deferred = new List<Component>();
+            var added = new List<Component>();
+            foreach (Type t in sceneScripts)
+            {
+                var go = new GameObject(t.Name, true);
+                AddToScene(go);
+                var c = (Component)Activator.CreateInstance(t, true);
+                c.owner = go;
+                go.components.Add(c);
+                scripts.Add((MonoBehaviour)c);
+                added.Add(c);
+            }
+            foreach (Component c in added) Blank.Fill(c);
+            List<Component> pending = deferred;
+            deferred = null;
+            pending.InsertRange(0, added);
+            foreach (Component c in pending) Wake(c);
+        }
+
+        internal static IEnumerable<GameObject> SceneObjects() { return scene.ToArray(); }
+
+        internal static void AddToScene(GameObject root)
+        {
+            var added = new List<GameObject>();
+            Collect(root, added);
+            foreach (GameObject go in added) { go.inScene = true; go.isAsset = false; scene.Add(go); }
+            foreach (GameObject go in added)
+                foreach (Component c in go.components.ToArray())
+                {
+                    if (c is MonoBehaviour && !scripts.Contains((MonoBehaviour)c)) scripts.Add((MonoBehaviour)c);
+                    ComponentAdded(c);
+                }
+        }
+
+        static void Collect(GameObject go, List<GameObject> into)
+        {
+            if (go.inScene) return;
+            into.Add(go);
+            foreach (Transform t in go.transformComponent.children) Collect(t.gameObject, into);
+        }
+
+        internal static void ComponentAdded(Component c)
+        {
+            var mb = c as MonoBehaviour;
+            if (mb == null) return;
+            if (!scripts.Contains(mb)) scripts.Add(mb);
+            if (deferred != null) deferred.Add(c); else Wake(c);
+        }
+
+        static void Wake(Component c)
+        {
+            var mb = c as MonoBehaviour;
+            if (mb == null || mb.destroyed || !mb.owner.activeInHierarchy) return;
+            if (!mb.awoken) { mb.awoken = true; Send(mb, "Awake"); }
+            if (mb.isEnabled && !mb.onEnableCalled && mb.owner.activeInHierarchy) { mb.onEnableCalled = true; Send(mb, "OnEnable"); }
+        }
+
+        internal static void ActivationChanged(GameObject go, bool now)
+        {
+            var all = new List<GameObject>();
+            CollectAll(go, all);
+            foreach (GameObject g in all)
+                foreach (Component c in g.components.ToArray())
+                {
+                    var mb = c as MonoBehaviour;
+                    if (mb == null || mb.destroyed) continue;
+                    if (now) Wake(mb);
+                    else if (!g.activeInHierarchy) Disable(mb, true);
+                }
+        }
+
+        static void CollectAll(GameObject go, List<GameObject> into)
+        {
+            into.Add(go);
+            foreach (Transform t in go.transformComponent.children.ToArray()) CollectAll(t.gameObject, into);
+        }
+
+        static void Disable(MonoBehaviour mb, bool stopCoroutines)
+        {
+            if (mb.onEnableCalled) { mb.onEnableCalled = false; Send(mb, "OnDisable"); }
+            if (stopCoroutines) { foreach (Coroutine co in mb.coroutines) co.done = true; mb.coroutines.Clear(); }
+        }
+
+        internal static void EnabledChanged(Behaviour b)
+        {
+            var mb = b as MonoBehaviour;
+            if (mb == null || !mb.owner.activeInHierarchy) return;
+            if (mb.isEnabled) Wake(mb); else Disable(mb, false);
+        }
+
+        internal static Type Concrete(Type t)
+        {
+            if (t == typeof(Renderer)) return typeof(SpriteRenderer);
+            if (t == typeof(Collider2D)) return typeof(BoxCollider2D);
+            return t;
+        }
+
+        internal static GameObject NewBlank(string name, Transform parent)
+        {
+            var go = new GameObject(name, true);
+            if (parent != null)
+            {
+                go.transformComponent.parentTransform = parent;
+                parent.children.Add(go.transformComponent);
+                if (parent.owner.inScene) AddToScene(go);
+            }
+            else AddToScene(go);
+            return go;
+        }
+
+        internal static GameObject FindGameObject(string name)
+        {
+            foreach (GameObject go in scene)
+                if (go.objectName == name && go.activeInHierarchy) return go;
+            GameObject blank;
+            if (blankRoots.TryGetValue(name, out blank) && !blank.destroyed) return blank;
+            blank = NewBlank(name, null);
+            blankRoots[name] = blank;
+            return blank;
+        }
+
+        internal static MonoBehaviour FindScript(Type t)
+        {
+            foreach (MonoBehaviour mb in scripts)
+                if (t.IsInstanceOfType(mb) && !mb.destroyed) return mb;
+            return null;
+        }
+
+        // ---- Instantiate ----
+
+        internal static GameObject CloneTree(GameObject src, Dictionary<object, object> map)
+        {
+            var pairs = new List<KeyValuePair<Component, Component>>();
+            GameObject copy = CloneNode(src, null, map, pairs);
+            foreach (var p in pairs) CopyFields(p.Key, p.Value, map);
+            return copy;
+        }
+
+        static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
+        {
+            var go = new GameObject(src.objectName, src.isBlank);
+            go.active = src.active; go.tag = src.tag; go.layer = src.layer;
+            Transform st = src.transformComponent, t = go.transformComponent;
+            t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
+            if (parent != null) { t.parentTransform = parent; parent.children.Add(t); }
+            map[src] = go; map[st] = t;
+            foreach (Component c in src.components)
+            {
+                if (c is Transform || c.destroyed) continue;
+                var d = (Component)Activator.CreateInstance(c.GetType(), true);
+                d.owner = go;
+                go.components.Add(d);
+                map[c] = d;
+                pairs.Add(new KeyValuePair<Component, Component>(c, d));
+            }
+            if (src.blankAnswers != null)
+            {
+                go.blankAnswers = new Dictionary<Type, Component>();
+                foreach (var kv in src.blankAnswers) { object d; if (map.TryGetValue(kv.Value, out d)) go.blankAnswers[kv.Key] = (Component)d; }
+            }
+            foreach (Transform child in st.children.ToArray())
+                if (!child.destroyed) CloneNode(child.owner, t, map, pairs);
+            return go;
+        }
+
+        static void CopyFields(Component src, Component dst, Dictionary<object, object> map)
+        {
+            bool script = src is MonoBehaviour;
+            for (Type t = src.GetType(); t != null && t != typeof(Component); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (f.Name == "owner" || f.Name == "coroutines" || f.IsInitOnly && !script) continue;
+                    if (t == typeof(MonoBehaviour)) continue;
+                    if (script && t != typeof(Behaviour) && !Blank.IsSerialized(f)) continue;
+                    f.SetValue(dst, Remap(f.GetValue(src), map));
+                }
+            var r = dst as Renderer;
+            if (r != null && r.mat != null) r.mat = (Material)CloneAsset(r.mat);
+        }
+
+        static object Remap(object v, Dictionary<object, object> map)
+        {
+            if (v == null) return null;
+            object m;
+            if (map.TryGetValue(v, out m)) return m;
+            var arr = v as Array;
+            if (arr != null)
+            {
+                var copy = (Array)arr.Clone();
+                if (!arr.GetType().GetElementType().IsValueType)
+                    for (int i = 0; i < copy.Length; i++) copy.SetValue(Remap(copy.GetValue(i), map), i);
+                return copy;
+            }
+            return v;
+        }
+
+        internal static Object CloneAsset(Object o)
+        {
+            var copy = (Object)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(o, null);
+            copy.objectName = o.objectName;
+            return copy;
+        }
+
+        // ---- Destroy ----
+
+        internal static void ScheduleDestroy(Object obj, float t)
+        {
+            destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
+        }
+
+        static void ProcessDestroys()
+        {
+            var due = new List<Object>();
+            for (int i = 0; i < destroyQueue.Count; i++)
+                if (destroyQueue[i].Value <= Time.now + 1e-6) { due.Add(destroyQueue[i].Key); destroyQueue.RemoveAt(i); i--; }
+            foreach (Object o in due) DestroyNow(o);
+        }
+
+        static void DestroyNow(Object o)
+        {
+            if (o.destroyed) return;
+            var go = o as GameObject;
+            var comp = o as Component;
+            if (comp is Transform) go = comp.owner;
+            else if (comp != null)
+            {
+                var mb = comp as MonoBehaviour;
+                if (mb != null && mb.owner.activeInHierarchy) { Disable(mb, true); Send(mb, "OnDestroy"); }
+                comp.owner.components.Remove(comp);
+                comp.destroyed = true;
+                return;
+            }
+            if (go == null) { o.destroyed = true; return; }
+            var all = new List<GameObject>();
+            CollectAll(go, all);
+            foreach (GameObject g in all)
+                foreach (Component c in g.components)
+                {
+                    var mb = c as MonoBehaviour;
+                    if (mb != null && !mb.destroyed) { if (g.activeInHierarchy) Disable(mb, true); else mb.coroutines.Clear(); if (mb.awoken) Send(mb, "OnDestroy"); }
+                }
+            Transform p = go.transformComponent.parentTransform;
+            if (p != null) p.children.Remove(go.transformComponent);
+            foreach (GameObject g in all)
+            {
+                g.destroyed = true;
+                foreach (Component c in g.components) c.destroyed = true;
+                scene.Remove(g);
+            }
+            scripts.RemoveAll(s => s.destroyed);
+        }
+
+        // ---- Messages ----
+
+        internal static MethodInfo FindMethod(Type type, string name, int paramCount)
+        {
+            string key = type.FullName + "." + name + "/" + paramCount;
+            MethodInfo m;
+            if (methods.TryGetValue(key, out m)) return m;
+            for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (MethodInfo c in t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    if (c.Name == name && c.GetParameters().Length == paramCount && !c.IsAbstract) { m = c; break; }
+            methods[key] = m;
+            return m;
+        }
+
+        internal static void Send(MonoBehaviour mb, string message, object arg = null)
+        {
+            MethodInfo m = FindMethod(mb.GetType(), message, arg == null ? 0 : 1);
+            if (m == null) return;
+            try
+            {
+                object r = m.Invoke(mb, arg == null ? null : new[] { arg });
+                var e = r as IEnumerator;
+                if (e != null) StartCoroutine(mb, e);
+            }
+            catch (TargetInvocationException e) { Report(e.InnerException); }
+        }
+
+        internal static void Report(Exception e)
+        {
+            string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
+            errors.Add(text);
+            Console.Error.WriteLine(text);
+        }
+
+        // ---- Coroutines ----
+
+        internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine)
+        {
+            var co = new Coroutine { owner = mb };
+            co.stack.Push(routine);
+            mb.coroutines.Add(co);
+            Step(co);
+            co.lastStep = frameCount;
+            return co;
+        }
+
+        static void Step(Coroutine co)
+        {
+            while (!co.done)
+            {
+                var www = co.waitingFor as WWW;
+                var inner = co.waitingFor as Coroutine;
+                if (www != null && !www.isDone) return;
+                if (inner != null && !inner.done) return;
+                if (co.waitingFor is WaitForSeconds && Time.now + 1e-6 < co.resumeAt) return;
+                co.waitingFor = null;
+                IEnumerator top = co.stack.Peek();
+                bool more;
+                try { more = top.MoveNext(); }
+                catch (Exception e) { Report(e); co.done = true; return; }
+                if (!more)
+                {
+                    co.stack.Pop();
+                    if (co.stack.Count == 0) co.done = true;
+                    continue;
+                }
+                object cur = top.Current;
+                if (cur is IEnumerator) { co.stack.Push((IEnumerator)cur); continue; }
+                co.waitingFor = cur;
+                var ws = cur as WaitForSeconds;
+                if (ws != null) co.resumeAt = Time.now + ws.seconds;
+                return;
+            }
+        }
+
+        // ---- The frame ----
+
+        internal static void Frame()
+        {
+            frameCount++;
+            Time.Advance();
+            MonoBehaviour[] all;
+            bool startedAny = true;
+            while (startedAny)
+            {
+                startedAny = false;
+                foreach (MonoBehaviour mb in scripts.ToArray())
+                    if (Live(mb) && !mb.started) { mb.started = true; startedAny = true; Send(mb, "Start"); }
+            }
+            all = scripts.ToArray();
+            if (Time.timeScale > 0)
+            {
+                foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Send(mb, "FixedUpdate");
+                Physics2D.Step(ref overlapping);
+            }
+            foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Send(mb, "Update");
+            foreach (MonoBehaviour mb in all)
+            {
+                if (mb.destroyed || !mb.owner.activeInHierarchy) continue;
+                foreach (Coroutine co in mb.coroutines.ToArray())
+                    if (!co.done && co.lastStep != frameCount) { co.lastStep = frameCount; Step(co); }
+                mb.coroutines.RemoveAll(c => c.done);
+            }
+            foreach (MonoBehaviour mb in all) if (Live(mb) && mb.started) Send(mb, "LateUpdate");
+            ProcessDestroys();
+            Input.EndFrame();
+        }
+
+        static bool Live(MonoBehaviour mb) { return !mb.destroyed && mb.isEnabled && mb.owner.activeInHierarchy; }
+
+        /// Sends a message to every live script, as the engine does when the application quits.
+        internal static void Broadcast(string message, object arg = null)
+        {
+            foreach (MonoBehaviour mb in scripts.ToArray())
+                if (!mb.destroyed && mb.owner.activeInHierarchy) Send(mb, message, arg);
+        }
+
+        internal static void SendToObject(GameObject go, string message, object arg)
+        {
+            foreach (Component c in go.components.ToArray())
+            {
+                var mb = c as MonoBehaviour;
+                if (mb != null && !mb.destroyed) Send(mb, message, arg);
+            }
+        }
+    }
+
+    /// The blank-scene rule: a script added to a scene object gets blanks in its empty
+    /// serialized fields that hold engine objects.
+    internal static class Blank
+    {
+        internal const int ArrayLength = 56;
+
+        internal static bool IsSerialized(FieldInfo f)
+        {
+            if (f.IsStatic || f.IsLiteral || f.IsInitOnly) return false;
+            if (f.IsDefined(typeof(SerializeField), false)) return true;
+            return f.IsPublic && !f.IsDefined(typeof(NonSerializedAttribute), false);
+        }
+
+        internal static void Fill(Component c)
+        {
+            if (!(c is MonoBehaviour)) return;
+            for (Type t = c.GetType(); t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+                foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+                    object v = For(f.FieldType, f.Name, c);
+                    if (v != null) f.SetValue(c, v);
+                }
+        }
+
+        static object For(Type ft, string name, Component holder)
+        {
+            if (ft.IsArray)
+            {
+                Type et = ft.GetElementType();
+                if (!typeof(Object).IsAssignableFrom(et)) return null;
+                var arr = Array.CreateInstance(et, ArrayLength);
+                for (int i = 0; i < ArrayLength; i++) arr.SetValue(For(et, name + " " + i, holder), i);
+                return arr;
+            }
+            if (!typeof(Object).IsAssignableFrom(ft)) return null;
+            if (ft == typeof(GameObject)) return Runtime.NewBlank(name, holder.transform);
+            if (typeof(MonoBehaviour).IsAssignableFrom(ft))
+            {
+                if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
+                MonoBehaviour existing = Runtime.FindScript(ft);
+                if (existing != null) return existing;
+                return Runtime.NewBlank(ft.Name, null).GetComponent(ft);
+            }
+            if (ft == typeof(Transform)) return Runtime.NewBlank(name, holder.transform).transform;
+            if (typeof(Component).IsAssignableFrom(ft))
+            {
+                Type concrete = Runtime.Concrete(ft);
+                if (concrete.IsAbstract || concrete == typeof(Component) || concrete == typeof(Behaviour)) return null;
+                return Runtime.NewBlank(name, holder.transform).GetComponent(ft);
+            }
+            if (ft.IsAbstract || ft == typeof(Object)) return null;
+            var asset = (Object)Activator.CreateInstance(ft, true);
+            asset.objectName = name;
+            asset.isBlank = true;
+            return asset;
+        }
+    }
+}
