@@ -15,7 +15,7 @@ static class Start
 
     public static Player Scene(string prefs = null, Action beforeLoad = null)
     {
-        var player = new Player(prefs ?? NewPrefsFolder(), 1) { Out = TextWriter.Null };
+        var player = new Player(prefs ?? NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
         if (beforeLoad != null) beforeLoad();
         player.LoadScene();
         return player;

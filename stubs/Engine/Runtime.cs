@@ -21,7 +21,7 @@ namespace UnityEngine
         internal static readonly List<string> errors = new List<string>();
         internal static int frameCount;
         internal static bool quitRequested;
-        internal static Action<string> log = Console.WriteLine;
+        internal static Action<string> log = Console.WriteLine, errorLog = Console.Error.WriteLine;
 
         internal static void Reset()
         {
@@ -317,7 +317,7 @@ namespace UnityEngine
         {
             string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
             errors.Add(text);
-            Console.Error.WriteLine(text);
+            errorLog(text);
         }
 
         // ---- Coroutines ----

@@ -14,7 +14,7 @@ namespace StandIn
     public sealed class Player
     {
         public const int FramesPerSecond = 60;
-        public TextWriter Out = Console.Out;
+        public TextWriter Out = Console.Out, Err = Console.Error;
 
         /// A fresh start of the program: the engine and the game's static state are new, and
         /// PlayerPrefs are read from the given folder (the default one when null).
@@ -22,15 +22,40 @@ namespace StandIn
         {
             Runtime.Reset();
             Runtime.log = line => Out.WriteLine(line);
+            Runtime.errorLog = line => Err.WriteLine(line);
             if (prefsFolder != null) PlayerPrefs.folder = prefsFolder;
             UnityEngine.Random.rng = seed.HasValue ? new System.Random(seed.Value) : new System.Random();
-            foreach (Type t in typeof(LoopHandler).Assembly.GetTypes())
+            RestoreStatics();
+        }
+
+        static List<KeyValuePair<FieldInfo, object>> initialStatics;
+
+        /// The game's static fields as the program's start gives them: their first values are
+        /// kept once, and each new start puts copies of them back.
+        static void RestoreStatics()
+        {
+            if (initialStatics == null)
             {
-                if (t.ContainsGenericParameters) continue;
-                foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
-                    if (!f.IsLiteral && !f.IsInitOnly) f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-                if (t.TypeInitializer != null) t.TypeInitializer.Invoke(null, null);
+                initialStatics = new List<KeyValuePair<FieldInfo, object>>();
+                foreach (Type t in typeof(LoopHandler).Assembly.GetTypes())
+                {
+                    if (t.ContainsGenericParameters) continue;
+                    System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(t.TypeHandle);
+                    foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                        if (!f.IsLiteral && !f.IsInitOnly) initialStatics.Add(new KeyValuePair<FieldInfo, object>(f, Copy(f.GetValue(null))));
+                }
             }
+            foreach (var kv in initialStatics) kv.Key.SetValue(null, Copy(kv.Value));
+        }
+
+        static object Copy(object value)
+        {
+            var array = value as Array;
+            if (array == null) return value;
+            var copy = (Array)array.Clone();
+            for (int i = 0; i < copy.Length && copy.Rank == 1; i++)
+                if (copy.GetValue(i) is Array) copy.SetValue(Copy(copy.GetValue(i)), i);
+            return copy;
         }
 
         /// The platform that the stand-in Application reports (LinuxPlayer unless set).
