@@ -82,6 +82,7 @@ namespace UnityEngine
         internal string tag = "Untagged";
         internal int layer;
         internal Dictionary<Type, Component> blankAnswers;
+        internal readonly List<GameObject> owned = new List<GameObject>();
 
         public GameObject(string name) : this(name, false) { Runtime.AddToScene(this); }
 

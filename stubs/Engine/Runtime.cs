@@ -73,6 +73,7 @@ namespace UnityEngine
             if (go.inScene) return;
             into.Add(go);
             foreach (Transform t in go.transformComponent.children) Collect(t.gameObject, into);
+            foreach (GameObject o in go.owned) Collect(o, into);
         }
 
         internal static void ComponentAdded(Component c)
@@ -196,6 +197,8 @@ namespace UnityEngine
             }
             foreach (Transform child in st.children.ToArray())
                 if (!child.destroyed) CloneNode(child.owner, t, map, pairs);
+            foreach (GameObject o in src.owned)
+                if (!o.destroyed) go.owned.Add(CloneNode(o, null, map, pairs));
             return go;
         }
 
@@ -269,16 +272,19 @@ namespace UnityEngine
             if (go == null) { o.destroyed = true; return; }
             var all = new List<GameObject>();
             CollectAll(go, all);
+            for (int i = 0; i < all.Count; i++)
+                foreach (GameObject own in all[i].owned)
+                    if (!own.destroyed && !all.Contains(own)) CollectAll(own, all);
             foreach (GameObject g in all)
                 foreach (Component c in g.components)
                 {
                     var mb = c as MonoBehaviour;
                     if (mb != null && !mb.destroyed) { if (g.activeInHierarchy) Disable(mb, true); else mb.coroutines.Clear(); if (mb.awoken) Send(mb, "OnDestroy"); }
                 }
-            Transform p = go.transformComponent.parentTransform;
-            if (p != null) p.children.Remove(go.transformComponent);
             foreach (GameObject g in all)
             {
+                Transform p = g.transformComponent.parentTransform;
+                if (p != null && !all.Contains(p.owner)) p.children.Remove(g.transformComponent);
                 g.destroyed = true;
                 foreach (Component c in g.components) c.destroyed = true;
                 scene.Remove(g);
@@ -449,7 +455,7 @@ namespace UnityEngine
                 return arr;
             }
             if (!typeof(Object).IsAssignableFrom(ft)) return null;
-            if (ft == typeof(GameObject)) return Runtime.NewBlank(name, holder.transform);
+            if (ft == typeof(GameObject)) return Owned(name, holder);
             if (typeof(MonoBehaviour).IsAssignableFrom(ft))
             {
                 if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
@@ -457,18 +463,28 @@ namespace UnityEngine
                 if (existing != null) return existing;
                 return Runtime.NewBlank(ft.Name, null).GetComponent(ft);
             }
-            if (ft == typeof(Transform)) return Runtime.NewBlank(name, holder.transform).transform;
+            if (ft == typeof(Transform)) return Owned(name, holder).transform;
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 Type concrete = Runtime.Concrete(ft);
                 if (concrete.IsAbstract || concrete == typeof(Component) || concrete == typeof(Behaviour)) return null;
-                return Runtime.NewBlank(name, holder.transform).GetComponent(ft);
+                return Owned(name, holder).GetComponent(ft);
             }
             if (ft.IsAbstract || ft == typeof(Object)) return null;
             var asset = (Object)Activator.CreateInstance(ft, true);
             asset.objectName = name;
             asset.isBlank = true;
             return asset;
+        }
+
+        /// The blank object of a field: the scene holds it apart from its holder (code that hides
+        /// a field's parent must not hide the holder), and it goes when the holder's object goes.
+        static GameObject Owned(string name, Component holder)
+        {
+            GameObject go = new GameObject(holder.owner.objectName + "." + name, true);
+            if (holder.owner.inScene) Runtime.AddToScene(go);
+            holder.owner.owned.Add(go);
+            return go;
         }
     }
 }
