@@ -41,7 +41,7 @@ public class StartTests
         var player = new Player(Start.NewPrefsFolder(), 1) { Out = output };
         player.LoadScene();
         player.Run(new StringReader("wait 1\nshow\nkey Escape\nwait 1\nquit\nwait 5\n"));
-        Assert.Contains("LogoEffectHandler/", output.ToString());
+        Assert.Contains("LogoEffectHandler.normeNixName01Renderer", output.ToString());
         Assert.True(player.Quit);
         Assert.Equal(2 * Player.FramesPerSecond, player.Frames);
     }
