@@ -13,6 +13,16 @@ static class Start
         return dir;
     }
 
+    /// A PlayerPrefs folder whose saved settings are the given int keys.
+    public static string Prefs(params object[] keysAndValues)
+    {
+        string dir = NewPrefsFolder();
+        var lines = new System.Text.StringBuilder();
+        for (int i = 0; i < keysAndValues.Length; i += 2) lines.Append("i\t" + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
+        File.WriteAllText(Path.Combine(dir, "prefs.txt"), lines.ToString());
+        return dir;
+    }
+
     public static Player Scene(string prefs = null, Action beforeLoad = null)
     {
         var player = new Player(prefs ?? NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
@@ -29,6 +39,45 @@ static class Start
         LoopHandler.isAppLicensed = true;
         for (int i = 0; i < 60 * 20 && LoopHandler.loopMainState != LoopHandler.TITLE_STATE; i++) player.Frame();
         player.Wait(2);
+        return player;
+    }
+
+    /// Presses a pad button or key and lets the menus react.
+    public static void Press(Player player, string button, float seconds = 1.5f)
+    {
+        player.Button(button);
+        player.Wait(seconds);
+    }
+
+    public static void Press(Player player, UnityEngine.KeyCode key, float seconds = 1)
+    {
+        player.Key(key);
+        player.Wait(seconds);
+    }
+
+    /// From the title to the main menu with a gamepad (the iOS path's pad buttons).
+    public static Player MainMenu(string prefs = null, Action beforeLoad = null)
+    {
+        Player player = Title(prefs, beforeLoad);
+        player.Joystick("Pad");
+        player.Wait(3);
+        Press(player, "MFI-Button-A", 3);
+        return player;
+    }
+
+    /// From the main menu into a game of the mode (Arcade from its stage select, checkpoint 1),
+    /// with the how-to-play visit already made.
+    public static Player Game(int mode)
+    {
+        Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        int ups = mode == InGameHandler.INFINITY_MODE ? 1 : mode == InGameHandler.PANIC_MODE ? 2 : 0;
+        for (int i = 0; i < ups; i++) Press(player, UnityEngine.KeyCode.UpArrow);
+        Press(player, "MFI-Button-A", 3);
+        if (mode == InGameHandler.ARCADE_MODE)
+        {
+            Press(player, UnityEngine.KeyCode.RightArrow);
+            Press(player, "MFI-Button-A", 3);
+        }
         return player;
     }
 }
