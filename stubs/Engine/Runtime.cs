@@ -26,7 +26,7 @@ namespace UnityEngine
         internal static void Reset()
         {
             scene.Clear(); scripts.Clear(); destroyQueue.Clear(); blankRoots.Clear(); overlapping.Clear();
-            errors.Clear(); frameCount = 0; quitRequested = false; deferred = null;
+            errors.Clear(); reported.Clear(); frameCount = 0; quitRequested = false; deferred = null;
             Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
             Application.Reset(); Camera.mainCamera = null;
         }
@@ -319,11 +319,16 @@ namespace UnityEngine
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
 
+        static readonly HashSet<string> reported = new HashSet<string>();
+
+        /// Logs an exception that a script raised, as the engine's console does with its repeats
+        /// collapsed: each place is printed once, and every exception is kept in errors.
         internal static void Report(Exception e)
         {
             string text = e.GetType().Name + ": " + e.Message + "\n" + e.StackTrace;
             errors.Add(text);
-            errorLog(text);
+            string first = text.Split('\n').Length > 1 ? text.Split('\n')[1] : text;
+            if (reported.Add(e.GetType().Name + first)) errorLog(text);
         }
 
         // ---- Coroutines ----
