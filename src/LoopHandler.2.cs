@@ -260,8 +260,9 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		InitUIForGamepad();
 		// The gamepad check is started as a coroutine with a 2.5 argument, so it runs across
-		// frames and does not hold up start-up.
-		StartCoroutine(CheckForGamepadConnected(2.5f));
+		// frames and does not hold up start-up. It is the Boo generator (LoopHandler.12.cs), which
+		// switches the whole UI between pad and touch; CheckForGamepadConnected only sets the flag.
+		StartCoroutine(new CheckGamepadGenerator(2.5f, this).GetEnumerator());
 		GameConfigurations.ConfigureLevelsData();
         // This creates 4096 blocks of 1024 bytes, about 4 MiB in all, and then drops the only
         // reference. The heap grows once here during start-up, and the collector can later reclaim
@@ -276,6 +277,14 @@ public partial class LoopHandler : MonoBehaviour
 	/// </summary>
 	public virtual void Start() {
 		UnloadUnusedGameAssets();
+
+		// The scene holds every screen but the splash hidden: ActivateUI shows each one when its
+		// state is entered, and the stage select's first entry builds its map only while its screen
+		// is still hidden (ARCADE_MODE_STATE, LoopHandler.3.cs).
+		foreach (Transform screen in new Transform[] { titleScreenTransform, mainScreenTransform, settingsScreenTransform,
+			socialGamingScreenTransform, leaderboardsScreenTransform, achievementsScreenTransform, howToPlayScreenTransform,
+			arcadeModeScreenTransform, inGameScreenTransform, pauseScreenTransform, gameoverScreenTransform })
+			screen.gameObject.SetActive(false);
 
         ActivateUI();
 

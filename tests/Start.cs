@@ -73,11 +73,7 @@ static class Start
         int ups = mode == InGameHandler.INFINITY_MODE ? 1 : mode == InGameHandler.PANIC_MODE ? 2 : 0;
         for (int i = 0; i < ups; i++) Press(player, UnityEngine.KeyCode.UpArrow);
         Press(player, "MFI-Button-A", 3);
-        if (mode == InGameHandler.ARCADE_MODE)
-        {
-            Press(player, UnityEngine.KeyCode.RightArrow);
-            Press(player, "MFI-Button-A", 3);
-        }
+        if (mode == InGameHandler.ARCADE_MODE) Press(player, "MFI-Button-A", 3); // the stage select opens on Play
         return player;
     }
 }
