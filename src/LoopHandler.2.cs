@@ -278,14 +278,6 @@ public partial class LoopHandler : MonoBehaviour
 	public virtual void Start() {
 		UnloadUnusedGameAssets();
 
-		// The scene holds every screen but the splash hidden: ActivateUI shows each one when its
-		// state is entered, and the stage select's first entry builds its map only while its screen
-		// is still hidden (ARCADE_MODE_STATE, LoopHandler.3.cs).
-		foreach (Transform screen in new Transform[] { titleScreenTransform, mainScreenTransform, settingsScreenTransform,
-			socialGamingScreenTransform, leaderboardsScreenTransform, achievementsScreenTransform, howToPlayScreenTransform,
-			arcadeModeScreenTransform, inGameScreenTransform, pauseScreenTransform, gameoverScreenTransform })
-			screen.gameObject.SetActive(false);
-
         ActivateUI();
 
 		AntiPiracyCheck();

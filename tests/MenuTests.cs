@@ -35,20 +35,6 @@ public class MenuTests
     /// The Android player: the platform that the stand-in Application reports, set before the scene loads.
     static readonly Action<Player> Android = p => p.Platform = RuntimePlatform.Android;
 
-    /// From the scene's start to the title, the licence set by the test after Start (as Start.Title,
-    /// with the player at hand before the scene loads).
-    static Player Title(string prefs, Action<Player> beforeLoad)
-    {
-        var player = new Player(prefs ?? Start.NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
-        beforeLoad(player);
-        player.LoadScene();
-        player.Frame();
-        LoopHandler.isAppLicensed = true;
-        for (int i = 0; i < 60 * 20 && LoopHandler.loopMainState != LoopHandler.TITLE_STATE; i++) player.Frame();
-        player.Wait(2);
-        return player;
-    }
-
     /// From the title to the main menu with a pad connected.
     static Player MainMenu(string prefs = null, Action beforeLoad = null)
     {
@@ -57,7 +43,7 @@ public class MenuTests
 
     static Player MainMenu(string prefs, Action<Player> beforeLoad)
     {
-        Player player = Title(prefs, beforeLoad);
+        Player player = Start.Title(prefs, beforeLoad);
         player.Joystick("Pad");
         player.Wait(3);
         Press(player, A, 3);

@@ -25,14 +25,39 @@ static class Start
 
     public static Player Scene(string prefs = null, Action beforeLoad = null)
     {
+        return Scene(prefs, p => { if (beforeLoad != null) beforeLoad(); });
+    }
+
+    /// The scene loaded by a new player, set up by beforeLoad (a platform, say) before it loads.
+    public static Player Scene(string prefs, Action<Player> beforeLoad)
+    {
         var player = new Player(prefs ?? NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
-        if (beforeLoad != null) beforeLoad();
+        beforeLoad(player);
         player.LoadScene();
+        AsTheSceneHoldsIt();
         return player;
+    }
+
+    /// The scene, which the blank scene cannot know, holds every screen but the splash hidden,
+    /// and the loading text too: ActivateUI shows each screen when its state is entered, and the
+    /// stage select builds its map on its first entry only while its screen is hidden.
+    static void AsTheSceneHoldsIt()
+    {
+        var loop = (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler))[0];
+        foreach (UnityEngine.Transform screen in new[] { loop.titleScreenTransform, loop.mainScreenTransform, loop.settingsScreenTransform,
+            loop.socialGamingScreenTransform, loop.leaderboardsScreenTransform, loop.achievementsScreenTransform, loop.howToPlayScreenTransform,
+            loop.arcadeModeScreenTransform, loop.inGameScreenTransform, loop.pauseScreenTransform, loop.gameoverScreenTransform })
+            screen.gameObject.SetActive(false);
+        loop.textLoading.gameObject.SetActive(false);
     }
 
     /// From the scene's start to the title, the licence set by the test itself after Start.
     public static Player Title(string prefs = null, Action beforeLoad = null)
+    {
+        return Title(prefs, p => { if (beforeLoad != null) beforeLoad(); });
+    }
+
+    public static Player Title(string prefs, Action<Player> beforeLoad)
     {
         Player player = Scene(prefs, beforeLoad);
         player.Frame();
