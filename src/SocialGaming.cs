@@ -2284,8 +2284,45 @@ public class SocialGaming : MonoBehaviour
 		}
 	}
 
+	/// <summary>
+	/// Turns a fetched top ten into the mode's formatted data for PopulateLeaderboard: five strings
+	/// a row (name, time, score, ID, then a _SKIP_NOW_ marker), so that ten rows make the 50
+	/// strings of a page. The list ends at the first entry whose score is not a number above 0 or
+	/// whose time is not a number (what ReceiveData reads past the end of a short list); that
+	/// entry and the ones after it are markers only and show as blank rows. The fetch carries no
+	/// IDs, so the ID is empty. The screen is told that new data is there.
+	/// </summary>
 	public static void ReplaceLeaderboardData(string[] names, string[] scores, string[] times, int mode)
 	{
+		string[] data = new string[names.Length * 5];
+		bool listEnded = false;
+		int score;
+		int time;
+		for(int i=0;i<names.Length;i++)
+		{
+			if(!int.TryParse(scores[i], out score) || score <= 0 || !int.TryParse(times[i], out time))
+				listEnded = true;
+			if(listEnded)
+			{
+				for(int j=0;j<5;j++)
+					data[i*5+j] = "_SKIP_NOW_";
+			}
+			else
+			{
+				data[i*5] = names[i];
+				data[i*5+1] = times[i];
+				data[i*5+2] = scores[i];
+				data[i*5+3] = string.Empty;
+				data[i*5+4] = "_SKIP_NOW_";
+			}
+		}
+		if(mode == GAME_MODE_ARCADE)
+			arcadeFormattedData = data;
+		else if(mode == GAME_MODE_INFINITY)
+			infinityFormattedData = data;
+		else if(mode == GAME_MODE_PANIC)
+			panicFormattedData = data;
+		needUpdateLeaderboardData = 1;
 	}
 
 	/// <summary>

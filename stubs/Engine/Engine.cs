@@ -317,7 +317,7 @@ namespace UnityEngine
         public Dictionary<string, string> headers { get { return formHeaders; } }
     }
 
-    /// A real HTTP request: POST when there is a body, GET when there is none.
+    /// A real HTTP request: POST when there is a body, GET when there is none; to this machine only.
     public sealed class WWW : IDisposable
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
@@ -329,6 +329,13 @@ namespace UnityEngine
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             url = MapUrl(url);
+            // The stand-in's network is this machine only, and none when the player takes it away.
+            Uri uri;
+            if (Application.reachability == NetworkReachability.NotReachable || !Uri.TryCreate(url, UriKind.Absolute, out uri) || !uri.IsLoopback)
+            {
+                request = Task.FromResult(Tuple.Create("", "Cannot reach " + url + ": no network but this machine"));
+                return;
+            }
             var msg = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, url);
             if (postData != null) msg.Content = new ByteArrayContent(postData);
             if (headers != null)

@@ -61,6 +61,9 @@ namespace StandIn
         /// The platform that the stand-in Application reports (LinuxPlayer unless set).
         public RuntimePlatform Platform { get { return Application.platform; } set { Application.runtimePlatform = value; } }
         public NetworkReachability Network { set { Application.reachability = value; } }
+        /// Where the WWW requests go: "from=to;..." rewrites the start of a URL (the setting
+        /// WWW_HOST_MAP gives it at the program's start).
+        public string HostMap { set { WWW.hostMap = value; } }
         public bool TouchScreen { set { Input.touchScreen = value; } }
         public bool Accelerometer { set { SystemInfo.accelerometer = value; } }
         public bool Quit { get { return Runtime.quitRequested; } }
