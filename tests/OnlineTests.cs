@@ -8,10 +8,13 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
+/// The online leaderboard of the local platform on a WSA player: the stand-in leaderboard server
+/// on loopback, the game's service address pointed at it by the host map.
 public class OnlineTests
 {
     static readonly HttpClient http = new HttpClient();
 
+    /// A row posted by hand, as another player's game would post it.
     static void Post(LeaderboardServer server, string table, string name, int score, int time, string id)
     {
         var msg = new HttpRequestMessage(HttpMethod.Post, server.Address + "tables/" + table);
@@ -20,9 +23,11 @@ public class OnlineTests
         Assert.Equal(201, (int)http.SendAsync(msg).Result.StatusCode);
     }
 
-    static Player MainMenu(LeaderboardServer server)
+    /// A WSA player pointed at the server, from the start (behind the licence check, set by the
+    /// test) to the main menu with a pad.
+    static Player MainMenu(LeaderboardServer server, string prefs = null)
     {
-        var player = new Player(Start.NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
+        var player = new Player(prefs ?? Start.NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
         player.Platform = RuntimePlatform.WSAPlayerX64;
         player.HostMap = "https://leaderboards.example/tables=" + server.Address + "tables";
         player.LoadScene();
@@ -33,9 +38,20 @@ public class OnlineTests
         player.Joystick("Pad");
         player.Wait(3);
         Start.Press(player, "HID-Button-A", 3);
+        Assert.True(SocialGaming.localOnlineEnabled);
         return player;
     }
 
+    /// From the main menu through the social screen to the leaderboards (its Arcade tab).
+    static void Leaderboards(Player player)
+    {
+        for (int i = 0; i < 3; i++) Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, "HID-Button-A", 3);
+        Start.Press(player, "HID-Button-A", 3);
+        Assert.Equal(LoopHandler.LEADERBOARDS_STATE, LoopHandler.loopMainState);
+    }
+
+    /// Runs frames while a request is out (at most 10 s of real time), then a little more.
     static void Until(Player player, Func<bool> done)
     {
         var clock = Stopwatch.StartNew();
@@ -43,32 +59,145 @@ public class OnlineTests
         player.Wait(0.5f);
     }
 
+    static void Tab(Player player, KeyCode step, Func<bool> fetched)
+    {
+        Start.Press(player, step);
+        player.Button("HID-Button-A");
+        Until(player, fetched);
+    }
+
+    static LoopHandler Loop { get { return (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler)).Single(); } }
+
     static string[] Column(Transform column)
     {
         return Enumerable.Range(0, 10).Select(i => ((TextMesh)column.GetChild(i).GetComponent(typeof(TextMesh))).text).ToArray();
     }
 
+    static string[] Shown(Player player)
+    {
+        LoopHandler loop = Loop;
+        string[] names = Column(loop.playerNamesTransform), times = Column(loop.playerTimesTransform), scores = Column(loop.playerScoresTransform);
+        return Enumerable.Range(0, 10).Select(i => names[i] + " " + times[i] + " " + scores[i]).ToArray();
+    }
+
+    static void NoOnlineErrors(Player player)
+    {
+        Assert.DoesNotContain(player.Errors, e => e.Contains("ReceiveData") || e.Contains("SendData") || e.Contains("Leaderboard"));
+    }
+
     [Fact]
-    public void Explore()
+    public void LeaderboardTabsShowTheServersTopTenInScoreOrder()
+    {
+        using (var server = new LeaderboardServer())
+        {
+            string[] tables = { "Arcade_N3DS_Table", "Infinity_N3DS_Table", "Panic_N3DS_Table" };
+            for (int t = 0; t < 3; t++)
+            {
+                for (int i = 0; i < 12; i++) Post(server, tables[t], "P" + t + "-" + i, 1000 * t + (i * 7) % 12 * 10 + 10, 60 + i, "id" + i);
+                Post(server, tables[t], "Mine", 99999, 1, "null");
+                Post(server, tables[t], "Nil", 0, 1, "id-zero");
+            }
+            Player player = MainMenu(server);
+            Leaderboards(player);
+            Until(player, () => SocialGaming.arcadeFormattedData != null);
+            string[] arcade = Shown(player);
+            Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
+            string[] infinity = Shown(player);
+            Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
+            string[] panic = Shown(player);
+
+            // Scores 120 down to 30 of the twelve: the eleventh and twelfth, the player's own row
+            // (UniqueID "null") and the zero score are left out by the fetch. Arcade shows no
+            // time, though the server holds one.
+            Assert.Equal(Enumerable.Range(0, 10).Select(r => "P0-" + Enumerable.Range(0, 12).Single(i => (i * 7) % 12 == 11 - r) + " --:--:-- " + (120 - 10 * r)), arcade);
+            Assert.Equal("P1-5 00:01:05 1120", infinity[0]);
+            Assert.Equal(Enumerable.Range(0, 10).Select(r => 1120 - 10 * r), infinity.Select(s => int.Parse(s.Split(' ')[2])));
+            Assert.Equal("P2-5 00:01:05 2120", panic[0]);
+            Assert.Equal("P2-2 00:01:02 2030", panic[9]);
+            Assert.Equal("Done.", Loop.textNetworkState.text);
+            NoOnlineErrors(player);
+        }
+    }
+
+    [Fact]
+    public void AGameWithANewBestPostsItsRow()
+    {
+        using (var server = new LeaderboardServer())
+        {
+            Player player = MainMenu(server, Start.Prefs("gameHowToPlayOn", 0));
+            Start.Press(player, KeyCode.UpArrow);
+            Start.Press(player, "HID-Button-A", 3);
+            Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+            Assert.Equal(InGameHandler.INFINITY_MODE, InGameHandler.gameMode);
+            player.Wait(5);
+
+            // The run's result, then the game over's save (SaveGameSessionData's first call).
+            ScoreHandler.totalScore = 4321;
+            ScoreHandler.playTime = 125.5f;
+            Loop.inGameScript.SaveBestPlayerData();
+            Until(player, () => !SocialGaming.waitForHttpRequestToComplete);
+
+            LeaderboardServer.Row row = server.Rows("Infinity_N3DS_Table").Single();
+            Assert.Equal(SocialGaming.playerIdentifier, row.PlayerName);
+            Assert.Equal(4321, row.PlayerScore);
+            Assert.Equal(125, row.PlayerTime);
+            Assert.Equal("null", row.UniqueID);
+            Assert.Equal(1, PlayerPrefs.GetInt("infinityLocalScoreSubmitted", 0));
+            NoOnlineErrors(player);
+        }
+    }
+
+    /// A list shorter than ten (rows as the game posts them: arcade with a time of 0) shows its
+    /// rows, then blank rows, not what ReceiveData reads past its end.
+    [Fact]
+    public void AShortListShowsItsRowsThenBlankRows()
     {
         using (var server = new LeaderboardServer())
         {
             Post(server, "Arcade_N3DS_Table", "Ann", 500, 0, "a1");
-            Post(server, "Arcade_N3DS_Table", "Bob", 900, 0, "a2");
+            Post(server, "Arcade_N3DS_Table", "Bo, Jr", 900, 0, "a2");
+            Post(server, "Infinity_N3DS_Table", "Cat", 250, 65, "i1");
+            Post(server, "Infinity_N3DS_Table", "Dan", 700, 200, "i2");
+            Post(server, "Infinity_N3DS_Table", "Eve", 400, 100, "i3");
             Player player = MainMenu(server);
-            Console.WriteLine("state " + LoopHandler.loopMainState + " online " + SocialGaming.localOnlineEnabled);
-            for (int i = 0; i < 3; i++) Start.Press(player, KeyCode.UpArrow);
-            Start.Press(player, "HID-Button-A", 3);
-            Console.WriteLine("state " + LoopHandler.loopMainState);
-            Start.Press(player, "HID-Button-A", 3);
-            Console.WriteLine("state " + LoopHandler.loopMainState);
+            Leaderboards(player);
             Until(player, () => SocialGaming.arcadeFormattedData != null);
-            var loop = (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler)).Single();
-            Console.WriteLine(string.Join("|", Column(loop.playerNamesTransform)));
-            Console.WriteLine(string.Join("|", Column(loop.playerScoresTransform)));
-            Console.WriteLine(string.Join("|", Column(loop.playerTimesTransform)));
-            Console.WriteLine(loop.textNetworkState.text);
-            foreach (var e in player.Errors) Console.WriteLine(e.Split('\n')[0]);
+            string[] arcade = Shown(player);
+            Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
+            string[] infinity = Shown(player);
+
+            Assert.Equal(new[] { "Bo, Jr --:--:-- 900", "Ann --:--:-- 500" }.Concat(Enumerable.Repeat(" --:--:-- 0", 8)), arcade);
+            Assert.Equal(new[] { "Dan 00:03:20 700", "Eve 00:01:40 400", "Cat 00:01:05 250" }.Concat(Enumerable.Repeat(" --:--:-- 0", 7)), infinity);
+            NoOnlineErrors(player);
         }
+    }
+
+    /// A fetch that fails (the server stopped, or no network) leaves what was fetched before,
+    /// and releases the request so that the tabs still answer.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void AFailedFetchLeavesTheLeaderboardAsItWas(bool noNetwork)
+    {
+        Player player;
+        string[] before;
+        using (var server = new LeaderboardServer())
+        {
+            Post(server, "Arcade_N3DS_Table", "Ann", 500, 0, "a1");
+            Post(server, "Infinity_N3DS_Table", "Cat", 250, 65, "i1");
+            player = MainMenu(server);
+            Leaderboards(player);
+            Until(player, () => SocialGaming.arcadeFormattedData != null);
+            before = Shown(player);
+            if (noNetwork) player.Network = NetworkReachability.NotReachable;
+        }
+        Tab(player, KeyCode.UpArrow, () => !SocialGaming.waitForHttpRequestToComplete);
+        Assert.Null(SocialGaming.infinityFormattedData);
+        Assert.Equal(noNetwork ? "Could not connect\r\n\r\nto the Internet." : "Updating...", Loop.textNetworkState.text);
+        Tab(player, KeyCode.DownArrow, () => true);
+
+        Assert.Equal("Ann --:--:-- 500", before[0]);
+        Assert.Equal(before, Shown(player));
+        NoOnlineErrors(player);
     }
 }
