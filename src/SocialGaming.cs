@@ -2287,10 +2287,11 @@ public class SocialGaming : MonoBehaviour
 	/// <summary>
 	/// Turns a fetched top ten into the mode's formatted data for PopulateLeaderboard: five strings
 	/// a row (name, time, score, ID, then a _SKIP_NOW_ marker), so that ten rows make the 50
-	/// strings of a page. The list ends at the first entry whose score is not a number above 0 or
-	/// whose time is not a number (what ReceiveData reads past the end of a short list); that
-	/// entry and the ones after it are markers only and show as blank rows. The fetch carries no
-	/// IDs, so the ID is empty. The screen is told that new data is there.
+	/// strings of a page. The list ends at the first entry that is what ReceiveData reads past the
+	/// end of a short list: a score that is not a number above 0, a time that is not a number, or
+	/// the entry before less the first character of its name and score. That entry and the ones
+	/// after it are markers only and show as blank rows. The fetch carries no IDs, so the ID is
+	/// empty. The screen is told that new data is there.
 	/// </summary>
 	public static void ReplaceLeaderboardData(string[] names, string[] scores, string[] times, int mode)
 	{
@@ -2300,8 +2301,9 @@ public class SocialGaming : MonoBehaviour
 		int time;
 		for(int i=0;i<names.Length;i++)
 		{
-			if(!int.TryParse(scores[i], out score) || score <= 0 || !int.TryParse(times[i], out time))
-				listEnded = true;
+			if(!listEnded)
+				listEnded = !int.TryParse(scores[i], out score) || score <= 0 || !int.TryParse(times[i], out time) ||
+					(i > 0 && names[i-1].Length > 0 && names[i] == names[i-1].Substring(1) && scores[i] == scores[i-1].Substring(1));
 			if(listEnded)
 			{
 				for(int j=0;j<5;j++)

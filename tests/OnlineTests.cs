@@ -147,8 +147,8 @@ public class OnlineTests
         }
     }
 
-    /// A list shorter than ten (rows as the game posts them: arcade with a time of 0) shows its
-    /// rows, then blank rows, not what ReceiveData reads past its end.
+    /// A list shorter than ten (rows as the game posts them: arcade with a time of 0), down to
+    /// one row, shows its rows, then blank rows, not what ReceiveData reads past its end.
     [Fact]
     public void AShortListShowsItsRowsThenBlankRows()
     {
@@ -159,15 +159,19 @@ public class OnlineTests
             Post(server, "Infinity_N3DS_Table", "Cat", 250, 65, "i1");
             Post(server, "Infinity_N3DS_Table", "Dan", 700, 200, "i2");
             Post(server, "Infinity_N3DS_Table", "Eve", 400, 100, "i3");
+            Post(server, "Panic_N3DS_Table", "Alice", 350, 95, "p1");
             Player player = MainMenu(server);
             Leaderboards(player);
             Until(player, () => SocialGaming.arcadeFormattedData != null);
             string[] arcade = Shown(player);
             Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
             string[] infinity = Shown(player);
+            Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
+            string[] panic = Shown(player);
 
             Assert.Equal(new[] { "Bo, Jr --:--:-- 900", "Ann --:--:-- 500" }.Concat(Enumerable.Repeat(" --:--:-- 0", 8)), arcade);
             Assert.Equal(new[] { "Dan 00:03:20 700", "Eve 00:01:40 400", "Cat 00:01:05 250" }.Concat(Enumerable.Repeat(" --:--:-- 0", 7)), infinity);
+            Assert.Equal(new[] { "Alice 00:01:35 350" }.Concat(Enumerable.Repeat(" --:--:-- 0", 9)), panic);
             NoOnlineErrors(player);
         }
     }
