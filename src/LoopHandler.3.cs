@@ -3308,7 +3308,7 @@ public partial class LoopHandler : MonoBehaviour
 									currentScale.y = temp;
 									eBOSSBarForegroundTransform.localScale = currentScale;
 									
-									lastFTLCharge = lastBOSSCharge;
+									lastBOSSCharge = lfTemp;
 								}
 							} else
 							{

@@ -717,7 +717,7 @@ public class PlayerHandler : MonoBehaviour
                   if(InGameHandler.gameMode == InGameHandler.PANIC_MODE && 
                      (SystemInfo.supportsGyroscope || SystemInfo.supportsAccelerometer))
                   {
-						if(LoopHandler.gameRunsOnTablet == true)
+						if(LoopHandler.isTablet == true)
 							dir = FixAcceleration(Input.acceleration) * TABLET_SENSIBILITY_INCLINED;
 						else
 							dir = FixAcceleration(Input.acceleration);
@@ -910,7 +910,7 @@ public class PlayerHandler : MonoBehaviour
                   }
                   else
 						{
-							if(LoopHandler.gameRunsOnTablet == true)
+							if(LoopHandler.isTablet == true)
 								dir = FixAcceleration(Input.acceleration) * TABLET_SENSIBILITY_INCLINED;
 							else
 								dir = FixAcceleration(Input.acceleration);

@@ -165,7 +165,7 @@ public class RotationHandler : MonoBehaviour
 				dir.x = -dir.x;
 				dir.y = dir.z;
 			}
-			else if (LoopHandler.gameRunsOnTablet)
+			else if (LoopHandler.isTablet)
 			{
 				dir = PlayerHandler.FixAcceleration(Input.acceleration) * PlayerHandler.TABLET_SENSIBILITY_INCLINED;
 			}

@@ -66,10 +66,11 @@ static class Start
     }
 
     /// From the main menu into a game of the mode (Arcade from its stage select, checkpoint 1),
-    /// with the how-to-play visit already made.
-    public static Player Game(int mode)
+    /// with the how-to-play visit already made; inMenu sets up the device before the game starts.
+    public static Player Game(int mode, Action<Player> inMenu = null)
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        if (inMenu != null) inMenu(player);
         int ups = mode == InGameHandler.INFINITY_MODE ? 1 : mode == InGameHandler.PANIC_MODE ? 2 : 0;
         for (int i = 0; i < ups; i++) Press(player, UnityEngine.KeyCode.UpArrow);
         Press(player, "MFI-Button-A", 3);

@@ -82,6 +82,12 @@ namespace StandIn
         // ---- Input for the next frame ----
         public void Key(KeyCode key) { Input.keysDown.Add(key); }
         public void Button(string name) { Input.PressButton(name); }
+        /// A button held down from this frame on (held), or let go this frame (not held).
+        public void HoldButton(string name, bool held)
+        {
+            if (held) { Input.buttonsDown.Add(name); Input.buttonsHeld.Add(name); }
+            else { Input.buttonsHeld.Remove(name); Input.buttonsUp.Add(name); }
+        }
         public void Axis(string name, float value) { Input.axes[name] = value; }
         public void Touch(float x, float y) { Input.Touch(x, y); }
         public void Joystick(params string[] names) { Input.joysticks = names; }
