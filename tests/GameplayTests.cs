@@ -84,4 +84,113 @@ public class GameplayTests
         moved = Ship().transform.position - start;
         Assert.True(Mathf.Abs(moved.x - 6.25f) < 0.1f, "touch " + moved);
     }
+
+    [Fact]
+    public void ShipStaysInsideTheArena()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        player.Axis("MFI-Horizontal", 1);
+        player.Axis("MFI-Vertical", 1);
+        player.Wait(3);
+        Assert.Equal(new Vector2(PlayerHandler.PLAYER_X_LIMIT, -PlayerHandler.PLAYER_Y_LIMIT), (Vector2)Ship().transform.position);
+        player.Axis("MFI-Horizontal", -1);
+        player.Axis("MFI-Vertical", -1);
+        player.Wait(5);
+        Assert.Equal(new Vector2(-PlayerHandler.PLAYER_X_LIMIT, PlayerHandler.PLAYER_Y_LIMIT), (Vector2)Ship().transform.position);
+    }
+
+    /// The other side of a contact: a collider on a body of its own at the point, tagged as a
+    /// weapon's shot, or untagged as the ship's hull.
+    static Collider2D Contact(Vector3 at, string tag = null)
+    {
+        var go = new GameObject("contact");
+        go.transform.position = at;
+        go.AddComponent(typeof(Rigidbody2D));
+        if (tag != null) Player.Tag(go, tag);
+        return (Collider2D)go.AddComponent(typeof(CircleCollider2D));
+    }
+
+    static T Live<T>(System.Func<T, bool> live) where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().First(live);
+    }
+
+    [Fact]
+    public void RamDashSpendsFtlKillsWhatItHitsThenGivesAShortInvincibility()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(5);
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.5f);
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
+        Assert.InRange(PlayerHandler.ftl_energy, 1000 - 175 * 0.5f, 1000 - 175 * 0.45f);
+
+        EnemyStandard enemy = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE);
+        int score = ScoreHandler.totalScore;
+        enemy.transform.position = new Vector3(8, 6, 0);
+        Contact(enemy.transform.position);
+        player.Frame();
+        Assert.Equal(EnemyStandard.DEAD, enemy.state);
+        Assert.Equal(score + enemy.score, ScoreHandler.totalScore);
+
+        PlayerHandler.ftl_energy = 1;
+        player.Wait(0.1f);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal(0, PlayerHandler.ftl_energy);
+        Assert.True(PlayerHandler.postHyperInvincible);
+        player.Wait(0.3f);
+        Assert.False(PlayerHandler.postHyperInvincible);
+    }
+
+    [Fact]
+    public void NoDashBelowTheFtlMinimum()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        PlayerHandler.ftl_energy = PlayerHandler.FTL_MIN_ACTIVATION - 1;
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.5f);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal(PlayerHandler.FTL_MIN_ACTIVATION - 1, PlayerHandler.ftl_energy);
+        Assert.True(Ship().needSecondFTLAlert);
+    }
+
+    [Fact]
+    public void SpecialEnemiesPenaliseTheShipThatRamsThem()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(5);
+        EnemySpecial spawned = Live<EnemySpecial>(e => true);
+        var sp = new EnemySpecial[4];
+        for (int type = 1; type <= 3; type++)
+        {
+            sp[type] = (EnemySpecial)((GameObject)UnityEngine.Object.Instantiate(spawned.gameObject, new Vector3(15, 10, 0), Quaternion.identity)).GetComponent(typeof(EnemySpecial));
+            sp[type].InitEnemy(Ship().transform, type);
+        }
+        player.Wait(1.1f);
+        Collider2D ship = Contact(new Vector3(-15, -10, 0));
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.2f);
+        float energy = PlayerHandler.ftl_energy;
+
+        sp[EnemySpecial.SP_3].OnTriggerStay2D(ship);
+        Assert.True(PlayerHandler.malusSP3State);
+        Assert.Equal(energy - EnemySpecial.FTL_MALUS, PlayerHandler.ftl_energy);
+
+        Ship().transform.position = new Vector3(0, 0, 40);
+        sp[EnemySpecial.SP_1].OnTriggerStay2D(ship);
+        Vector3 push = new Vector3(-PlayerHandler.malusSP1Dir.x, PlayerHandler.malusSP1Dir.y, 0) * PlayerHandler.BASE_SPEED_FACTOR * 0.25f;
+        player.Axis("MFI-Horizontal", 1);
+        player.Wait(0.25f);
+        Assert.True(PlayerHandler.malusSP1State);
+        Assert.True(Vector3.Distance(new Vector3(0, 0, 40) + push, Ship().transform.position) < 0.1f, push + " " + Ship().transform.position);
+        player.Axis("MFI-Horizontal", 0);
+
+        sp[EnemySpecial.SP_2].OnTriggerStay2D(ship);
+        Assert.True(PlayerHandler.malusSP2State);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.True(PlayerHandler.postHyperInvincible);
+        player.Wait(2);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal((1 + 2 + 3) * EnemySpecial.SCORE_SP_1, ScoreHandler.totalScore);
+    }
 }
