@@ -193,4 +193,99 @@ public class GameplayTests
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
         Assert.Equal((1 + 2 + 3) * EnemySpecial.SCORE_SP_1, ScoreHandler.totalScore);
     }
+
+    [Fact]
+    public void EnemiesSpawnFromTheLevelTablesMoveAndDieOnAShotForTheirScore()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(15);
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupRandom)));
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupSpiral)));
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupCustoms)));
+        var st = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6);
+        var sp = Live<EnemySpecial>(e => e.state == EnemySpecial.LIVE);
+        var dim = Live<EnemyDimensional>(e => e.state == EnemyDimensional.LIVE);
+        var tmp = Live<EnemyTemporal>(e => e.state == EnemyTemporal.LIVE && e.sequenceNumber == 1);
+        Component[] enemies = { st, sp, dim, tmp };
+        Vector3[] before = enemies.Select(e => e.transform.position).ToArray();
+        player.Wait(0.2f);
+        for (int i = 0; i < 3; i++) Assert.NotEqual(before[i], enemies[i].transform.position); // the numbered targets stand
+
+        int[] scores = { st.score, sp.score, dim.score, tmp.score * 10 }; // target 1 hit first: in order
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            int total = ScoreHandler.totalScore;
+            enemies[i].transform.position = new Vector3(-18, -12 + 6 * i, 0);
+            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position, InGameHandler.WEAPON_TAG).gameObject);
+            player.Wait(0.05f);
+            Assert.Equal(total + scores[i], ScoreHandler.totalScore);
+        }
+        Assert.Equal(EnemyStandard.DEAD, st.state);
+        Assert.Equal(EnemySpecial.DEAD, sp.state);
+        Assert.Equal(EnemyDimensional.DEAD, dim.state);
+        Assert.Equal(EnemyTemporal.DEAD, tmp.state);
+    }
+
+    [Fact]
+    public void ChainedRamsScoreACloseComboAndTheHudShowsScoreAndLives()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(10);
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.2f);
+        EnemyStandard[] enemies = UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Cast<EnemyStandard>()
+            .Where(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6).Take(4).ToArray();
+        int expected = 0;
+        for (int i = 0; i < 3; i++)
+        {
+            expected += (i + 1) * enemies[i].score;
+            enemies[i].transform.position = new Vector3(-15 + 5 * i, 10, 0);
+            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position).gameObject);
+            player.Frame();
+        }
+        Assert.Equal(expected, ScoreHandler.totalScore);
+        player.Wait(0.4f);
+        Assert.Equal(0, ScoreHandler.currentHit);
+        Assert.Equal(3, ScoreHandler.maxHits);
+        string shown = player.Show();
+        Assert.Contains("\"3 hit\n\n+" + expected + " pts\"", shown);
+        Assert.Contains("LoopHandler.textScore: \"score " + expected + "\"", shown);
+
+        int lives = InGameHandler.playerLife;
+        ScoreHandler.extraLifeScore = 10000 - enemies[3].score;
+        enemies[3].transform.position = new Vector3(10, 10, 0);
+        UnityEngine.Object.Destroy(Contact(enemies[3].transform.position).gameObject);
+        player.Wait(0.2f);
+        Assert.Equal(expected + enemies[3].score, ScoreHandler.totalScore);
+        Assert.Equal(lives + 1, InGameHandler.playerLife);
+        Assert.Contains("LoopHandler.textLife: \"life " + (lives + 1) + "\"", player.Show());
+    }
+
+    [Theory]
+    [InlineData(1, 9999, 0)]
+    [InlineData(1, 10000, 1)]
+    [InlineData(2, 2499, 0)]
+    [InlineData(2, 2500, 1)]
+    [InlineData(0, 100000, 0)]
+    public void AnExtraLifeComesEvery10000PointsInInfinityAnd2500InPanic(int mode, int points, int extraLives)
+    {
+        new Player();
+        InGameHandler.gameMode = mode;
+        InGameHandler.playerLife = 3;
+        ScoreHandler.ComputeScore(points, false, true);
+        Assert.Equal(3 + extraLives, InGameHandler.playerLife);
+    }
+
+    [Fact]
+    public void HudBarsKeepTheirOwnCharge()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        PlayerHandler.ftl_energy = 800;
+        EnemyGenerator.isBossLevel = true;
+        EnemyGenerator.bossPhase = BossCommon.INFINITY_BOSS_LIVE;
+        EnemyGenerator.bossHP = 50;
+        player.Frame();
+        Assert.Equal(0.8f, LoopHandler.lastFTLCharge, 3);
+        Assert.Equal(0.5f, LoopHandler.lastBOSSCharge, 3);
+    }
 }
