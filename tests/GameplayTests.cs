@@ -71,6 +71,10 @@ public class GameplayTests
     public void TiltSteersTheShipInPanicModeOnATablet()
     {
         Player player = Game(InGameHandler.PANIC_MODE, p => { p.Accelerometer = true; LoopHandler.isTablet = true; });
+        Vector3 heading = Ship().rh.transform.up;
+        player.Acceleration(new Vector3(0.045f, 0, 0)); // inside a phone's dead zone, not a tablet's
+        player.Wait(0.2f);
+        Assert.NotEqual(heading, Ship().rh.transform.up);
         Vector3 start = Ship().transform.position;
         player.Acceleration(new Vector3(0.2f, 0, 0));
         player.Wait(0.5f);
