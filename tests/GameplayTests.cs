@@ -52,6 +52,14 @@ public class GameplayTests
         for (int i = 0; i < 30; i++) { player.Touch(Screen.width * 0.1f, Screen.height * 0.5f); player.Frame(); }
         Vector3 moved = Ship().transform.position - start;
         Assert.True(moved.x < -2, moved.ToString());
+        // Button A where the scene put it, at the right of the screen (not on the pause button).
+        var buttonA = new Vector3(Screen.width * 0.9f, Screen.height * 0.3f, 0);
+        Ray ray = ((Camera)GameObject.Find("Camera-UI-Top").GetComponent(typeof(Camera))).ScreenPointToRay(buttonA);
+        float distance;
+        LoopHandler.plane.Raycast(ray, out distance);
+        PlayerHandler.buttonACollider.transform.position = ray.GetPoint(distance);
+        for (int i = 0; i < 3; i++) { player.Touch(buttonA.x, buttonA.y); player.Frame(); }
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
     }
 
     [Fact]
