@@ -1,0 +1,303 @@
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+public class GameplayTests
+{
+    /// The pad is unplugged in play; a pause and resume (Escape) then shows the touch controls.
+    static void UnplugPad(Player player)
+    {
+        player.Joystick();
+        player.Wait(3);
+        Start.Press(player, KeyCode.Escape);
+        Start.Press(player, KeyCode.Escape, 2);
+        Assert.False(LoopHandler.isGamepadConnected);
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        Assert.False(LoopHandler.gameInPause);
+    }
+
+    static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
+
+    /// A game of the mode with the ship in the pose the scene gave it (ClearPlayer's: z 40, turned
+    /// about y, so that its local x, which the inputs negate, points left).
+    static Player Game(int mode, System.Action<Player> inMenu = null)
+    {
+        Player player = Start.Game(mode, inMenu);
+        Ship().transform.position = new Vector3(0, 0, 40);
+        Ship().transform.localEulerAngles = new Vector3(0, 180, 0);
+        return player;
+    }
+
+    [Fact]
+    public void PadAxesSteerTheShip()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        Vector3 start = Ship().transform.position;
+        player.Axis("MFI-Horizontal", 0.5f);
+        player.Axis("MFI-Vertical", 0.5f);
+        player.Wait(0.5f);
+        Vector3 moved = Ship().transform.position - start;
+        Assert.True(moved.x > 4 && moved.y < -4, moved.ToString());
+    }
+
+    [Fact]
+    public void VirtualStickSteersTheShipOnTouch()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        player.TouchScreen = true;
+        UnplugPad(player);
+        JoystickBase.colliderRadius = 1.5f; // the ring around the knob, as the scene sized it
+        Vector3 start = Ship().transform.position;
+        for (int i = 0; i < 30; i++) { player.Touch(Screen.width * 0.1f, Screen.height * 0.5f); player.Frame(); }
+        Vector3 moved = Ship().transform.position - start;
+        Assert.True(moved.x < -2, moved.ToString());
+        // Button A where the scene put it, at the right of the screen (not on the pause button).
+        var buttonA = new Vector3(Screen.width * 0.9f, Screen.height * 0.3f, 0);
+        Ray ray = ((Camera)GameObject.Find("Camera-UI-Top").GetComponent(typeof(Camera))).ScreenPointToRay(buttonA);
+        float distance;
+        LoopHandler.plane.Raycast(ray, out distance);
+        PlayerHandler.buttonACollider.transform.position = ray.GetPoint(distance);
+        for (int i = 0; i < 3; i++) { player.Touch(buttonA.x, buttonA.y); player.Frame(); }
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
+    }
+
+    [Fact]
+    public void MouseSteersTheShipInTheEditor()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        UnplugPad(player);
+        LoopHandler.devicePlatform = LoopHandler.PLATFORM_EDITOR;
+        Vector3 start = Ship().transform.position;
+        player.Mouse(Screen.width * 0.9f, Screen.height * 0.5f, true);
+        player.Wait(0.5f);
+        Vector3 moved = Ship().transform.position - start;
+        Assert.True(moved.x > 2, moved.ToString());
+    }
+
+    [Fact]
+    public void TiltSteersTheShipInPanicModeOnATablet()
+    {
+        Player player = Game(InGameHandler.PANIC_MODE, p => { p.Accelerometer = true; LoopHandler.isTablet = true; });
+        Vector3 heading = Ship().rh.transform.up;
+        player.Acceleration(new Vector3(0.045f, 0, 0)); // inside a phone's dead zone, not a tablet's
+        player.Wait(0.2f);
+        Assert.NotEqual(heading, Ship().rh.transform.up);
+        Vector3 start = Ship().transform.position;
+        player.Acceleration(new Vector3(0.2f, 0, 0));
+        player.Wait(0.5f);
+        Vector3 moved = Ship().transform.position - start;
+        Assert.True(Mathf.Abs(moved.x - 6.25f) < 0.1f, "pad " + moved);
+        player.Acceleration(Vector3.zero);
+        UnplugPad(player);
+        start = Ship().transform.position;
+        player.Acceleration(new Vector3(0.2f, 0, 0));
+        player.Wait(0.5f);
+        moved = Ship().transform.position - start;
+        Assert.True(Mathf.Abs(moved.x - 6.25f) < 0.1f, "touch " + moved);
+    }
+
+    [Fact]
+    public void ShipStaysInsideTheArena()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        player.Axis("MFI-Horizontal", 1);
+        player.Axis("MFI-Vertical", 1);
+        player.Wait(3);
+        Assert.Equal(new Vector2(PlayerHandler.PLAYER_X_LIMIT, -PlayerHandler.PLAYER_Y_LIMIT), (Vector2)Ship().transform.position);
+        player.Axis("MFI-Horizontal", -1);
+        player.Axis("MFI-Vertical", -1);
+        player.Wait(5);
+        Assert.Equal(new Vector2(-PlayerHandler.PLAYER_X_LIMIT, PlayerHandler.PLAYER_Y_LIMIT), (Vector2)Ship().transform.position);
+    }
+
+    /// The other side of a contact: a collider on a body of its own at the point, tagged as a
+    /// weapon's shot, or untagged as the ship's hull.
+    static Collider2D Contact(Vector3 at, string tag = null)
+    {
+        var go = new GameObject("contact");
+        go.transform.position = at;
+        go.AddComponent(typeof(Rigidbody2D));
+        if (tag != null) Player.Tag(go, tag);
+        return (Collider2D)go.AddComponent(typeof(CircleCollider2D));
+    }
+
+    static T Live<T>(System.Func<T, bool> live) where T : Component
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().First(live);
+    }
+
+    [Fact]
+    public void RamDashSpendsFtlKillsWhatItHitsThenGivesAShortInvincibility()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(5);
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.5f);
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
+        Assert.InRange(PlayerHandler.ftl_energy, 1000 - 175 * 0.5f, 1000 - 175 * 0.45f);
+
+        EnemyStandard enemy = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE);
+        int score = ScoreHandler.totalScore;
+        enemy.transform.position = new Vector3(8, 6, 0);
+        Contact(enemy.transform.position);
+        player.Frame();
+        Assert.Equal(EnemyStandard.DEAD, enemy.state);
+        Assert.Equal(score + enemy.score, ScoreHandler.totalScore);
+
+        PlayerHandler.ftl_energy = 1;
+        player.Wait(0.1f);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal(0, PlayerHandler.ftl_energy);
+        Assert.True(PlayerHandler.postHyperInvincible);
+        player.Wait(0.3f);
+        Assert.False(PlayerHandler.postHyperInvincible);
+    }
+
+    [Fact]
+    public void NoDashBelowTheFtlMinimum()
+    {
+        Player player = Game(InGameHandler.ARCADE_MODE);
+        PlayerHandler.ftl_energy = PlayerHandler.FTL_MIN_ACTIVATION - 1;
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.5f);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal(PlayerHandler.FTL_MIN_ACTIVATION - 1, PlayerHandler.ftl_energy);
+        Assert.True(Ship().needSecondFTLAlert);
+    }
+
+    [Fact]
+    public void SpecialEnemiesPenaliseTheShipThatRamsThem()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(5);
+        EnemySpecial spawned = Live<EnemySpecial>(e => true);
+        var sp = new EnemySpecial[4];
+        for (int type = 1; type <= 3; type++)
+        {
+            sp[type] = (EnemySpecial)((GameObject)UnityEngine.Object.Instantiate(spawned.gameObject, new Vector3(15, 10, 0), Quaternion.identity)).GetComponent(typeof(EnemySpecial));
+            sp[type].InitEnemy(Ship().transform, type);
+        }
+        player.Wait(1.1f);
+        Collider2D ship = Contact(new Vector3(-15, -10, 0));
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.2f);
+        float energy = PlayerHandler.ftl_energy;
+
+        sp[EnemySpecial.SP_3].OnTriggerStay2D(ship);
+        Assert.True(PlayerHandler.malusSP3State);
+        Assert.Equal(energy - EnemySpecial.FTL_MALUS, PlayerHandler.ftl_energy);
+
+        Ship().transform.position = new Vector3(0, 0, 40);
+        sp[EnemySpecial.SP_1].OnTriggerStay2D(ship);
+        Vector3 push = new Vector3(-PlayerHandler.malusSP1Dir.x, PlayerHandler.malusSP1Dir.y, 0) * PlayerHandler.BASE_SPEED_FACTOR * 0.25f;
+        player.Axis("MFI-Horizontal", 1);
+        player.Wait(0.25f);
+        Assert.True(PlayerHandler.malusSP1State);
+        Assert.True(Vector3.Distance(new Vector3(0, 0, 40) + push, Ship().transform.position) < 0.1f, push + " " + Ship().transform.position);
+        player.Axis("MFI-Horizontal", 0);
+
+        sp[EnemySpecial.SP_2].OnTriggerStay2D(ship);
+        Assert.True(PlayerHandler.malusSP2State);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.True(PlayerHandler.postHyperInvincible);
+        player.Wait(2);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.Equal((1 + 2 + 3) * EnemySpecial.SCORE_SP_1, ScoreHandler.totalScore);
+    }
+
+    [Fact]
+    public void EnemiesSpawnFromTheLevelTablesMoveAndDieOnAShotForTheirScore()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(15);
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupRandom)));
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupSpiral)));
+        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupCustoms)));
+        var st = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6);
+        var sp = Live<EnemySpecial>(e => e.state == EnemySpecial.LIVE);
+        var dim = Live<EnemyDimensional>(e => e.state == EnemyDimensional.LIVE);
+        var tmp = Live<EnemyTemporal>(e => e.state == EnemyTemporal.LIVE && e.sequenceNumber == 1);
+        Component[] enemies = { st, sp, dim, tmp };
+        Vector3[] before = enemies.Select(e => e.transform.position).ToArray();
+        player.Wait(0.2f);
+        for (int i = 0; i < 3; i++) Assert.NotEqual(before[i], enemies[i].transform.position); // the numbered targets stand
+
+        int[] scores = { st.score, sp.score, dim.score, tmp.score * 10 }; // target 1 hit first: in order
+        for (int i = 0; i < enemies.Length; i++)
+        {
+            int total = ScoreHandler.totalScore;
+            enemies[i].transform.position = new Vector3(-18, -12 + 6 * i, 0);
+            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position, InGameHandler.WEAPON_TAG).gameObject);
+            player.Wait(0.05f);
+            Assert.Equal(total + scores[i], ScoreHandler.totalScore);
+        }
+        Assert.Equal(EnemyStandard.DEAD, st.state);
+        Assert.Equal(EnemySpecial.DEAD, sp.state);
+        Assert.Equal(EnemyDimensional.DEAD, dim.state);
+        Assert.Equal(EnemyTemporal.DEAD, tmp.state);
+    }
+
+    [Fact]
+    public void ChainedRamsScoreACloseComboAndTheHudShowsScoreAndLives()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        player.Wait(10);
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.2f);
+        EnemyStandard[] enemies = UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Cast<EnemyStandard>()
+            .Where(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6).Take(4).ToArray();
+        int expected = 0;
+        for (int i = 0; i < 3; i++)
+        {
+            expected += (i + 1) * enemies[i].score;
+            enemies[i].transform.position = new Vector3(-15 + 5 * i, 10, 0);
+            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position).gameObject);
+            player.Frame();
+        }
+        Assert.Equal(expected, ScoreHandler.totalScore);
+        player.Wait(0.4f);
+        Assert.Equal(0, ScoreHandler.currentHit);
+        Assert.Equal(3, ScoreHandler.maxHits);
+        string shown = player.Show();
+        Assert.Contains("\"3 hit\n\n+" + expected + " pts\"", shown);
+        Assert.Contains("LoopHandler.textScore: \"score " + expected + "\"", shown);
+
+        int lives = InGameHandler.playerLife;
+        ScoreHandler.extraLifeScore = 10000 - enemies[3].score;
+        enemies[3].transform.position = new Vector3(10, 10, 0);
+        UnityEngine.Object.Destroy(Contact(enemies[3].transform.position).gameObject);
+        player.Wait(0.2f);
+        Assert.Equal(expected + enemies[3].score, ScoreHandler.totalScore);
+        Assert.Equal(lives + 1, InGameHandler.playerLife);
+        Assert.Contains("LoopHandler.textLife: \"life " + (lives + 1) + "\"", player.Show());
+    }
+
+    [Theory]
+    [InlineData(1, 9999, 0)]
+    [InlineData(1, 10000, 1)]
+    [InlineData(2, 2499, 0)]
+    [InlineData(2, 2500, 1)]
+    [InlineData(0, 100000, 0)]
+    public void AnExtraLifeComesEvery10000PointsInInfinityAnd2500InPanic(int mode, int points, int extraLives)
+    {
+        new Player();
+        InGameHandler.gameMode = mode;
+        InGameHandler.playerLife = 3;
+        ScoreHandler.ComputeScore(points, false, true);
+        Assert.Equal(3 + extraLives, InGameHandler.playerLife);
+    }
+
+    [Fact]
+    public void HudBarsKeepTheirOwnCharge()
+    {
+        Player player = Game(InGameHandler.INFINITY_MODE);
+        PlayerHandler.ftl_energy = 800;
+        EnemyGenerator.isBossLevel = true;
+        EnemyGenerator.bossPhase = BossCommon.INFINITY_BOSS_LIVE;
+        EnemyGenerator.bossHP = 50;
+        player.Frame();
+        Assert.Equal(0.8f, LoopHandler.lastFTLCharge, 3);
+        Assert.Equal(0.5f, LoopHandler.lastBOSSCharge, 3);
+    }
+}
