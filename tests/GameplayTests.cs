@@ -5,12 +5,12 @@ using Xunit;
 
 public class GameplayTests
 {
-    /// The pad is unplugged in play; a pause and resume (Escape) then shows the touch controls.
+    /// The pad is unplugged in play, which pauses the game; resuming (Escape) shows the touch controls.
     static void UnplugPad(Player player)
     {
         player.Joystick();
         player.Wait(3);
-        Start.Press(player, KeyCode.Escape);
+        Assert.Equal(LoopHandler.PAUSE_STATE, LoopHandler.loopMainState);
         Start.Press(player, KeyCode.Escape, 2);
         Assert.False(LoopHandler.isGamepadConnected);
         Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
