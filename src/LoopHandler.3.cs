@@ -3539,11 +3539,11 @@ public partial class LoopHandler : MonoBehaviour
 								else if (ScoreHandler.totalScore < 100000) textInfintiyFinalGameScore.text = "0" + ScoreHandler.totalScore + " pts";
 								else textInfintiyFinalGameScore.text = "" + ScoreHandler.totalScore + " pts";
 
-								// Minutes here are total minutes, not minutes within the hour, so
-								// a run of 3700 s shows 01:61:40. Hours get a single leading zero.
+								// Minutes are the minutes within the hour, so a run of 3700 s
+								// shows 01:01:40. Hours get a single leading zero.
 								int hours = (int)(ScoreHandler.playTime/3600);
-								int minutes = (int)(ScoreHandler.playTime/60);
-								int seconds = (int)(ScoreHandler.playTime-(minutes * 60));
+								int minutes = (int)((ScoreHandler.playTime-(hours * 3600))/60);
+								int seconds = (int)(ScoreHandler.playTime-(hours * 3600)-(minutes * 60));
 
 								if ((minutes < 10) && (seconds < 10)) textInfinityGameTime.text = "0" + hours + ":0" + minutes + ":0" + seconds;
 								else if ((minutes < 10) && (seconds >= 10)) textInfinityGameTime.text = "0" + hours + ":0" + minutes + ":" + seconds;

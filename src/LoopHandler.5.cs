@@ -211,8 +211,8 @@ public partial class LoopHandler : MonoBehaviour
 					// For example, 125 seconds gives h=0, m=2, s=5, which is shown as "00:02:05".
 					// The hour field always gets a single leading zero.
 					int h = timesArray[i]/3600;
-					int m = timesArray[i]/60;
-					int s = timesArray[i] - m * 60;
+					int m = (timesArray[i] - h * 3600)/60;
+					int s = timesArray[i] - h * 3600 - m * 60;
 					if (m < 10 && s < 10)
 						textMeshContainer.text = "0" + h + ":0" + m + ":0" + s;
 					else if (m < 10 && s >= 10)

@@ -18,8 +18,8 @@ public class TrailCollidersGenerator : MonoBehaviour {
 	public float boxSizeY;
 	public bool enabledGen;
 	
-	// Private arrays
-	private Array trailCollidersList;
+	// Private arrays (empty until InitGenerator, so a clear before it finds nothing to clear)
+	private Array trailCollidersList = new Array();
 	
 	// Constructor ------------------------------------------------------------
 	public TrailCollidersGenerator ()
@@ -95,9 +95,9 @@ public class TrailCollidersGenerator : MonoBehaviour {
 				trailColliderHandler.ClearHandler();
 			}
 		}
-		// Any call to Update or SetTimeToLives after this would fail on the null list, so the
-		// generator destroys itself right away.
-		trailCollidersList = null;
+		// The list is emptied, not dropped: the owner keeps calling SetTimeToLives until the
+		// generator is gone at the end of the frame, and after that on the destroyed script.
+		trailCollidersList = new Array();
 		
 		Destroy(gameObject);
 	}

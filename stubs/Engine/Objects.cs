@@ -78,6 +78,7 @@ namespace UnityEngine
         internal Transform transformComponent;
         internal bool active = true;
         internal bool isAsset;
+        internal bool isCopy;
         internal bool inScene;
         internal string tag = "Untagged";
         internal int layer;
@@ -188,7 +189,9 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type t)
         {
             Component c = owner.FindInChildren(t, false);
-            return c ?? (owner.isBlank ? owner.GetComponent(t) : null);
+            // A blank copy of a prefab answers with a new T; a blank scene object answers none, as a
+            // scene object holds no child that the scene data did not give it (no boss until one spawns).
+            return c ?? (owner.isBlank && owner.isCopy ? owner.GetComponent(t) : null);
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
         public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
