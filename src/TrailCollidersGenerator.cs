@@ -95,8 +95,6 @@ public class TrailCollidersGenerator : MonoBehaviour {
 				trailColliderHandler.ClearHandler();
 			}
 		}
-		// The list is emptied, not dropped: the owner keeps calling SetTimeToLives until the
-		// generator is gone at the end of the frame, and after that on the destroyed script.
 		trailCollidersList = new Array();
 		
 		Destroy(gameObject);

@@ -78,7 +78,9 @@ namespace UnityEngine
         internal Transform transformComponent;
         internal bool active = true;
         internal bool isAsset;
-        internal bool isCopy;
+        /// A blank made to carry a script for a field stands for a scene object: its children are
+        /// only those that the scripts give it.
+        internal bool carriesField;
         internal bool inScene;
         internal string tag = "Untagged";
         internal int layer;
@@ -135,11 +137,12 @@ namespace UnityEngine
 
         public Component AddComponent(Type t) { return AddComponentInternal(t); }
 
-        internal Component AddComponentInternal(Type t)
+        internal Component AddComponentInternal(Type t, Action<Component> join = null)
         {
             var c = (Component)Activator.CreateInstance(t, true);
             c.owner = this;
             components.Add(c);
+            if (join != null) join(c);
             if (inScene && c is MonoBehaviour) Runtime.scripts.Add((MonoBehaviour)c);
             if (isBlank) Blank.Fill(c);
             if (inScene) Runtime.ComponentAdded(c);
@@ -189,9 +192,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type t)
         {
             Component c = owner.FindInChildren(t, false);
-            // A blank copy of a prefab answers with a new T; a blank scene object answers none, as a
-            // scene object holds no child that the scene data did not give it (no boss until one spawns).
-            return c ?? (owner.isBlank && owner.isCopy ? owner.GetComponent(t) : null);
+            return c ?? (owner.isBlank && !owner.carriesField ? owner.GetComponent(t) : null);
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
         public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }

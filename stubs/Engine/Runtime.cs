@@ -175,7 +175,7 @@ namespace UnityEngine
 
         static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
-            var go = new GameObject(src.objectName, src.isBlank) { isCopy = true };
+            var go = new GameObject(src.objectName, src.isBlank);
             go.active = src.active; go.tag = src.tag; go.layer = src.layer;
             Transform st = src.transformComponent, t = go.transformComponent;
             t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
@@ -461,7 +461,9 @@ namespace UnityEngine
                 if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
                 MonoBehaviour existing = Runtime.FindScript(ft);
                 if (existing != null) return existing;
-                return Runtime.NewBlank(ft.Name, null).GetComponent(ft);
+                GameObject carrier = Runtime.NewBlank(ft.Name, null);
+                carrier.carriesField = true;
+                return carrier.GetComponent(ft);
             }
             if (ft == typeof(Transform)) return Owned(name, holder).transform;
             if (typeof(Component).IsAssignableFrom(ft))

@@ -1,0 +1,116 @@
+using System;
+using System.IO;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+
+/// Pause, losing lives, the end of a session, the results screen with name entry, the saved
+/// session and the local top ten, an arcade block won and the achievements it unlocks. The game is
+/// reached from the title with a pad; the contacts that the blank scene cannot make are given as
+/// input (a body on the ship that the enemies reach, a weapon that reaches the enemies).
+public class GameOverTests
+{
+    static T One<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().Single(); }
+
+    static LoopHandler Loop() { return One<LoopHandler>(); }
+
+    static readonly Action Editor = () => LoopHandler.devicePlatform = LoopHandler.PLATFORM_EDITOR;
+
+    /// The pad's A on the platform's path: MFI on iOS (the stand-in's LinuxPlayer), HID elsewhere.
+    static string A { get { return LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS ? "MFI-Button-A" : "HID-Button-A"; } }
+
+    /// A PlayerPrefs folder holding the given keys, int or string.
+    static string Prefs(params object[] keysAndValues)
+    {
+        string dir = Start.NewPrefsFolder();
+        var lines = new System.Text.StringBuilder("i\tgameHowToPlayOn\t0\n");
+        for (int i = 0; i < keysAndValues.Length; i += 2)
+            lines.Append((keysAndValues[i + 1] is string ? "s\t" : "i\t") + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
+        File.WriteAllText(Path.Combine(dir, "prefs.txt"), lines.ToString());
+        return dir;
+    }
+
+    /// A Panic game from the title with a pad. The laser FX prefab holds the four lasers that
+    /// PreallocateAssets reads from it, as the prefab does.
+    static Player Panic(string prefs, Action beforeLoad = null)
+    {
+        Player player = Start.Title(prefs, beforeLoad);
+        var laser = (GameObject)Resources.Load("Prefabs/FX/Weapons/laserFX");
+        for (int i = 0; i < 4; i++) laser.transform.GetChild(i).gameObject.AddComponent(typeof(LaserFXHandler));
+        player.Joystick("Xbox Pad");
+        player.Wait(3);
+        Start.Press(player, A, 3);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, A, 3);
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        Assert.Equal(InGameHandler.PANIC_MODE, InGameHandler.gameMode);
+        return player;
+    }
+
+    /// The contact that kills the ship: a body and a collider on the ship's object, which the
+    /// enemies then reach.
+    static void GiveTheShipABody()
+    {
+        var body = new GameObject("ShipBody");
+        body.transform.parent = One<PlayerHandler>().transform;
+        body.AddComponent(typeof(Rigidbody2D));
+        body.AddComponent(typeof(CircleCollider2D));
+        Player.Tag(body, InGameHandler.PLAYER_TAG);
+    }
+
+    static void WaitFor(Player player, Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
+        Assert.True(done());
+    }
+
+    /// Plays on with the body until the session ends and its results are up.
+    static void PlayToTheResults(Player player)
+    {
+        GiveTheShipABody();
+        WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
+    }
+
+    static bool NoGameLeft()
+    {
+        InGameHandler game = One<InGameHandler>();
+        return game.enemiesTransform.childCount == 0 && game.entitiesTransform.childCount == 0 &&
+            !UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Any() && !UnityEngine.Object.FindObjectsOfType(typeof(EnemySpecial)).Any();
+    }
+
+    [Fact]
+    public void PauseResumesWithPadOrEscapeAndItsMenuLeavesNoGameBehind()
+    {
+        Player player = Panic(Prefs());
+        Start.Press(player, "MFI-Button-PAUSE");
+        Assert.Equal(LoopHandler.PAUSE_STATE, LoopHandler.loopMainState);
+        Assert.Equal(0, Time.timeScale);
+        Assert.True(LoopHandler.gameInPause);
+        float playTime = ScoreHandler.playTime;
+        player.Wait(2);
+        Assert.Equal(playTime, ScoreHandler.playTime);
+
+        Start.Press(player, "MFI-Button-A");
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        Assert.Equal(1, Time.timeScale);
+        Assert.False(LoopHandler.gameInPause);
+        player.Wait(2);
+        Assert.True(ScoreHandler.playTime > playTime);
+
+        Start.Press(player, KeyCode.Escape);
+        Assert.Equal(LoopHandler.PAUSE_STATE, LoopHandler.loopMainState);
+        Start.Press(player, KeyCode.Escape);
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+
+        Start.Press(player, KeyCode.Escape);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, "MFI-Button-A", 4);
+        Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
+        Assert.Equal(InGameHandler.NEED_INIT, InGameHandler.state);
+        Assert.False(LoopHandler.gameInPause);
+        Assert.True(NoGameLeft());
+        Assert.Equal(AudioManager.MENU_MUSIC, AudioManager.currentMusic);
+    }
+}
