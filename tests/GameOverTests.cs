@@ -113,4 +113,65 @@ public class GameOverTests
         Assert.True(NoGameLeft());
         Assert.Equal(AudioManager.MENU_MUSIC, AudioManager.currentMusic);
     }
+
+    [Fact]
+    public void EachDeathTakesALifeAndRespawnsUntilTheLastEndsTheSessionThenRetryPlaysAgain()
+    {
+        Player player = Panic(Prefs());
+        Assert.Equal(3, InGameHandler.playerLife);
+        GiveTheShipABody();
+        WaitFor(player, () => PlayerHandler.state == PlayerHandler.DEAD, 60);
+        WaitFor(player, () => InGameHandler.playerLife == 2, 10);
+        Assert.Equal(PlayerHandler.BORN, PlayerHandler.state);
+        Assert.True(PlayerHandler.isGhost);
+        Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
+        player.Wait(1);
+        Assert.Equal("life 2", Loop().textLife.text);
+
+        WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
+        Assert.Equal(0, InGameHandler.playerLife);
+        Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopNewState);
+        Assert.True(One<InGameHandler>().IsClearCompleted());
+        Assert.False(One<InGameHandler>().enabled);
+        Assert.Equal("life 0", Loop().textLife.text);
+        int score = ScoreHandler.totalScore;
+        Assert.True(score > 0);
+        Assert.Equal(score.ToString("000000") + " pts", Loop().textInfintiyFinalGameScore.text);
+        Assert.Equal(string.Format("00:00:{0:00}", (int)ScoreHandler.playTime), Loop().textInfinityGameTime.text);
+
+        player.Wait(2);
+        Start.Press(player, "MFI-Button-A", 3);
+        Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopMainState);
+        Start.Press(player, "MFI-Button-A", 4);
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        Assert.Equal(InGameHandler.PANIC_MODE, InGameHandler.gameMode);
+        Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
+        Assert.Equal(3, InGameHandler.playerLife);
+        Assert.True(ScoreHandler.totalScore < score);
+    }
+
+    [Theory]
+    [InlineData(2)]
+    [InlineData(1)]
+    public void ADeathWithOneLifeLeftRespawnsAndOnTheLastLifeEndsTheSession(int lives)
+    {
+        Player player = Panic(Prefs());
+        InGameHandler.playerLife = lives;
+        GiveTheShipABody();
+        WaitFor(player, () => InGameHandler.playerLife < lives, 60);
+        player.Frame();
+        Assert.Equal(lives - 1, InGameHandler.playerLife);
+        if (lives > 1)
+        {
+            Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
+            Assert.Equal(PlayerHandler.BORN, PlayerHandler.state);
+            Assert.Equal(LoopHandler.UPDATE_STATE, LoopHandler.loopSubState);
+        }
+        else
+        {
+            Assert.Equal(InGameHandler.NEED_INIT, InGameHandler.state);
+            Assert.Equal(LoopHandler.EXIT_STATE, LoopHandler.loopSubState);
+            Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopNewState);
+        }
+    }
 }
