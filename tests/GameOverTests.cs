@@ -127,6 +127,7 @@ public class GameOverTests
         Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
         player.Wait(1);
         Assert.Equal("life 2", Loop().textLife.text);
+        ScoreHandler.playTime += 3600;
 
         WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
         Assert.Equal(0, InGameHandler.playerLife);
@@ -137,7 +138,7 @@ public class GameOverTests
         int score = ScoreHandler.totalScore;
         Assert.True(score > 0);
         Assert.Equal(score.ToString("000000") + " pts", Loop().textInfintiyFinalGameScore.text);
-        Assert.Equal(string.Format("00:00:{0:00}", (int)ScoreHandler.playTime), Loop().textInfinityGameTime.text);
+        Assert.Equal(string.Format("01:00:{0:00}", (int)ScoreHandler.playTime - 3600), Loop().textInfinityGameTime.text);
 
         player.Wait(2);
         Start.Press(player, "MFI-Button-A", 3);
@@ -173,5 +174,81 @@ public class GameOverTests
             Assert.Equal(LoopHandler.EXIT_STATE, LoopHandler.loopSubState);
             Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopNewState);
         }
+    }
+
+    /// Clicks the name field of the results, which the scene places under the pointer.
+    static void ClickTheNameField(Player player)
+    {
+        Camera ui = Loop().transform.Find("Camera-UI-Top").GetComponent<Camera>();
+        Ray ray = ui.ScreenPointToRay(new Vector3(20, 20, ui.transform.position.z));
+        float distance;
+        LoopHandler.plane.Raycast(ray, out distance);
+        Loop().textFieldInfinityCollider.transform.position = ray.GetPoint(distance);
+        player.Mouse(20, 20, true);
+        player.Frame();
+        player.Mouse(20, 20, false);
+        player.Frame();
+    }
+
+    static void Done(Player player)
+    {
+        player.Wait(2);
+        Start.Press(player, A, 3);
+        Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopMainState);
+    }
+
+    static string Row(Transform column, int i) { return column.GetChild(i).GetComponent<TextMesh>().text; }
+
+    [Fact]
+    public void ResultsTakeANameAndDoneSavesTheSessionIntoTheLocalTopTenThatTheLeaderboardShows()
+    {
+        string prefs = Prefs("panic-leaderboard-pscore-10", 10, "panic-leaderboard-ptime-01", 3700);
+        Player player = Panic(prefs, Editor);
+        Assert.Equal(SocialGaming.LOCAL, SocialGaming.platform);
+        PlayToTheResults(player);
+        int score = ScoreHandler.totalScore, time = (int)ScoreHandler.playTime;
+        LoopHandler loop = Loop();
+        Assert.Equal("Player", loop.textPlayerNameInfinity.text);
+
+        ClickTheNameField(player);
+        Assert.True(TouchScreenKeyboard.visible);
+        player.Type("  Maverick77X  ");
+        player.Wait(0.5f);
+        Assert.Equal("Maverick77", loop.textPlayerNameInfinity.text);
+        Assert.Equal("Maverick77", SocialGaming.playerIdentifier);
+
+        Done(player);
+        Assert.Equal(score, PlayerPrefs.GetInt("panicBestFinalScore", -1));
+        Assert.Equal(time, PlayerPrefs.GetInt("panicBestFinalTime", -1));
+        Assert.Equal("Maverick77", PlayerPrefs.GetString("panicBestPlayer", ""));
+        Assert.Equal("Maverick77", PlayerPrefs.GetString("panic-leaderboard-pname-10", ""));
+        Assert.Equal(score, PlayerPrefs.GetInt("panic-leaderboard-pscore-10", -1));
+        Assert.Equal("Vita", PlayerPrefs.GetString("panic-leaderboard-pname-09", ""));
+
+        // Menu, then the leaderboards' Panic tab shows the new row.
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, A, 4);
+        Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
+        Assert.True(NoGameLeft());
+        Start.Press(player, KeyCode.DownArrow);
+        Start.Press(player, A, 3);
+        Start.Press(player, A, 3);
+        Assert.Equal(LoopHandler.LEADERBOARDS_STATE, LoopHandler.loopMainState);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, A, 2);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, A, 2);
+        Assert.Equal("Panic Mode - Top 10", loop.textLeaderboardName.text);
+        Assert.Equal("Maverick77", Row(loop.playerNamesTransform, 9));
+        Assert.Equal(score.ToString(), Row(loop.playerScoresTransform, 9));
+        Assert.Equal(string.Format("00:00:{0:00}", time), Row(loop.playerTimesTransform, 9));
+        Assert.Equal("01:01:40", Row(loop.playerTimesTransform, 0));
+
+        // A second load of the scene reads the saved top ten back.
+        player.Exit();
+        Start.Scene(prefs, Editor).Frame();
+        Assert.Equal("Maverick77", LoopHandler.playersNamesLeaderboardPanic[9]);
+        Assert.Equal(score, LoopHandler.playersScoresLeaderboardPanic[9]);
+        Assert.Equal(time, LoopHandler.playersTimesLeaderboardPanic[9]);
     }
 }
