@@ -251,4 +251,31 @@ public class GameOverTests
         Assert.Equal(score, LoopHandler.playersScoresLeaderboardPanic[9]);
         Assert.Equal(time, LoopHandler.playersTimesLeaderboardPanic[9]);
     }
+
+    [Fact]
+    public void AScoreUnderTheBottomRowLeavesTheTopTenAsItWas()
+    {
+        Player player = Panic(Prefs(), Editor);
+        PlayToTheResults(player);
+        int[] before = LoopHandler.playersScoresLeaderboardPanic.ToArray();
+        Done(player);
+        Assert.Equal(before, LoopHandler.playersScoresLeaderboardPanic);
+        Assert.True(ScoreHandler.totalScore < 100);
+        Assert.Equal(100, PlayerPrefs.GetInt("panic-leaderboard-pscore-10", -1));
+        Assert.Equal("Chen", PlayerPrefs.GetString("panic-leaderboard-pname-10", ""));
+        Assert.DoesNotContain("Player", LoopHandler.playersNamesLeaderboardPanic);
+        Assert.Equal(ScoreHandler.totalScore, PlayerPrefs.GetInt("panicBestFinalScore", -1));
+    }
+
+    [Fact]
+    public void ANameUnderThreeCharactersFallsBackToTheModesBestPlayer()
+    {
+        Player player = Panic(Prefs("panicBestPlayer", "Trin"), Editor);
+        PlayToTheResults(player);
+        ClickTheNameField(player);
+        player.Type(" ab ");
+        player.Wait(0.5f);
+        Assert.Equal("Trin", Loop().textPlayerNameInfinity.text);
+        Assert.Equal("Trin", SocialGaming.playerIdentifier);
+    }
 }
