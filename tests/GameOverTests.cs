@@ -278,4 +278,67 @@ public class GameOverTests
         Assert.Equal("Trin", Loop().textPlayerNameInfinity.text);
         Assert.Equal("Trin", SocialGaming.playerIdentifier);
     }
+
+    [Fact]
+    public void AWonArcadeBlockUnlocksAndSavesTheNextCheckpointAndItsAchievementShows()
+    {
+        Player player = Start.Title(Prefs("arcadeLatestCheckPoint", 11), Editor);
+        var laser = (GameObject)Resources.Load("Prefabs/FX/Weapons/laserFX");
+        for (int i = 0; i < 4; i++) laser.transform.GetChild(i).gameObject.AddComponent(typeof(LaserFXHandler));
+        player.Joystick("Xbox Pad");
+        player.Wait(3);
+        Start.Press(player, A, 3);
+        Start.Press(player, A, 3);
+        for (int i = 0; i < 3; i++) Start.Press(player, KeyCode.RightArrow);
+        Start.Press(player, A, 3);
+        Assert.Equal(11, InGameHandler.arcadeStartLevel);
+        WaitFor(player, () => InGameHandler.arcadeBlockCompleted, 200);
+        Assert.Equal(13, EnemyGenerator.level);
+
+        // The ship's weapon reaches every enemy left, and their explosions end as the engine ends
+        // them; the ship then leaves the scene.
+        var weapon = new GameObject("Weapon");
+        weapon.AddComponent(typeof(Rigidbody2D));
+        ((BoxCollider2D)weapon.AddComponent(typeof(BoxCollider2D))).size = new Vector2(100, 100);
+        Player.Tag(weapon, InGameHandler.WEAPON_TAG);
+        player.Wait(1);
+        UnityEngine.Object.Destroy(weapon);
+        Transform enemies = One<EnemyGenerator>().transform;
+        foreach (Transform explosion in enemies.GetComponentsInChildren(typeof(Transform)).Cast<Transform>().Where(t => t.name.EndsWith("explosionFXPrefab(Clone)")))
+            UnityEngine.Object.Destroy(explosion.gameObject);
+        LoopHandler loop = Loop();
+        WaitFor(player, () => loop.textArcadeWorldIDCompleted.text != "", 60);
+        int score = ScoreHandler.totalScore;
+        Assert.Equal(14, InGameHandler.arcadeLatestCheckPoint);
+        Assert.Equal(14, PlayerPrefs.GetInt("arcadeLatestCheckPoint", -1));
+        Assert.Equal(score, PlayerPrefs.GetInt("arcadeWorld01Block03Score", -1));
+        Assert.Equal("World 1-3", loop.textArcadeWorldIDCompleted.text);
+        Assert.Equal(score.ToString("000000") + " pts", loop.textArcadeBlockGameScore.text);
+
+        // The achievement of the checkpoint, unlocked during play: its flag and points, and its
+        // silver medal among the new medals on the results.
+        Assert.Equal(10, SocialGaming.ARCADE_W1_3_COMPLETE);
+        Assert.Equal(10, PlayerPrefs.GetInt("ARCADE_W1_3_COMPLETE", -1));
+        int points = SocialGaming.achievementsPoints;
+        Assert.True(points >= 10);
+        Assert.Equal(points, PlayerPrefs.GetInt("achievementsPoints", -1));
+        Assert.Contains(loop.obtainedMedalsArcadeEvenList.Concat(loop.obtainedMedalsArcadeOddList),
+            m => m.gameObject.activeSelf && m.GetComponent<SpriteRenderer>().sprite == loop.eSilverMedalSprite);
+
+        // Done goes back to the stage select, where the new checkpoint can be chosen.
+        player.Wait(2);
+        Start.Press(player, A, 4);
+        Assert.Equal(LoopHandler.ARCADE_MODE_STATE, LoopHandler.loopMainState);
+        Start.Press(player, KeyCode.RightArrow);
+        Assert.Equal(14, InGameHandler.arcadeStartLevel);
+
+        Start.Press(player, KeyCode.Escape, 3);
+        Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
+        Start.Press(player, KeyCode.DownArrow);
+        Start.Press(player, A, 3);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, A, 3);
+        Assert.Equal(LoopHandler.ACHIEVEMENTS_STATE, LoopHandler.loopMainState);
+        Assert.Equal("Total Points: " + points + "/1000", loop.textACHTotalPoints.text);
+    }
 }
