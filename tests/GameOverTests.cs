@@ -31,9 +31,9 @@ public class GameOverTests
         return dir;
     }
 
-    /// A Panic game from the title with a pad. The laser FX prefab holds the four lasers that
+    /// The main menu from the title with a pad. The laser FX prefab holds the four lasers that
     /// PreallocateAssets reads from it, as the prefab does.
-    static Player Panic(string prefs, Action beforeLoad = null)
+    static Player MainMenu(string prefs, Action beforeLoad)
     {
         Player player = Start.Title(prefs, beforeLoad);
         var laser = (GameObject)Resources.Load("Prefabs/FX/Weapons/laserFX");
@@ -41,6 +41,13 @@ public class GameOverTests
         player.Joystick("Xbox Pad");
         player.Wait(3);
         Start.Press(player, A, 3);
+        return player;
+    }
+
+    /// A Panic game from the title with a pad.
+    static Player Panic(string prefs, Action beforeLoad = null)
+    {
+        Player player = MainMenu(prefs, beforeLoad);
         Start.Press(player, KeyCode.UpArrow);
         Start.Press(player, KeyCode.UpArrow);
         Start.Press(player, A, 3);
@@ -127,7 +134,7 @@ public class GameOverTests
         Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
         player.Wait(1);
         Assert.Equal("life 2", Loop().textLife.text);
-        ScoreHandler.playTime += 3600;
+        ScoreHandler.playTime += 3600; // an hour into the run, so that the results clock shows its hours
 
         WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
         Assert.Equal(0, InGameHandler.playerLife);
@@ -282,12 +289,7 @@ public class GameOverTests
     [Fact]
     public void AWonArcadeBlockUnlocksAndSavesTheNextCheckpointAndItsAchievementShows()
     {
-        Player player = Start.Title(Prefs("arcadeLatestCheckPoint", 11), Editor);
-        var laser = (GameObject)Resources.Load("Prefabs/FX/Weapons/laserFX");
-        for (int i = 0; i < 4; i++) laser.transform.GetChild(i).gameObject.AddComponent(typeof(LaserFXHandler));
-        player.Joystick("Xbox Pad");
-        player.Wait(3);
-        Start.Press(player, A, 3);
+        Player player = MainMenu(Prefs("arcadeLatestCheckPoint", 11), Editor);
         Start.Press(player, A, 3);
         for (int i = 0; i < 3; i++) Start.Press(player, KeyCode.RightArrow);
         Start.Press(player, A, 3);
