@@ -18,8 +18,8 @@ public class TrailCollidersGenerator : MonoBehaviour {
 	public float boxSizeY;
 	public bool enabledGen;
 	
-	// Private arrays
-	private Array trailCollidersList;
+	// Private arrays (empty until InitGenerator, so a clear before it finds nothing to clear)
+	private Array trailCollidersList = new Array();
 	
 	// Constructor ------------------------------------------------------------
 	public TrailCollidersGenerator ()
@@ -95,9 +95,7 @@ public class TrailCollidersGenerator : MonoBehaviour {
 				trailColliderHandler.ClearHandler();
 			}
 		}
-		// Any call to Update or SetTimeToLives after this would fail on the null list, so the
-		// generator destroys itself right away.
-		trailCollidersList = null;
+		trailCollidersList = new Array();
 		
 		Destroy(gameObject);
 	}
