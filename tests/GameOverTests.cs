@@ -291,8 +291,7 @@ public class GameOverTests
     {
         Player player = MainMenu(Prefs("arcadeLatestCheckPoint", 11), Editor);
         Start.Press(player, A, 3);
-        for (int i = 0; i < 3; i++) Start.Press(player, KeyCode.RightArrow);
-        Start.Press(player, A, 3);
+        Start.Press(player, A, 3); // the stage select opens on Play
         Assert.Equal(11, InGameHandler.arcadeStartLevel);
         WaitFor(player, () => InGameHandler.arcadeBlockCompleted, 200);
         Assert.Equal(13, EnemyGenerator.level);

@@ -29,6 +29,7 @@ namespace UnityEngine
             errors.Clear(); reported.Clear(); frameCount = 0; quitRequested = false; deferred = null;
             Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
             Application.Reset(); Camera.mainCamera = null;
+            SystemInfo.accelerometer = SystemInfo.gyroscope = false;
         }
 
         /// Loads a scene that holds one blank object for each of the given scripts.
