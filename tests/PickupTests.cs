@@ -1,0 +1,159 @@
+using System.Collections.Generic;
+using System.Linq;
+using StandIn;
+using UnityEngine;
+using Xunit;
+using Xunit.Abstractions;
+
+public class PickupTests
+{
+    readonly ITestOutputHelper o;
+    public PickupTests(ITestOutputHelper o) { this.o = o; }
+
+    static readonly int[][] PickupSlots = {
+        new[] { GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.PGEN_ENTITY_FTL },
+        new[] { GameConfigurations.ENTITY_MEGA_TTL, GameConfigurations.PGEN_ENTITY_MEGA },
+        new[] { GameConfigurations.ENTITY_SHIELD_TTL, GameConfigurations.PGEN_ENTITY_SHIELD },
+        new[] { GameConfigurations.ENTITY_BARRIER_TTL, GameConfigurations.PGEN_ENTITY_BARRIER },
+        new[] { GameConfigurations.ENTITY_DRONE_TTL, GameConfigurations.PGEN_ENTITY_DRONE },
+        new[] { GameConfigurations.ENTITY_TURRET_TTL, GameConfigurations.PGEN_ENTITY_TURRET },
+        new[] { GameConfigurations.ENTITY_WPN_BOMB_TTL, GameConfigurations.PGEN_ENTITY_WPN_BOMB },
+        new[] { GameConfigurations.ENTITY_WPN_LASER_TTL, GameConfigurations.PGEN_ENTITY_WPN_LASER },
+        new[] { GameConfigurations.ENTITY_WPN_GLOBE_TTL, GameConfigurations.PGEN_ENTITY_WPN_GLOBE },
+        new[] { GameConfigurations.ENTITY_WPN_CRYSTAL_TTL, GameConfigurations.PGEN_ENTITY_WPN_CRYSTAL },
+        new[] { GameConfigurations.ENTITY_WPN_MGUN_TTL, GameConfigurations.PGEN_ENTITY_WPN_MGUN },
+        new[] { GameConfigurations.ENTITY_WPN_MISSLE_TTL, GameConfigurations.PGEN_ENTITY_WPN_MISSLE },
+        new[] { GameConfigurations.ENTITY_WPN_VIRUS_TTL, GameConfigurations.PGEN_ENTITY_WPN_VIRUS },
+    };
+
+    /// An arcade game (its ship given the body and collider of its prefab, on a strict child) (Start.Game's path) whose first level table tries only the pickups named by
+    /// their TTL slots, each second and always with success.
+    static Player Game(params int[] ttlSlots)
+    {
+        Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0));
+        foreach (int[] s in PickupSlots)
+        {
+            bool on = ttlSlots.Contains(s[0]);
+            GameConfigurations.levelDataArcade1[s[0]] = on ? 1 : -1;
+            GameConfigurations.levelDataArcade1[s[1]] = on ? 1 : 0;
+        }
+        Start.Press(player, "MFI-Button-A", 3);
+        Start.Press(player, KeyCode.RightArrow);
+        Start.Press(player, "MFI-Button-A", 3);
+        var hull = new GameObject("hull");
+        hull.AddComponent(typeof(Rigidbody2D));
+        hull.AddComponent(typeof(CircleCollider2D));
+        Player.Tag(hull, "Player");
+        hull.transform.parent = Ship().transform;
+        hull.transform.localPosition = Vector3.zero;
+        return player;
+    }
+
+    static EntityGenerator Generator() { return (EntityGenerator)UnityEngine.Object.FindObjectsOfType(typeof(EntityGenerator)).Single(); }
+    static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
+    static IEnumerable<T> Inside<T>(Component c) where T : Component { return c.GetComponentsInChildren(typeof(T)).Cast<T>(); }
+
+    /// The contact as the prefabs give it: the ship carries a body and a collider (given in Game),
+    /// the pickup a collider, and the pickup lies on the ship.
+    static void Touch(Player player, Component pickup, int frames = 1)
+    {
+        pickup.gameObject.AddComponent(typeof(CircleCollider2D));
+        pickup.transform.position = Ship().transform.position;
+        for (int i = 0; i < frames; i++) player.Frame();
+    }
+
+    static EntityBonus Bonus(Player player, int type)
+    {
+        EntityBonus b = null;
+        for (int i = 0; i < 600 && b == null; i++)
+        {
+            player.Frame();
+            b = Inside<EntityBonus>(Generator()).FirstOrDefault(x => x.bonusType == type && x.state == EntityBonus.LIVE);
+        }
+        return b;
+    }
+
+    static EnemyStandard Enemy(Player player)
+    {
+        EnemyStandard e = null;
+        for (int i = 0; i < 600 && e == null; i++)
+        {
+            player.Frame();
+            e = UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Cast<EnemyStandard>().FirstOrDefault(x => x.state == EnemyStandard.LIVE);
+        }
+        return e;
+    }
+
+    [Fact]
+    public void EachBonusTouchedByTheShipDoesItsJobAndLeaves()
+    {
+        Player player = Game(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_MEGA_TTL);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+
+        PlayerHandler.ftl_energy = 500;
+        EntityBonus ftl = Bonus(player, EntityBonus.ENTITY_FTL);
+        int score = ScoreHandler.totalScore;
+        Touch(player, ftl);
+        Assert.Equal(700, PlayerHandler.ftl_energy);
+        Assert.Equal(score + EntityBonus.SCORE, ScoreHandler.totalScore);
+
+        EntityBonus mega = Bonus(player, EntityBonus.ENTITY_MEGA);
+        Touch(player, mega);
+        Assert.Equal(PlayerHandler.MEGA, PlayerHandler.subState);
+
+        EntityGenerator.needAnEntityBonusScoreOf = 500;
+        EntityBonus bonus = Bonus(player, EntityBonus.ENTITY_SCORE);
+        score = ScoreHandler.totalScore;
+        Touch(player, bonus);
+        Assert.Equal(score + EntityBonus.SCORE + 500, ScoreHandler.totalScore);
+
+        player.Wait(1);
+        Assert.True(ftl == null && mega == null && bonus == null);
+        player.Wait(6);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.subState);
+    }
+
+    [Fact]
+    public void TheShieldTakesOneHitAndTheShieldBonusBringsItBack()
+    {
+        Player player = Game(GameConfigurations.ENTITY_SHIELD_TTL);
+        Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
+        while (PlayerHandler.isGhost) player.Frame();
+        EnemyStandard enemy = Enemy(player);
+        int score = ScoreHandler.totalScore;
+        int n0 = player.Errors.Count;
+        Touch(player, enemy);
+        o.WriteLine(enemy.state + " " + enemy.transform.position + " " + PlayerHandler.postHyperInvincible + PlayerHandler.isGhost + " " + enemy.transform.parent.name + " " + enemy.gameObject.activeSelf + " " + string.Join(",", enemy.gameObject.GetComponentsInChildren(typeof(Component)).Select(c => c.GetType().Name + (c is Behaviour ? ((Behaviour)c).enabled.ToString() : ""))));
+        foreach (var e in player.Errors.Skip(n0).Take(5)) o.WriteLine(e);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
+        Assert.True(ScoreHandler.totalScore > score);
+        player.Wait(1);
+        Assert.Equal(ShieldFXHandler.DEAD, ShieldFXHandler.state);
+        Assert.Single(Inside<ShieldExplosionFX>(Generator().transform.parent));
+
+        EntityBonus shield = Bonus(player, EntityBonus.ENTITY_SHIELD);
+        Touch(player, shield, 60);
+        Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
+
+        Touch(player, Enemy(player));
+        Touch(player, Enemy(player));
+        Assert.Equal(PlayerHandler.DEAD, PlayerHandler.state);
+    }
+
+    [Fact]
+    public void AnUntouchedPickupLeavesWhenItsTimeToLiveRunsOut()
+    {
+        Player player = Game(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_WPN_BOMB_TTL);
+        EntityBonus bonus = Bonus(player, EntityBonus.ENTITY_FTL);
+        EntityWeapon weapon = Inside<EntityWeapon>(Generator()).First(w => w.state == EntityWeapon.LIVE);
+        player.Wait(EntityWeapon.WPN_TTL - 0.5f);
+        Assert.Equal(EntityWeapon.LIVE, weapon.state);
+        player.Wait(1.5f);
+        Assert.True(weapon == null);
+        player.Wait(EntityBonus.BONUS_TTL - EntityWeapon.WPN_TTL - 1.5f);
+        Assert.Equal(EntityBonus.LIVE, bonus.state);
+        player.Wait(1.5f);
+        Assert.True(bonus == null);
+    }
+}
