@@ -26,7 +26,7 @@ public class PickupTests
         new[] { GameConfigurations.ENTITY_WPN_VIRUS_TTL, GameConfigurations.PGEN_ENTITY_WPN_VIRUS },
     };
 
-    /// An arcade game (its ship given the body and collider of its prefab, on a strict child) (Start.Game's path) whose first level table tries only the pickups named by
+    /// An arcade game (Start.Game's path) whose first level table tries only the pickups named by
     /// their TTL slots, each second and always with success.
     static Player Game(params int[] ttlSlots)
     {
@@ -40,12 +40,6 @@ public class PickupTests
         Start.Press(player, "MFI-Button-A", 3);
         Start.Press(player, KeyCode.RightArrow);
         Start.Press(player, "MFI-Button-A", 3);
-        var hull = new GameObject("hull");
-        hull.AddComponent(typeof(Rigidbody2D));
-        hull.AddComponent(typeof(CircleCollider2D));
-        Player.Tag(hull, "Player");
-        hull.transform.parent = Ship().transform;
-        hull.transform.localPosition = Vector3.zero;
         return player;
     }
 
@@ -53,13 +47,22 @@ public class PickupTests
     static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
     static IEnumerable<T> Inside<T>(Component c) where T : Component { return c.GetComponentsInChildren(typeof(T)).Cast<T>(); }
 
-    /// The contact as the prefabs give it: the ship carries a body and a collider (given in Game),
-    /// the pickup a collider, and the pickup lies on the ship.
-    static void Touch(Player player, Component pickup, int frames = 1)
+    /// A contact of one frame with the ship, as the prefabs give it: the ship's hull (a strict
+    /// child, so that only what the prefab holds answers) carries a body and a collider, the thing
+    /// touched a collider, and it lies on the ship.
+    static void Touch(Player player, Component thing)
     {
-        pickup.gameObject.AddComponent(typeof(CircleCollider2D));
-        pickup.transform.position = Ship().transform.position;
-        for (int i = 0; i < frames; i++) player.Frame();
+        var hull = new GameObject("hull");
+        hull.AddComponent(typeof(Rigidbody2D));
+        hull.AddComponent(typeof(CircleCollider2D));
+        Player.Tag(hull, "Player");
+        hull.transform.parent = Ship().transform;
+        hull.transform.localPosition = Vector3.zero;
+        thing.gameObject.AddComponent(typeof(CircleCollider2D));
+        thing.transform.position = Ship().transform.position;
+        player.Frame();
+        hull.SetActive(false);
+        UnityEngine.Object.Destroy(hull);
     }
 
     static EntityBonus Bonus(Player player, int type)
@@ -121,22 +124,24 @@ public class PickupTests
         while (PlayerHandler.isGhost) player.Frame();
         EnemyStandard enemy = Enemy(player);
         int score = ScoreHandler.totalScore;
-        int n0 = player.Errors.Count;
         Touch(player, enemy);
-        o.WriteLine(enemy.state + " " + enemy.transform.position + " " + PlayerHandler.postHyperInvincible + PlayerHandler.isGhost + " " + enemy.transform.parent.name + " " + enemy.gameObject.activeSelf + " " + string.Join(",", enemy.gameObject.GetComponentsInChildren(typeof(Component)).Select(c => c.GetType().Name + (c is Behaviour ? ((Behaviour)c).enabled.ToString() : ""))));
-        foreach (var e in player.Errors.Skip(n0).Take(5)) o.WriteLine(e);
+        player.Frame();
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
         Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
         Assert.True(ScoreHandler.totalScore > score);
+        ShieldExplosionFX explosion = Inside<ShieldExplosionFX>(GameObject.Find("Entities").transform).Single();
         player.Wait(1);
         Assert.Equal(ShieldFXHandler.DEAD, ShieldFXHandler.state);
-        Assert.Single(Inside<ShieldExplosionFX>(Generator().transform.parent));
+        player.Wait(2);
+        Assert.True(explosion == null);
 
         EntityBonus shield = Bonus(player, EntityBonus.ENTITY_SHIELD);
-        Touch(player, shield, 60);
+        Touch(player, shield);
+        player.Wait(1);
         Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
 
         Touch(player, Enemy(player));
+        player.Wait(0.5f);
         Touch(player, Enemy(player));
         Assert.Equal(PlayerHandler.DEAD, PlayerHandler.state);
     }
