@@ -161,4 +161,57 @@ public class PickupTests
         player.Wait(1.5f);
         Assert.True(bonus == null);
     }
+
+    static EntityWeapon Weapon(Player player)
+    {
+        EntityWeapon w = null;
+        for (int i = 0; i < 600 && w == null; i++)
+        {
+            player.Frame();
+            w = Inside<EntityWeapon>(Generator()).FirstOrDefault(x => x.state == EntityWeapon.LIVE);
+        }
+        return w;
+    }
+
+    /// A weapon's blow lands on a live enemy: the blow carries the tag, body and collider of its
+    /// prefab (and answers for nothing else), and the enemy lies on it.
+    static EnemyStandard Hit(Player player, Component blow, string tag)
+    {
+        Player.Built(blow.gameObject);
+        Player.Tag(blow.gameObject, tag);
+        blow.gameObject.AddComponent(typeof(Rigidbody2D));
+        blow.gameObject.AddComponent(typeof(CircleCollider2D));
+        EnemyStandard enemy = Enemy(player);
+        enemy.transform.position = blow.transform.position;
+        player.Frame();
+        return enemy;
+    }
+
+    [Theory]
+    [InlineData(1, typeof(BombFXHandler), "Weapon")]
+    [InlineData(2, typeof(LaserFXHandler), "Weapon")]
+    [InlineData(3, typeof(GlobeFXHandler), "Weapon")]
+    [InlineData(4, typeof(CrystalFXHandler), "Weapon")]
+    [InlineData(6, typeof(SeekerMissleFXHandler), "Weapon-Missle")]
+    [InlineData(7, typeof(VirusFXHandler), "Weapon-Virus")]
+    public void EachWeaponTouchedByTheShipKillsAnEnemyScoresAndLeaves(int type, System.Type effect, string tag)
+    {
+        Player player = Game(PickupSlots[5 + type][0]);
+        EntityWeapon pickup = Weapon(player);
+        Assert.Equal(type, pickup.weaponType);
+        // the laser's beams are children of its prefab, which a blank does not hold
+        if (effect == typeof(LaserFXHandler)) pickup.weaponFXPrefab.gameObject.AddComponent(effect);
+        Touch(player, pickup);
+        Component blow = Inside<Component>(Generator()).First(c => c.GetType() == effect);
+
+        int score = ScoreHandler.totalScore, kills = ScoreHandler.numKills;
+        EnemyStandard enemy = Hit(player, blow, tag);
+        Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
+        Assert.True(ScoreHandler.numKills > kills);
+        Assert.True(ScoreHandler.totalScore > score);
+
+        player.Wait(8);
+        Assert.True(pickup == null);
+        Assert.True(blow == null);
+    }
 }

@@ -99,6 +99,9 @@ namespace StandIn
         /// The tag and layer of an object: what the scene or a prefab would have given it.
         public static void Tag(GameObject go, string tag) { go.tag = tag; }
         public static void Layer(GameObject go, int layer) { go.layer = layer; }
+        /// A blank that holds what its prefab would give it and no more: for a type it lacks it
+        /// answers null, as the engine does.
+        public static void Built(GameObject go) { go.isBlank = false; }
 
         /// The active objects that would be drawn: those with a text, and those with an enabled renderer.
         public string Show()
