@@ -214,4 +214,27 @@ public class PickupTests
         Assert.True(pickup == null);
         Assert.True(blow == null);
     }
+
+    [Fact]
+    public void TheMachineGunFiresItsTwentyBulletsOneEachFifteenHundredthsAndABulletKills()
+    {
+        Player player = Game(GameConfigurations.ENTITY_WPN_MGUN_TTL);
+        EntityWeapon pickup = Weapon(player);
+        Touch(player, pickup);
+        Assert.Equal(20, MachineGunFXManager.numBullets);
+        Transform entities = GameObject.Find("Entities").transform;
+        player.Wait(0.62f);
+        Assert.Equal(16, MachineGunFXManager.numBullets);
+        Assert.Equal(4, Inside<MachineGunFXHandler>(entities).Count());
+
+        int score = ScoreHandler.totalScore;
+        EnemyStandard enemy = Hit(player, Inside<MachineGunFXHandler>(entities).Last(), "Weapon-MGun");
+        Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
+        Assert.True(ScoreHandler.totalScore > score);
+
+        player.Wait(3);
+        Assert.Equal(0, MachineGunFXManager.numBullets);
+        Assert.Empty(Inside<MachineGunFXHandler>(entities));
+        Assert.True(pickup == null);
+    }
 }
