@@ -28,18 +28,25 @@ public class PickupTests
 
     /// An arcade game (Start.Game's path) whose first level table tries only the pickups named by
     /// their TTL slots, each second and always with success.
-    static Player Game(params int[] ttlSlots)
+    static Player Game(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
+
+    static Player Game(int mode, params int[] ttlSlots)
     {
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0));
+        float[] table = mode == InGameHandler.PANIC_MODE ? GameConfigurations.levelDataPanic1 : GameConfigurations.levelDataArcade1;
         foreach (int[] s in PickupSlots)
         {
             bool on = ttlSlots.Contains(s[0]);
-            GameConfigurations.levelDataArcade1[s[0]] = on ? 1 : -1;
-            GameConfigurations.levelDataArcade1[s[1]] = on ? 1 : 0;
+            table[s[0]] = on ? 1 : -1;
+            table[s[1]] = on ? 1 : 0;
         }
+        if (mode == InGameHandler.PANIC_MODE) { Start.Press(player, KeyCode.UpArrow); Start.Press(player, KeyCode.UpArrow); }
         Start.Press(player, "MFI-Button-A", 3);
-        Start.Press(player, KeyCode.RightArrow);
-        Start.Press(player, "MFI-Button-A", 3);
+        if (mode == InGameHandler.ARCADE_MODE)
+        {
+            Start.Press(player, KeyCode.RightArrow);
+            Start.Press(player, "MFI-Button-A", 3);
+        }
         return player;
     }
 
@@ -236,5 +243,38 @@ public class PickupTests
         Assert.Equal(0, MachineGunFXManager.numBullets);
         Assert.Empty(Inside<MachineGunFXHandler>(entities));
         Assert.True(pickup == null);
+    }
+
+    [Fact]
+    public void DroneAndTurretTouchedInPanicFireAtAnEnemyForFifteenSecondsAndLeave()
+    {
+        Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_DRONE_TTL, GameConfigurations.ENTITY_TURRET_TTL);
+        EntityDrone drone = null;
+        EntityTurret turret = null;
+        for (int i = 0; i < 600 && (drone == null || turret == null); i++)
+        {
+            player.Frame();
+            drone = Inside<EntityDrone>(Generator()).FirstOrDefault();
+            turret = Inside<EntityTurret>(Generator()).FirstOrDefault();
+        }
+        player.Wait(1);
+        int score = ScoreHandler.totalScore;
+        Touch(player, drone);
+        Touch(player, turret);
+        Assert.Equal(score + 2 * EntityBonus.SCORE, ScoreHandler.totalScore);
+
+        EnemyStandard enemy = Enemy(player);
+        foreach (EntityCannonHandler cannon in new[] { drone.entityCannonHandler, turret.entityCannonHandler })
+        {
+            cannon.gameObject.AddComponent(typeof(Rigidbody2D));
+            cannon.gameObject.AddComponent(typeof(CircleCollider2D));
+            cannon.transform.position = enemy.transform.position;
+        }
+        int shots = Inside<MachineGunFXHandler>(Generator()).Count();
+        player.Wait(0.5f);
+        Assert.True(Inside<MachineGunFXHandler>(Generator()).Count() > shots);
+
+        player.Wait(16);
+        Assert.True(drone == null && turret == null);
     }
 }
