@@ -28,7 +28,7 @@ public class PickupTests
 
     /// An arcade game (Start.Game's path) whose first level table tries only the pickups named by
     /// their TTL slots, each second and always with success.
-    static Player Game(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
+    static Player Arcade(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
 
     static Player Game(int mode, params int[] ttlSlots)
     {
@@ -47,6 +47,7 @@ public class PickupTests
             Start.Press(player, KeyCode.RightArrow);
             Start.Press(player, "MFI-Button-A", 3);
         }
+        for (int i = 0; i < 600 && PlayerHandler.state != PlayerHandler.LIVE; i++) player.Frame();
         return player;
     }
 
@@ -97,7 +98,7 @@ public class PickupTests
     [Fact]
     public void EachBonusTouchedByTheShipDoesItsJobAndLeaves()
     {
-        Player player = Game(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_MEGA_TTL);
+        Player player = Arcade(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_MEGA_TTL);
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
 
         PlayerHandler.ftl_energy = 500;
@@ -126,7 +127,7 @@ public class PickupTests
     [Fact]
     public void TheShieldTakesOneHitAndTheShieldBonusBringsItBack()
     {
-        Player player = Game(GameConfigurations.ENTITY_SHIELD_TTL);
+        Player player = Arcade(GameConfigurations.ENTITY_SHIELD_TTL);
         Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
         while (PlayerHandler.isGhost) player.Frame();
         EnemyStandard enemy = Enemy(player);
@@ -156,7 +157,7 @@ public class PickupTests
     [Fact]
     public void AnUntouchedPickupLeavesWhenItsTimeToLiveRunsOut()
     {
-        Player player = Game(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_WPN_BOMB_TTL);
+        Player player = Arcade(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_WPN_BOMB_TTL);
         EntityBonus bonus = Bonus(player, EntityBonus.ENTITY_FTL);
         EntityWeapon weapon = Inside<EntityWeapon>(Generator()).First(w => w.state == EntityWeapon.LIVE);
         player.Wait(EntityWeapon.WPN_TTL - 0.5f);
@@ -203,7 +204,7 @@ public class PickupTests
     [InlineData(7, typeof(VirusFXHandler), "Weapon-Virus")]
     public void EachWeaponTouchedByTheShipKillsAnEnemyScoresAndLeaves(int type, System.Type effect, string tag)
     {
-        Player player = Game(PickupSlots[5 + type][0]);
+        Player player = Arcade(PickupSlots[5 + type][0]);
         EntityWeapon pickup = Weapon(player);
         Assert.Equal(type, pickup.weaponType);
         // the laser's beams are children of its prefab, which a blank does not hold
@@ -225,7 +226,7 @@ public class PickupTests
     [Fact]
     public void TheMachineGunFiresItsTwentyBulletsOneEachFifteenHundredthsAndABulletKills()
     {
-        Player player = Game(GameConfigurations.ENTITY_WPN_MGUN_TTL);
+        Player player = Arcade(GameConfigurations.ENTITY_WPN_MGUN_TTL);
         EntityWeapon pickup = Weapon(player);
         Touch(player, pickup);
         Assert.Equal(20, MachineGunFXManager.numBullets);
