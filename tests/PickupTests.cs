@@ -278,4 +278,34 @@ public class PickupTests
         player.Wait(16);
         Assert.True(drone == null && turret == null);
     }
+
+    [Fact]
+    public void TheBarrierPairTouchedInPanicRaisesItsLaserWhichKillsForDoubleScore()
+    {
+        Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_BARRIER_TTL);
+        EntityBarrierGroup group = null;
+        for (int i = 0; i < 600 && group == null; i++) { player.Frame(); group = Inside<EntityBarrierGroup>(Generator()).FirstOrDefault(); }
+        player.Wait(1);
+        EntityBarrier[] nodes = Inside<EntityBarrier>(group).ToArray();
+        LaserBarrier laser = Inside<LaserBarrier>(group).Single();
+        Touch(player, nodes[0]);
+        player.Wait(0.5f);
+        Assert.Equal(LaserBarrier.DEACTIVE, laser.state);
+        Touch(player, nodes[1]);
+        Assert.Equal(EntityBarrier.ACTIVE, nodes[0].state);
+        player.Wait(0.5f);
+        Assert.Equal(LaserBarrier.LIVE, laser.state);
+
+        laser.gameObject.AddComponent(typeof(Rigidbody2D));
+        laser.gameObject.AddComponent(typeof(CircleCollider2D));
+        EnemyStandard enemy = Enemy(player);
+        int score = ScoreHandler.totalScore, worth = enemy.score;
+        enemy.transform.position = laser.transform.position;
+        player.Frame();
+        Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
+        Assert.Equal(score + 2 * worth, ScoreHandler.totalScore);
+
+        player.Wait(EntityBarrierGroup.LASER_BARRIER_TTL + 3);
+        Assert.True(group == null);
+    }
 }
