@@ -308,4 +308,44 @@ public class PickupTests
         player.Wait(EntityBarrierGroup.LASER_BARRIER_TTL + 3);
         Assert.True(group == null);
     }
+
+    static T Part<T>(params System.Type[] parts) where T : Component
+    {
+        var go = new GameObject(typeof(T).Name);
+        foreach (System.Type t in parts) go.AddComponent(t);
+        return (T)go.AddComponent(typeof(T));
+    }
+
+    [Fact]
+    public void EffectsRunUntilTheirEndWhereTheGameStartsThemAndWhereAPrefabAttachesThem()
+    {
+        Player player = Arcade(GameConfigurations.ENTITY_FTL_TTL);
+        PlayerHandler ship = Ship();
+        Assert.False(ship.sb.enabled || ship.sr.enabled);
+        Touch(player, Bonus(player, EntityBonus.ENTITY_FTL));
+        FlareFXHandler flare = Inside<FlareFXHandler>(Generator()).Single();
+
+        var activation = Part<ActivationFXHandler>(typeof(SpriteRenderer));
+        var spiral = Part<SpiralFX>(typeof(SpriteRenderer));
+        spiral.InitSpiralFX(true);
+        var flash = Part<TextFlashHandler>(typeof(TextMesh));
+        ((TextMesh)flash.GetComponent(typeof(TextMesh))).color = new Color(1, 1, 1, 0);
+        var text = Part<TextEffectHandler>(typeof(TextMesh));
+        text.Init();
+        var bounce = Part<BounceEffect>();
+        bounce.useStart = true;
+        var tilt = Part<TiltModeAnimHandler>();
+        player.Wait(0.4f);
+        Assert.InRange(tilt.transform.localEulerAngles.z, 5.5f, 6.01f);
+        Assert.True(bounce.transform.localScale.x > 1);
+        Assert.Equal(TextEffectHandler.FADE_IN, text.state);
+        player.Wait(0.2f);
+        Assert.Equal(TextFlashHandler.FLASH_OUT, flash.state);
+        player.Wait(4);
+        Assert.True(flare == null && activation == null && spiral == null);
+        Assert.Equal(TextEffectHandler.DONE, text.state);
+        Assert.False(text.gameObject.activeSelf);
+        Assert.Equal(1f, bounce.transform.localScale.x);
+        Assert.False(bounce.enabled);
+    }
 }
