@@ -321,6 +321,10 @@ public class PickupTests
     {
         Player player = Arcade(GameConfigurations.ENTITY_FTL_TTL);
         PlayerHandler ship = Ship();
+        var background = (BackgroundHandler)UnityEngine.Object.FindObjectsOfType(typeof(BackgroundHandler)).Single();
+        Assert.Equal(BackgroundHandler.ON_SCREEN, background.state);
+        Assert.False(BackgroundHandler.needUniverseRefresh);
+        Assert.DoesNotContain(player.Errors, e => e.Contains("BackgroundHandler") || e.Contains("SinusCurveModifier"));
         Assert.False(ship.sb.enabled || ship.sr.enabled);
         Touch(player, Bonus(player, EntityBonus.ENTITY_FTL));
         FlareFXHandler flare = Inside<FlareFXHandler>(Generator()).Single();
