@@ -3,13 +3,9 @@ using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class PickupTests
 {
-    readonly ITestOutputHelper o;
-    public PickupTests(ITestOutputHelper o) { this.o = o; }
-
     static readonly int[][] PickupSlots = {
         new[] { GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.PGEN_ENTITY_FTL },
         new[] { GameConfigurations.ENTITY_MEGA_TTL, GameConfigurations.PGEN_ENTITY_MEGA },
@@ -138,8 +134,10 @@ public class PickupTests
         Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
         Assert.True(ScoreHandler.totalScore > score);
         ShieldExplosionFX explosion = Inside<ShieldExplosionFX>(GameObject.Find("Entities").transform).Single();
+        ShieldExplosionFXRing ring = explosion.serFXH;
         player.Wait(1);
         Assert.Equal(ShieldFXHandler.DEAD, ShieldFXHandler.state);
+        Assert.Equal(ShieldExplosionFXRing.MAX_SCALE, ring.transform.localScale.x, 3);
         player.Wait(2);
         Assert.True(explosion == null);
 
