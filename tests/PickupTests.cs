@@ -22,10 +22,11 @@ public class PickupTests
         new[] { GameConfigurations.ENTITY_WPN_VIRUS_TTL, GameConfigurations.PGEN_ENTITY_WPN_VIRUS },
     };
 
-    /// An arcade game (Start.Game's path) whose first level table tries only the pickups named by
-    /// their TTL slots, each second and always with success.
     static Player Arcade(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
 
+    /// An arcade or panic game, started by Start.Game's path, whose first level table tries only
+    /// the pickups named by their TTL slots, each second and always with success; it returns once
+    /// the ship is live.
     static Player Game(int mode, params int[] ttlSlots)
     {
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0));
