@@ -29,21 +29,16 @@ public class PickupTests
     /// the ship is live.
     static Player Game(int mode, params int[] ttlSlots)
     {
-        Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0));
-        float[] table = mode == InGameHandler.PANIC_MODE ? GameConfigurations.levelDataPanic1 : GameConfigurations.levelDataArcade1;
-        foreach (int[] s in PickupSlots)
+        Player player = Start.Game(mode, p =>
         {
-            bool on = ttlSlots.Contains(s[0]);
-            table[s[0]] = on ? 1 : -1;
-            table[s[1]] = on ? 1 : 0;
-        }
-        if (mode == InGameHandler.PANIC_MODE) { Start.Press(player, KeyCode.UpArrow); Start.Press(player, KeyCode.UpArrow); }
-        Start.Press(player, "MFI-Button-A", 3);
-        if (mode == InGameHandler.ARCADE_MODE)
-        {
-            Start.Press(player, KeyCode.RightArrow);
-            Start.Press(player, "MFI-Button-A", 3);
-        }
+            float[] table = mode == InGameHandler.PANIC_MODE ? GameConfigurations.levelDataPanic1 : GameConfigurations.levelDataArcade1;
+            foreach (int[] s in PickupSlots)
+            {
+                bool on = ttlSlots.Contains(s[0]);
+                table[s[0]] = on ? 1 : -1;
+                table[s[1]] = on ? 1 : 0;
+            }
+        });
         for (int i = 0; i < 600 && PlayerHandler.state != PlayerHandler.LIVE; i++) player.Frame();
         return player;
     }
