@@ -25,8 +25,9 @@ public class PickupTests
     static Player Arcade(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
 
     /// An arcade or panic game, started by Start.Game's path, whose first level table tries only
-    /// the pickups named by their TTL slots, each second and always with success; it returns once
-    /// the ship is live.
+    /// the pickups named by their TTL slots, each second and always with success, and sends as
+    /// single enemies only the first kind (ST_8 and ST_9 carry no score); it returns once the ship
+    /// is live.
     static Player Game(int mode, params int[] ttlSlots)
     {
         Player player = Start.Game(mode, p =>
@@ -38,6 +39,9 @@ public class PickupTests
                 table[s[0]] = on ? 1 : -1;
                 table[s[1]] = on ? 1 : 0;
             }
+            foreach (int kind in new[] { GameConfigurations.PGEN_ST_2, GameConfigurations.PGEN_ST_7, GameConfigurations.PGEN_ST_8, GameConfigurations.PGEN_ST_9 })
+                table[kind] = 0;
+            table[GameConfigurations.PGEN_ST_1] = 1;
         });
         for (int i = 0; i < 600 && PlayerHandler.state != PlayerHandler.LIVE; i++) player.Frame();
         return player;
