@@ -250,6 +250,7 @@ public class EnemyStandard : MonoBehaviour
             enemyCollider.enabled = false;
 
         } else if (enemyType == ST_8) {
+            score = SCORE_ST_8;
             subState = REACH_PLAYER;
             speed = 5f;
             liveRadius = 0.5f;
@@ -273,6 +274,7 @@ public class EnemyStandard : MonoBehaviour
                 deltaPos = - playerTransform.up * float_vec3 + playerTransform.right * float_vec4;
 
         } else if (enemyType == ST_9) {
+            score = SCORE_ST_9;
             shootTimerTTL = SHOOT_TIMER_MAX_TTL;
             shootTimer = shootTimerTTL;
             liveRadius = 0.7f;
