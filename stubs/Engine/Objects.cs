@@ -78,6 +78,9 @@ namespace UnityEngine
         internal Transform transformComponent;
         internal bool active = true;
         internal bool isAsset;
+        /// A blank made to carry a script for a field stands for a scene object: its children are
+        /// only those that the scripts give it.
+        internal bool carriesField;
         internal bool inScene;
         internal string tag = "Untagged";
         internal int layer;
@@ -188,7 +191,7 @@ namespace UnityEngine
         public Component GetComponentInChildren(Type t)
         {
             Component c = owner.FindInChildren(t, false);
-            return c ?? (owner.isBlank ? owner.GetComponent(t) : null);
+            return c ?? (owner.isBlank && !owner.carriesField ? owner.GetComponent(t) : null);
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
         public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }

@@ -461,7 +461,9 @@ namespace UnityEngine
                 if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
                 MonoBehaviour existing = Runtime.FindScript(ft);
                 if (existing != null) return existing;
-                return Runtime.NewBlank(ft.Name, null).GetComponent(ft);
+                GameObject carrier = Runtime.NewBlank(ft.Name, null);
+                carrier.carriesField = true;
+                return carrier.GetComponent(ft);
             }
             if (ft == typeof(Transform)) return Owned(name, holder).transform;
             if (typeof(Component).IsAssignableFrom(ft))
