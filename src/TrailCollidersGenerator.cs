@@ -95,9 +95,7 @@ public class TrailCollidersGenerator : MonoBehaviour {
 				trailColliderHandler.ClearHandler();
 			}
 		}
-		// Any call to Update or SetTimeToLives after this would fail on the null list, so the
-		// generator destroys itself right away.
-		trailCollidersList = null;
+		trailCollidersList = new Array();
 		
 		Destroy(gameObject);
 	}

@@ -14,9 +14,11 @@ public class BossTests
     static Player AtCheckpoint(int checkpoint)
     {
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint));
-        Start.Press(player, "MFI-Button-A", 3);
+        Start.Press(player, "MFI-Button-A", 3 + checkpoint / 4f);
         Start.Press(player, KeyCode.RightArrow);
         Start.Press(player, "MFI-Button-A", 3);
+        Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        Assert.Equal(checkpoint, InGameHandler.arcadeStartLevel);
         return player;
     }
 
@@ -25,6 +27,7 @@ public class BossTests
     static void Until(Player player, Func<bool> done, float seconds)
     {
         for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
+        if (!done()) foreach (var g in player.Errors.Select(e => string.Join(" | ", e.Split('\n').Take(3))).GroupBy(x => x)) Console.WriteLine("ERR " + g.Count() + " " + g.Key);
         Assert.True(done());
     }
 
@@ -57,34 +60,69 @@ public class BossTests
         Until(player, () => InGameHandler.arcadeBlockCompleted, 2);
     }
 
+    /// A boss's three phases, each driven by its contacts: live laser barriers on the body in
+    /// phase 1, the dashing ship on the shielded core in phase 2, rams on the open core in phase 3
+    /// until its HP is gone; then its death and what the block does after it.
+    static void Fight(Player player, Func<int> subState, Func<int> hp, int phase1Res, Action<Collider2D> body,
+        int phase2Res, Action<Collider2D> coreStay, Action<Collider2D> coreEnter, Func<bool> gone, int bossScore, params string[] scripts)
+    {
+        Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
+        Assert.True(EnemyGenerator.isBossLevel);
+        for (int i = 0; i < phase1Res; i++)
+        {
+            body(LiveBarrier());
+            Assert.Equal(BossCommon.DAMAGED_PHASE_1, subState());
+            Until(player, () => subState() == BossCommon.NONE, 5);
+        }
+        Assert.Equal(BossCommon.LIVE_PHASE_2, EnemyGenerator.bossPhase);
+        for (int i = 0; i < phase2Res; i++)
+        {
+            Ram(coreStay);
+            Until(player, () => subState() == BossCommon.NONE, 5);
+        }
+        Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
+        int score = ScoreHandler.totalScore;
+        while (hp() > 0)
+        {
+            Ram(coreEnter);
+            Assert.Equal(hp(), EnemyGenerator.bossHP);
+            player.Wait(0.3f);
+        }
+        Assert.Equal(BossCommon.DEAD, EnemyGenerator.bossPhase);
+        Until(player, gone, 20);
+        AssertBlockGoesOn(player, score, bossScore, scripts);
+    }
+
     [Fact]
     public void QueenMedusaFightsThroughHerPhasesToHerDeath()
     {
         Player player = AtCheckpoint(14);
-        Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
+        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
         var boss = One<QueenMedusaHandler>();
-        Assert.Equal(QueenMedusaHandler.BOSS_HP, EnemyGenerator.bossHP);
-        for (int i = 0; i < QueenMedusaHandler.PHASE_1_RES; i++)
-        {
-            boss.OnTriggerStay2D(LiveBarrier());
-            Assert.Equal(BossCommon.DAMAGED_PHASE_1, boss.subState);
-            Until(player, () => boss.subState == BossCommon.NONE, 5);
-        }
-        Assert.Equal(BossCommon.LIVE_PHASE_2, EnemyGenerator.bossPhase);
-        for (int i = 0; i < QueenMedusaHandler.PHASE_2_RES; i++)
-        {
-            Ram(boss.scriptBossCore.OnTriggerStay2D);
-            Until(player, () => boss.subState == BossCommon.NONE, 5);
-        }
-        Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
-        int score = ScoreHandler.totalScore;
-        while (boss.bossHP > 0)
-        {
-            Ram(boss.scriptBossCore.OnTriggerEnter2D);
-            player.Wait(0.3f);
-        }
-        Assert.Equal(BossCommon.DEAD, EnemyGenerator.bossPhase);
-        Until(player, () => boss == null, 20);
-        AssertBlockGoesOn(player, score, QueenMedusaHandler.BOSS_SCORE, "QueenMedusaHandler", "QMCollider", "QMCoreHandler", "QMShootHandler");
+        Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+            QueenMedusaHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
+            QueenMedusaHandler.BOSS_SCORE, "QueenMedusaHandler", "QMCollider", "QMCoreHandler", "QMShootHandler");
+    }
+
+    [Fact]
+    public void CosmicHunterFightsThroughHisPhasesToHisDeath()
+    {
+        Player player = AtCheckpoint(42);
+        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
+        var boss = One<CosmicHunterHandler>();
+        Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+            CosmicHunterHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
+            CosmicHunterHandler.BOSS_SCORE, "CosmicHunterHandler", "CHCollider", "CHCoreHandler", "CHShootHandler", "TrailCollidersGenerator", "TrailColliderHandler");
+    }
+
+    [Fact]
+    public void GalaxyDevourerFightsThroughHisPhasesToHisDeath()
+    {
+        Player player = AtCheckpoint(56);
+        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
+        var boss = One<GalaxyDevourerHandler>();
+        Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+            GalaxyDevourerHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
+            GalaxyDevourerHandler.BOSS_SCORE, "GalaxyDevourerHandler", "GDCollider", "GDCoreHandler", "GDShootHandler", "GDTailHandler", "GDWingHandler");
     }
 }
