@@ -11,9 +11,10 @@ public class BossTests
     public BossTests(ITestOutputHelper log) { this.log = log; }
 
     /// A game from the stage select at the saved checkpoint.
-    static Player AtCheckpoint(int checkpoint)
+    static Player AtCheckpoint(int checkpoint, Action prefab = null)
     {
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint));
+        if (prefab != null) prefab();
         Start.Press(player, "MFI-Button-A", 3 + checkpoint / 4f);
         Start.Press(player, KeyCode.RightArrow);
         Start.Press(player, "MFI-Button-A", 3);
@@ -124,5 +125,59 @@ public class BossTests
         Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             GalaxyDevourerHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             GalaxyDevourerHandler.BOSS_SCORE, "GalaxyDevourerHandler", "GDCollider", "GDCoreHandler", "GDShootHandler", "GDTailHandler", "GDWingHandler");
+    }
+
+    /// The Demon Fox prefab: the manager joined to three heads, each joined to its own core,
+    /// tails, body collider and gun.
+    static void DemonFoxPrefab()
+    {
+        var prefab = (GameObject)Resources.Load("Prefabs/Boss/DemonFoxManager");
+        var heads = new DemonFoxHandler[3];
+        for (int i = 0; i < 3; i++)
+            heads[i] = (DemonFoxHandler)Player.Part(prefab, "DemonFox" + (i + 1), typeof(DemonFoxHandler), c =>
+            {
+                var head = (DemonFoxHandler)c;
+                head.scriptBossCore = (DFCoreHandler)Player.Part(c.gameObject, "core", typeof(DFCoreHandler), p => ((DFCoreHandler)p).scriptBossHandler = head);
+                head.scriptTailRight = (TailHandler)Player.Part(c.gameObject, "tailRight", typeof(TailHandler), p => ((TailHandler)p).demonFoxHandlerScript = head);
+                head.scriptTailLeft = (TailHandler)Player.Part(c.gameObject, "tailLeft", typeof(TailHandler), p => ((TailHandler)p).demonFoxHandlerScript = head);
+                head.bossCollidersList = new[] { (DFCollider)Player.Part(c.gameObject, "body", typeof(DFCollider), p => ((DFCollider)p).scriptBossHandler = head) };
+                head.scriptDFSH1 = (DFShootHandler)Player.Part(c.gameObject, "gun", typeof(DFShootHandler), null);
+            });
+        Player.Part(prefab, null, typeof(DemonFoxManager), c =>
+        {
+            var manager = (DemonFoxManager)c;
+            manager.demonFox1Script = heads[0];
+            manager.demonFox2Script = heads[1];
+            manager.demonFox3Script = heads[2];
+        });
+    }
+
+    [Fact]
+    public void DemonFoxFightsEachHeadThroughItsPhasesToTheirDeath()
+    {
+        Player player = AtCheckpoint(28, DemonFoxPrefab);
+        Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
+        var manager = One<DemonFoxManager>();
+        var heads = new[] { manager.demonFox1Script, manager.demonFox2Script, manager.demonFox3Script };
+        Assert.Equal(3, heads.Distinct().Count());
+        Assert.Equal((int)(3 * DemonFoxHandler.BOSS_HP * DemonFoxManager.HP_FACTOR + 1), EnemyGenerator.bossHP);
+        int score = ScoreHandler.totalScore;
+        foreach (DemonFoxHandler head in heads)
+        {
+            Assert.Equal(BossCommon.LIVE_PHASE_1, EnemyGenerator.bossPhase);
+            head.OnTriggerStay2D(LiveBarrier());
+            Until(player, () => head.state == BossCommon.LIVE_PHASE_2, 5);
+            Until(player, () => head.subState == BossCommon.NONE, 5);
+            Ram(head.scriptBossCore.OnTriggerStay2D);
+            Until(player, () => head.state == BossCommon.LIVE_PHASE_3, 5);
+            while (head.bossHP > 0)
+            {
+                Ram(head.scriptBossCore.OnTriggerEnter2D);
+                player.Wait(0.3f);
+            }
+            Until(player, () => head == null, 20);
+        }
+        Until(player, () => manager == null, 1);
+        AssertBlockGoesOn(player, score, 3 * DemonFoxHandler.BOSS_SCORE, "DemonFoxManager", "DemonFoxHandler", "DFCoreHandler", "DFCollider", "DFShootHandler", "TailHandler");
     }
 }
