@@ -46,11 +46,19 @@ public class BossTests
         return (Collider2D)go.AddComponent(typeof(BoxCollider2D));
     }
 
+    /// The ship's collider as the scene tags it (the parts read only its tag and the ship's state).
+    static Collider2D Ship()
+    {
+        var go = new GameObject("ship");
+        Player.Tag(go, InGameHandler.PLAYER_TAG);
+        return (Collider2D)go.AddComponent(typeof(BoxCollider2D));
+    }
+
     /// The ship, dashing, touches a part of the boss.
-    static void Ram(Action<Collider2D> contact)
+    static void Ram(Collider2D ship, Action<Collider2D> contact)
     {
         PlayerHandler.state = PlayerHandler.HYPER_LIGHT;
-        contact(One<PlayerHandler>().GetComponent<Collider2D>());
+        contact(ship);
     }
 
     static void AssertBlockGoesOn(Player player, int scoreBefore, int bossScore, params string[] scripts)
@@ -69,6 +77,7 @@ public class BossTests
     {
         Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
         Assert.True(EnemyGenerator.isBossLevel);
+        Collider2D ship = Ship();
         for (int i = 0; i < phase1Res; i++)
         {
             body(LiveBarrier());
@@ -78,14 +87,14 @@ public class BossTests
         Assert.Equal(BossCommon.LIVE_PHASE_2, EnemyGenerator.bossPhase);
         for (int i = 0; i < phase2Res; i++)
         {
-            Ram(coreStay);
+            Ram(ship, coreStay);
             Until(player, () => subState() == BossCommon.NONE, 5);
         }
         Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
         int score = ScoreHandler.totalScore;
         while (hp() > 0)
         {
-            Ram(coreEnter);
+            Ram(ship, coreEnter);
             Assert.Equal(hp(), EnemyGenerator.bossHP);
             player.Wait(0.3f);
         }
@@ -162,22 +171,67 @@ public class BossTests
         Assert.Equal(3, heads.Distinct().Count());
         Assert.Equal((int)(3 * DemonFoxHandler.BOSS_HP * DemonFoxManager.HP_FACTOR + 1), EnemyGenerator.bossHP);
         int score = ScoreHandler.totalScore;
+        Collider2D ship = Ship();
         foreach (DemonFoxHandler head in heads)
         {
             Assert.Equal(BossCommon.LIVE_PHASE_1, EnemyGenerator.bossPhase);
             head.OnTriggerStay2D(LiveBarrier());
             Until(player, () => head.state == BossCommon.LIVE_PHASE_2, 5);
             Until(player, () => head.subState == BossCommon.NONE, 5);
-            Ram(head.scriptBossCore.OnTriggerStay2D);
+            Ram(ship, head.scriptBossCore.OnTriggerStay2D);
             Until(player, () => head.state == BossCommon.LIVE_PHASE_3, 5);
             while (head.bossHP > 0)
             {
-                Ram(head.scriptBossCore.OnTriggerEnter2D);
+                Ram(ship, head.scriptBossCore.OnTriggerEnter2D);
                 player.Wait(0.3f);
             }
             Until(player, () => head == null, 20);
         }
         Until(player, () => manager == null, 1);
         AssertBlockGoesOn(player, score, 3 * DemonFoxHandler.BOSS_SCORE, "DemonFoxManager", "DemonFoxHandler", "DFCoreHandler", "DFCollider", "DFShootHandler", "TailHandler");
+    }
+
+    /// From a checkpoint to the mid-boss level, the dashing ship clearing what is left of the
+    /// level before, until the mid-boss is live.
+    static Player ToMidBoss(int checkpoint, int level, Collider2D[] ship)
+    {
+        Player player = AtCheckpoint(checkpoint);
+        ship[0] = Ship();
+        Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
+        Assert.True(EnemyGenerator.isBossLevel);
+        var generator = One<EnemyGenerator>().transform;
+        Until(player, () =>
+        {
+            foreach (Type type in new[] { typeof(EnemyStandard), typeof(EnemySpecial), typeof(EnemyDimensional), typeof(EnemyTemporal) })
+                foreach (Component enemy in generator.GetComponentsInChildren(type))
+                    Ram(ship[0], other => type.GetMethod("OnTriggerStay2D").Invoke(enemy, new object[] { other }));
+            // A spent explosion's particles destroy it (the engine's particle autodestruct).
+            foreach (Component fx in generator.GetComponentsInChildren(typeof(Transform)))
+                if (fx.name.Contains("explosion")) UnityEngine.Object.Destroy(fx.gameObject);
+            return EnemyGenerator.bossPhase == BossCommon.MID_BOSS_LIVE;
+        }, 20);
+        return player;
+    }
+
+    [Fact]
+    public void MidBoss1FightsUntilItsSharedHpIsGone()
+    {
+        var ship = new Collider2D[1];
+        Player player = ToMidBoss(1, 6, ship);
+        var manager = One<Mid1Manager>();
+        var mids = UnityEngine.Object.FindObjectsOfType(typeof(Mid1Handler)).Cast<Mid1Handler>().ToArray();
+        Assert.Equal(3, mids.Length);
+        Assert.Equal(3 * Mid1Handler.BOSS_HP, Mid1Manager.totalHP);
+        Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
+        int score = ScoreHandler.totalScore;
+        foreach (Mid1Handler mid in mids)
+            while (mid.bossHP > 0)
+            {
+                Ram(ship[0], mid.OnTriggerStay2D);
+                Until(player, () => mid.subState == BossCommon.NONE || mid.state == BossCommon.DEAD, 5);
+            }
+        Assert.Equal(0, Mid1Manager.totalHP);
+        Until(player, () => manager == null, 10);
+        AssertBlockGoesOn(player, score, 3 * Mid1Handler.BOSS_SCORE, "Mid1Manager", "Mid1Handler", "CannonHandler");
     }
 }
