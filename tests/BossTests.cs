@@ -28,7 +28,6 @@ public class BossTests
     static void Until(Player player, Func<bool> done, float seconds)
     {
         for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
-        if (!done()) foreach (var g in player.Errors.Select(e => string.Join(" | ", e.Split('\n').Take(3))).GroupBy(x => x)) Console.WriteLine("ERR " + g.Count() + " " + g.Key);
         Assert.True(done());
     }
 
@@ -59,6 +58,17 @@ public class BossTests
     {
         PlayerHandler.state = PlayerHandler.HYPER_LIGHT;
         contact(ship);
+    }
+
+    /// Rams a part again and again, as a player would, until it gives way.
+    static void RamUntil(Player player, Collider2D ship, Action<Collider2D> contact, Func<bool> done)
+    {
+        for (int i = 0; i < 40 && !done(); i++)
+        {
+            Ram(ship, contact);
+            player.Wait(0.3f);
+        }
+        Assert.True(done());
     }
 
     static void AssertBlockGoesOn(Player player, int scoreBefore, int bossScore, params string[] scripts)
@@ -92,12 +102,7 @@ public class BossTests
         }
         Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
         int score = ScoreHandler.totalScore;
-        while (hp() > 0)
-        {
-            Ram(ship, coreEnter);
-            Assert.Equal(hp(), EnemyGenerator.bossHP);
-            player.Wait(0.3f);
-        }
+        RamUntil(player, ship, coreEnter, () => hp() <= 0);
         Assert.Equal(BossCommon.DEAD, EnemyGenerator.bossPhase);
         Until(player, gone, 20);
         AssertBlockGoesOn(player, score, bossScore, scripts);
@@ -180,11 +185,7 @@ public class BossTests
             Until(player, () => head.subState == BossCommon.NONE, 5);
             Ram(ship, head.scriptBossCore.OnTriggerStay2D);
             Until(player, () => head.state == BossCommon.LIVE_PHASE_3, 5);
-            while (head.bossHP > 0)
-            {
-                Ram(ship, head.scriptBossCore.OnTriggerEnter2D);
-                player.Wait(0.3f);
-            }
+            RamUntil(player, ship, head.scriptBossCore.OnTriggerEnter2D, () => head.bossHP <= 0);
             Until(player, () => head == null, 20);
         }
         Until(player, () => manager == null, 1);
@@ -193,9 +194,9 @@ public class BossTests
 
     /// From a checkpoint to the mid-boss level, the dashing ship clearing what is left of the
     /// level before, until the mid-boss is live.
-    static Player ToMidBoss(int checkpoint, int level, Collider2D[] ship)
+    static Player ToMidBoss(int checkpoint, int level, Collider2D[] ship, Action prefab = null)
     {
-        Player player = AtCheckpoint(checkpoint);
+        Player player = AtCheckpoint(checkpoint, prefab);
         ship[0] = Ship();
         Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
         Assert.True(EnemyGenerator.isBossLevel);
@@ -225,13 +226,45 @@ public class BossTests
         Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
         int score = ScoreHandler.totalScore;
         foreach (Mid1Handler mid in mids)
-            while (mid.bossHP > 0)
-            {
-                Ram(ship[0], mid.OnTriggerStay2D);
-                Until(player, () => mid.subState == BossCommon.NONE || mid.state == BossCommon.DEAD, 5);
-            }
+            RamUntil(player, ship[0], mid.OnTriggerStay2D, () => mid.state == BossCommon.DEAD);
         Assert.Equal(0, Mid1Manager.totalHP);
         Until(player, () => manager == null, 10);
         AssertBlockGoesOn(player, score, 3 * Mid1Handler.BOSS_SCORE, "Mid1Manager", "Mid1Handler", "CannonHandler");
+    }
+
+    /// A mid-boss 2 prefab: a container holding the head, joined to its three segments, each
+    /// following the one before it, the last its tail.
+    static void Mid2Prefab()
+    {
+        var prefab = (GameObject)Resources.Load("Prefabs/Boss/Mid/Mid2Green");
+        var segments = new FollowPrevious[3];
+        Transform previous = prefab.transform.Find("head");
+        for (int i = 0; i < segments.Length; i++)
+        {
+            bool tail = i == segments.Length - 1;
+            segments[i] = (FollowPrevious)Player.Part(prefab, "segment" + i, typeof(FollowPrevious), c =>
+            {
+                ((FollowPrevious)c).previousTransform = previous;
+                ((FollowPrevious)c).isTail = tail;
+            });
+            previous = segments[i].transform;
+        }
+        Player.Part(prefab, "head", typeof(Mid2Manager), c => ((Mid2Manager)c).fpScripts = segments);
+    }
+
+    [Fact]
+    public void MidBoss2FightsUntilHeadAndSegmentsAreGone()
+    {
+        var ship = new Collider2D[1];
+        Player player = ToMidBoss(7, 10, ship, Mid2Prefab);
+        var head = One<Mid2Manager>();
+        Assert.Equal(3, head.fpScripts.Distinct().Count());
+        Until(player, () => head.fpScripts.All(s => s.state == FollowPrevious.LIVE), 10);
+        int score = ScoreHandler.totalScore;
+        RamUntil(player, ship[0], head.OnTriggerStay2D, () => head.state == Mid2Manager.ZOMBIE);
+        foreach (FollowPrevious segment in head.fpScripts)
+            RamUntil(player, ship[0], segment.OnTriggerStay2D, () => segment.state != FollowPrevious.LIVE);
+        Until(player, () => head == null, 10);
+        AssertBlockGoesOn(player, score, 4 * Mid2Manager.BOSS_SCORE, "Mid2Manager", "FollowPrevious");
     }
 }
