@@ -77,6 +77,8 @@ public class BossTests
         Assert.False(EnemyGenerator.isBossLevel);
         Assert.Equal(scoreBefore + bossScore, ScoreHandler.totalScore);
         Until(player, () => InGameHandler.arcadeBlockCompleted, 2);
+        Assert.DoesNotContain("LoopHandler.textBOSS: ", player.Show());
+        Assert.Equal(AudioManager.INGAME_MUSIC, AudioManager.currentMusic);
     }
 
     /// A boss's three phases, each driven by its contacts: live laser barriers on the body in
@@ -88,6 +90,11 @@ public class BossTests
         Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
         Assert.True(EnemyGenerator.isBossLevel);
         Collider2D ship = Ship();
+        // The boss bar and the boss music come with the boss.
+        Transform bar = One<LoopHandler>().eBOSSBarForegroundRenderer.transform;
+        Assert.Contains("LoopHandler.textBOSS: ", player.Show());
+        Assert.Equal(6, bar.localScale.y, 3);
+        Assert.Equal(AudioManager.BOSS_MUSIC, AudioManager.currentMusic);
         for (int i = 0; i < phase1Res; i++)
         {
             body(LiveBarrier());
@@ -102,6 +109,10 @@ public class BossTests
         }
         Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
         int score = ScoreHandler.totalScore;
+        Ram(ship, coreEnter);
+        player.Wait(0.3f);
+        Assert.True(hp() < 100);
+        Assert.Equal(hp() * 0.06f, bar.localScale.y, 3);
         RamUntil(player, ship, coreEnter, () => hp() <= 0);
         Assert.Equal(BossCommon.DEAD, EnemyGenerator.bossPhase);
         Until(player, gone, 20);
@@ -211,6 +222,10 @@ public class BossTests
                 if (fx.name.Contains("explosion")) UnityEngine.Object.Destroy(fx.gameObject);
             return EnemyGenerator.bossPhase == BossCommon.MID_BOSS_LIVE;
         }, 20);
+        // A mid-boss plays the boss music but shows no boss bar.
+        player.Frame();
+        Assert.Equal(AudioManager.BOSS_MUSIC, AudioManager.currentMusic);
+        Assert.DoesNotContain("LoopHandler.textBOSS: ", player.Show());
         return player;
     }
 
