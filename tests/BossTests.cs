@@ -229,14 +229,24 @@ public class BossTests
         return player;
     }
 
+    /// The mid-boss 1 prefab: the manager's boss prefab, its body (stroke first) joined to its own cannon.
+    static void Mid1Prefab()
+    {
+        GameObject mid1 = Player.Prefab("Mid1");
+        mid1.transform.Find("stroke");
+        Player.Part(mid1, null, typeof(Mid1Handler), c => ((Mid1Handler)c).scriptCH = (CannonHandler)Player.Part(mid1, "cannon", typeof(CannonHandler), null));
+        Player.Part((GameObject)Resources.Load("Prefabs/Boss/Mid/Mid1Manager"), null, typeof(Mid1Manager), c => ((Mid1Manager)c).mid1Prefab = mid1.transform);
+    }
+
     [Fact]
     public void MidBoss1FightsUntilItsSharedHpIsGone()
     {
         var ship = new Collider2D[1];
-        Player player = ToMidBoss(1, 6, ship);
+        Player player = ToMidBoss(1, 6, ship, Mid1Prefab);
         var manager = One<Mid1Manager>();
         var mids = UnityEngine.Object.FindObjectsOfType(typeof(Mid1Handler)).Cast<Mid1Handler>().ToArray();
         Assert.Equal(3, mids.Length);
+        Assert.Equal(3, mids.Select(m => m.scriptCH).Distinct().Count());
         Assert.Equal(3 * Mid1Handler.BOSS_HP, Mid1Manager.totalHP);
         Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
         int score = ScoreHandler.totalScore;

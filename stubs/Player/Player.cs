@@ -100,6 +100,9 @@ namespace StandIn
         public static void Tag(GameObject go, string tag) { go.tag = tag; }
         public static void Layer(GameObject go, int layer) { go.layer = layer; }
 
+        /// A blank prefab asset that the repository lacks (like one that Resources.Load gives).
+        public static GameObject Prefab(string name) { return new GameObject(name, true) { isAsset = true }; }
+
         /// A script on a part of a prefab (a blank child of parent, or the prefab itself when name is
         /// null): join sets the references that the prefab holds between its parts, and the
         /// blank-scene rule fills the rest.
