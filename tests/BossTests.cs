@@ -3,13 +3,11 @@ using System.Linq;
 using StandIn;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
+/// The arcade bosses and mid-bosses, each from its checkpoint on the stage select: the prefab
+/// joins that the blank scene cannot make and the contacts of the fight are given as input.
 public class BossTests
 {
-    readonly ITestOutputHelper log;
-    public BossTests(ITestOutputHelper log) { this.log = log; }
-
     /// A game from the stage select at the saved checkpoint.
     static Player AtCheckpoint(int checkpoint, Action prefab = null)
     {
