@@ -14,7 +14,6 @@ public class BossTests
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint));
         if (prefab != null) prefab();
         Start.Press(player, "MFI-Button-A", 3 + checkpoint / 4f);
-        Start.Press(player, KeyCode.RightArrow);
         Start.Press(player, "MFI-Button-A", 3);
         Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
         Assert.Equal(checkpoint, InGameHandler.arcadeStartLevel);
