@@ -85,6 +85,20 @@ public class OnlineTests
         Assert.DoesNotContain(player.Errors, e => e.Contains("ReceiveData") || e.Contains("SendData") || e.Contains("Leaderboard"));
     }
 
+    /// The leaderboard screen reached from the main menu, and the rows that each tab shows.
+    static Player AllTabs(LeaderboardServer server, out string[] arcade, out string[] infinity, out string[] panic)
+    {
+        Player player = MainMenu(server);
+        Leaderboards(player);
+        Until(player, () => SocialGaming.arcadeFormattedData != null);
+        arcade = Shown(player);
+        Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
+        infinity = Shown(player);
+        Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
+        panic = Shown(player);
+        return player;
+    }
+
     [Fact]
     public void LeaderboardTabsShowTheServersTopTenInScoreOrder()
     {
@@ -97,14 +111,8 @@ public class OnlineTests
                 Post(server, tables[t], "Mine", 99999, 1, "null");
                 Post(server, tables[t], "Nil", 0, 1, "id-zero");
             }
-            Player player = MainMenu(server);
-            Leaderboards(player);
-            Until(player, () => SocialGaming.arcadeFormattedData != null);
-            string[] arcade = Shown(player);
-            Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
-            string[] infinity = Shown(player);
-            Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
-            string[] panic = Shown(player);
+            string[] arcade, infinity, panic;
+            Player player = AllTabs(server, out arcade, out infinity, out panic);
 
             // Scores 120 down to 30 of the twelve: the eleventh and twelfth, the player's own row
             // (UniqueID "null") and the zero score are left out by the fetch. Arcade shows no
@@ -160,14 +168,8 @@ public class OnlineTests
             Post(server, "Infinity_N3DS_Table", "Dan", 700, 200, "i2");
             Post(server, "Infinity_N3DS_Table", "Eve", 400, 100, "i3");
             Post(server, "Panic_N3DS_Table", "Alice", 350, 95, "p1");
-            Player player = MainMenu(server);
-            Leaderboards(player);
-            Until(player, () => SocialGaming.arcadeFormattedData != null);
-            string[] arcade = Shown(player);
-            Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
-            string[] infinity = Shown(player);
-            Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
-            string[] panic = Shown(player);
+            string[] arcade, infinity, panic;
+            Player player = AllTabs(server, out arcade, out infinity, out panic);
 
             Assert.Equal(new[] { "Bo, Jr --:--:-- 900", "Ann --:--:-- 500" }.Concat(Enumerable.Repeat(" --:--:-- 0", 8)), arcade);
             Assert.Equal(new[] { "Dan 00:03:20 700", "Eve 00:01:40 400", "Cat 00:01:05 250" }.Concat(Enumerable.Repeat(" --:--:-- 0", 7)), infinity);
