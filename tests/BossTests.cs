@@ -20,7 +20,6 @@ public class BossTests
         return player;
     }
 
-    static T One<T>() where T : UnityEngine.Object { return (T)UnityEngine.Object.FindObjectsOfType(typeof(T)).Single(); }
 
     static void Until(Player player, Func<bool> done, float seconds)
     {
@@ -88,7 +87,7 @@ public class BossTests
         Assert.True(EnemyGenerator.isBossLevel);
         Collider2D ship = Ship();
         // The boss bar and the boss music come with the boss.
-        Transform bar = One<LoopHandler>().eBOSSBarForegroundRenderer.transform;
+        Transform bar = Start.One<LoopHandler>().eBOSSBarForegroundRenderer.transform;
         Assert.Contains("LoopHandler.textBOSS: ", player.Show());
         Assert.Equal(6, bar.localScale.y, 3);
         Assert.Equal(AudioManager.BOSS_MUSIC, AudioManager.currentMusic);
@@ -121,7 +120,7 @@ public class BossTests
     {
         Player player = AtCheckpoint(14);
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
-        var boss = One<QueenMedusaHandler>();
+        var boss = Start.One<QueenMedusaHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             QueenMedusaHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             QueenMedusaHandler.BOSS_SCORE, "QueenMedusaHandler", "QMCollider", "QMCoreHandler", "QMShootHandler");
@@ -132,7 +131,7 @@ public class BossTests
     {
         Player player = AtCheckpoint(42);
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
-        var boss = One<CosmicHunterHandler>();
+        var boss = Start.One<CosmicHunterHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             CosmicHunterHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             CosmicHunterHandler.BOSS_SCORE, "CosmicHunterHandler", "CHCollider", "CHCoreHandler", "CHShootHandler", "TrailCollidersGenerator", "TrailColliderHandler");
@@ -143,7 +142,7 @@ public class BossTests
     {
         Player player = AtCheckpoint(56);
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
-        var boss = One<GalaxyDevourerHandler>();
+        var boss = Start.One<GalaxyDevourerHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             GalaxyDevourerHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             GalaxyDevourerHandler.BOSS_SCORE, "GalaxyDevourerHandler", "GDCollider", "GDCoreHandler", "GDShootHandler", "GDTailHandler", "GDWingHandler");
@@ -179,7 +178,7 @@ public class BossTests
     {
         Player player = AtCheckpoint(28, DemonFoxPrefab);
         Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
-        var manager = One<DemonFoxManager>();
+        var manager = Start.One<DemonFoxManager>();
         var heads = new[] { manager.demonFox1Script, manager.demonFox2Script, manager.demonFox3Script };
         Assert.Equal(3, heads.Distinct().Count());
         Assert.Equal((int)(3 * DemonFoxHandler.BOSS_HP * DemonFoxManager.HP_FACTOR + 1), EnemyGenerator.bossHP);
@@ -208,7 +207,7 @@ public class BossTests
         ship[0] = Ship();
         Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
         Assert.True(EnemyGenerator.isBossLevel);
-        var generator = One<EnemyGenerator>().transform;
+        var generator = Start.One<EnemyGenerator>().transform;
         Until(player, () =>
         {
             foreach (Type type in new[] { typeof(EnemyStandard), typeof(EnemySpecial), typeof(EnemyDimensional), typeof(EnemyTemporal) })
@@ -240,7 +239,7 @@ public class BossTests
     {
         var ship = new Collider2D[1];
         Player player = ToMidBoss(1, 6, ship, Mid1Prefab);
-        var manager = One<Mid1Manager>();
+        var manager = Start.One<Mid1Manager>();
         var mids = UnityEngine.Object.FindObjectsOfType(typeof(Mid1Handler)).Cast<Mid1Handler>().ToArray();
         Assert.Equal(3, mids.Length);
         Assert.Equal(3, mids.Select(m => m.scriptCH).Distinct().Count());
@@ -279,7 +278,7 @@ public class BossTests
     {
         var ship = new Collider2D[1];
         Player player = ToMidBoss(7, 10, ship, Mid2Prefab);
-        var head = One<Mid2Manager>();
+        var head = Start.One<Mid2Manager>();
         Assert.Equal(3, head.fpScripts.Distinct().Count());
         Until(player, () => head.fpScripts.All(s => s.state == FollowPrevious.LIVE), 10);
         int score = ScoreHandler.totalScore;

@@ -11,9 +11,7 @@ using Xunit;
 /// input (a body on the ship that the enemies reach, a weapon that reaches the enemies).
 public class GameOverTests
 {
-    static T One<T>() where T : UnityEngine.Object { return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().Single(); }
 
-    static LoopHandler Loop() { return One<LoopHandler>(); }
 
     static readonly Action Editor = () => LoopHandler.devicePlatform = LoopHandler.PLATFORM_EDITOR;
 
@@ -61,7 +59,7 @@ public class GameOverTests
     static void GiveTheShipABody()
     {
         var body = new GameObject("ShipBody");
-        body.transform.parent = One<PlayerHandler>().transform;
+        body.transform.parent = Start.One<PlayerHandler>().transform;
         body.AddComponent(typeof(Rigidbody2D));
         body.AddComponent(typeof(CircleCollider2D));
         Player.Tag(body, InGameHandler.PLAYER_TAG);
@@ -77,12 +75,12 @@ public class GameOverTests
     static void PlayToTheResults(Player player)
     {
         GiveTheShipABody();
-        WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
+        WaitFor(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
     }
 
     static bool NoGameLeft()
     {
-        InGameHandler game = One<InGameHandler>();
+        InGameHandler game = Start.One<InGameHandler>();
         return game.enemiesTransform.childCount == 0 && game.entitiesTransform.childCount == 0 &&
             !UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Any() && !UnityEngine.Object.FindObjectsOfType(typeof(EnemySpecial)).Any();
     }
@@ -133,19 +131,19 @@ public class GameOverTests
         Assert.True(PlayerHandler.isGhost);
         Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
         player.Wait(1);
-        Assert.Equal("life 2", Loop().textLife.text);
+        Assert.Equal("life 2", Start.Loop().textLife.text);
         ScoreHandler.playTime += 3600; // an hour into the run, so that the results clock shows its hours
 
-        WaitFor(player, () => Loop().textInfintiyFinalGameScore.text != "", 120);
+        WaitFor(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
         Assert.Equal(0, InGameHandler.playerLife);
         Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopNewState);
-        Assert.True(One<InGameHandler>().IsClearCompleted());
-        Assert.False(One<InGameHandler>().enabled);
-        Assert.Equal("life 0", Loop().textLife.text);
+        Assert.True(Start.One<InGameHandler>().IsClearCompleted());
+        Assert.False(Start.One<InGameHandler>().enabled);
+        Assert.Equal("life 0", Start.Loop().textLife.text);
         int score = ScoreHandler.totalScore;
         Assert.True(score > 0);
-        Assert.Equal(score.ToString("000000") + " pts", Loop().textInfintiyFinalGameScore.text);
-        Assert.Equal(string.Format("01:00:{0:00}", (int)ScoreHandler.playTime - 3600), Loop().textInfinityGameTime.text);
+        Assert.Equal(score.ToString("000000") + " pts", Start.Loop().textInfintiyFinalGameScore.text);
+        Assert.Equal(string.Format("01:00:{0:00}", (int)ScoreHandler.playTime - 3600), Start.Loop().textInfinityGameTime.text);
 
         player.Wait(2);
         Start.Press(player, "MFI-Button-A", 3);
@@ -186,11 +184,11 @@ public class GameOverTests
     /// Clicks the name field of the results, which the scene places under the pointer.
     static void ClickTheNameField(Player player)
     {
-        Camera ui = Loop().transform.Find("Camera-UI-Top").GetComponent<Camera>();
+        Camera ui = Start.Loop().transform.Find("Camera-UI-Top").GetComponent<Camera>();
         Ray ray = ui.ScreenPointToRay(new Vector3(20, 20, ui.transform.position.z));
         float distance;
         LoopHandler.plane.Raycast(ray, out distance);
-        Loop().textFieldInfinityCollider.transform.position = ray.GetPoint(distance);
+        Start.Loop().textFieldInfinityCollider.transform.position = ray.GetPoint(distance);
         player.Mouse(20, 20, true);
         player.Frame();
         player.Mouse(20, 20, false);
@@ -214,7 +212,7 @@ public class GameOverTests
         Assert.Equal(SocialGaming.LOCAL, SocialGaming.platform);
         PlayToTheResults(player);
         int score = ScoreHandler.totalScore, time = (int)ScoreHandler.playTime;
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.Equal("Player", loop.textPlayerNameInfinity.text);
 
         ClickTheNameField(player);
@@ -282,7 +280,7 @@ public class GameOverTests
         ClickTheNameField(player);
         player.Type(" ab ");
         player.Wait(0.5f);
-        Assert.Equal("Trin", Loop().textPlayerNameInfinity.text);
+        Assert.Equal("Trin", Start.Loop().textPlayerNameInfinity.text);
         Assert.Equal("Trin", SocialGaming.playerIdentifier);
     }
 
@@ -304,10 +302,10 @@ public class GameOverTests
         Player.Tag(weapon, InGameHandler.WEAPON_TAG);
         player.Wait(1);
         UnityEngine.Object.Destroy(weapon);
-        Transform enemies = One<EnemyGenerator>().transform;
+        Transform enemies = Start.One<EnemyGenerator>().transform;
         foreach (Transform explosion in enemies.GetComponentsInChildren(typeof(Transform)).Cast<Transform>().Where(t => t.name.EndsWith("explosionFXPrefab(Clone)")))
             UnityEngine.Object.Destroy(explosion.gameObject);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         WaitFor(player, () => loop.textArcadeWorldIDCompleted.text != "", 60);
         int score = ScoreHandler.totalScore;
         Assert.Equal(14, InGameHandler.arcadeLatestCheckPoint);

@@ -61,14 +61,13 @@ public class MenuTests
         Press(player, A, 3);
     }
 
-    static LoopHandler Loop() { return (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler)).Single(); }
 
     /// The text of a button's first child (the ON/OFF label of the settings buttons).
     static string Label(SpriteRenderer button) { return button.transform.GetChild(0).GetComponent<TextMesh>().text; }
 
     static string Row(Transform column, int i) { return column.GetChild(i).GetComponent<TextMesh>().text; }
 
-    static bool Selected(SpriteRenderer button) { return Loop().selectorUIRenderer == button && button.color == Color.yellow; }
+    static bool Selected(SpriteRenderer button) { return Start.Loop().selectorUIRenderer == button && button.color == Color.yellow; }
 
     /// No exception was thrown by the menus' scripts (the in-game scripts of the blank scene throw
     /// until a game starts, as the README says).
@@ -84,7 +83,7 @@ public class MenuTests
     public void TitleStartGoesToTheMainMenu()
     {
         Player player = Start.Title();
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.True(loop.titleScreenTransform.gameObject.activeSelf);
         player.Joystick("Pad");
         player.Wait(3);
@@ -113,7 +112,7 @@ public class MenuTests
     {
         string prefs = Start.NewPrefsFolder();
         Player player = MainMenu(prefs);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.True(AudioManager.aSourceMusic.isPlaying);
         Choose(player, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.RightArrow);
         Assert.Equal(LoopHandler.SETTINGS_STATE, LoopHandler.loopMainState);
@@ -141,7 +140,7 @@ public class MenuTests
 
         // The next start reads them back: no music on the title, OFF on both buttons.
         player = MainMenu(prefs);
-        loop = Loop();
+        loop = Start.Loop();
         Assert.Equal(LoopHandler.SET_TO_OFF, LoopHandler.gameMusicOn);
         Assert.Equal(LoopHandler.SET_TO_OFF, LoopHandler.gameSoundsFXOn);
         Assert.False(AudioManager.aSourceMusic.isPlaying);
@@ -167,7 +166,7 @@ public class MenuTests
             "arcade-leaderboard-pname-05", "Neo", "arcade-leaderboard-pscore-05", 8000,
             "ARCADE_W1_1_COMPLETE", 10, "achievementsPoints", 10);
         Player player = MainMenu(prefs, Editor);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.Equal(15, InGameHandler.arcadeLatestCheckPoint);
         Assert.Equal(10, SocialGaming.achievementsPoints);
         Choose(player, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.RightArrow);
@@ -208,7 +207,7 @@ public class MenuTests
     {
         string prefs = Start.NewPrefsFolder();
         Player player = MainMenu(prefs);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.Equal(LoopHandler.SET_TO_ON, LoopHandler.gameHowToPlayOn);
         Press(player, A, 3);
         Assert.Equal(LoopHandler.HOW_TO_PLAY_STATE, LoopHandler.loopMainState);
@@ -256,7 +255,7 @@ public class MenuTests
         Assert.Equal(SocialGaming.GAME_CENTER, SocialGaming.platform);
         Choose(player, KeyCode.DownArrow);
         Assert.Equal(LoopHandler.SOCIAL_GAMING_STATE, LoopHandler.loopMainState);
-        Assert.True(Selected(Loop().buttonLeaderboardsRenderer));
+        Assert.True(Selected(Start.Loop().buttonLeaderboardsRenderer));
         Press(player, A, 3);
         Press(player, KeyCode.UpArrow, 0.5f);
         Press(player, A, 3);
@@ -291,7 +290,7 @@ public class MenuTests
             "arcadeBestPlayer", "Neo", "arcadeBestFinalScore", 8000,
             "arcade-leaderboard-pname-05", "Neo", "arcade-leaderboard-pscore-05", 8000,
             "panic-leaderboard-pname-02", "Trin"), Editor);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.Equal(SocialGaming.LOCAL, SocialGaming.platform);
         Assert.False(SocialGaming.localOnlineEnabled);
         Choose(player, KeyCode.DownArrow);
@@ -335,7 +334,7 @@ public class MenuTests
     public void LocalAchievementsShowFourPagesAndTheTotalPoints()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "ARCADE_W1_1_COMPLETE", 10, "INFINITY_WHITE_BELT", 5, "achievementsPoints", 15), Editor);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         // The scene's entries of the first page, found by name as the code finds them.
         Transform names = loop.achPageEntriesList[0].GetChild(0);
         TextMesh earned = names.Find("Text_01").GetComponent<TextMesh>();
@@ -384,7 +383,7 @@ public class MenuTests
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 15,
             "arcadeWorld01Block04Score", 1200, "arcadeWorld02Block01Score", 4321));
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         LayOutMap(loop);
         Press(player, A, 4);
         Assert.Equal(LoopHandler.ARCADE_MODE_STATE, LoopHandler.loopMainState);
@@ -417,7 +416,7 @@ public class MenuTests
     public void ANewlyUnlockedCheckpointPlaysTheUnlockAnimation()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7));
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         // The block 1-2 won since the start (InGameHandler.SaveUnlockArcadeDifficultyLevels).
         InGameHandler.arcadeLatestCheckPoint = 11;
         Press(player, A, 0.5f);
@@ -441,7 +440,7 @@ public class MenuTests
     public void ALockedCheckpointCannotBePlayed()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7, "arcadeWorld01Block02Score", 700));
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         LayOutMap(loop);
         Press(player, A, 4);
         Assert.Equal(7, InGameHandler.arcadeStartLevel);
@@ -462,7 +461,7 @@ public class MenuTests
     public void ConnectingAndLosingThePadSwitchesTheMenus()
     {
         Player player = Start.Title();
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.False(LoopHandler.isGamepadConnected);
         player.Joystick("Pad");
         player.Wait(3);
@@ -490,7 +489,7 @@ public class MenuTests
     public void LosingThePadInPlayPausesTheGameAndShowsTheVirtualStick()
     {
         Player player = Start.Game(InGameHandler.INFINITY_MODE);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         player.Wait(3);
         Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
         player.TouchScreen = true;
@@ -510,7 +509,7 @@ public class MenuTests
     public void MoreGamesOpensTheStorePageOnAndroidOnly()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0), Android);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Press(player, KeyCode.DownArrow, 0.5f);
         Press(player, KeyCode.RightArrow, 0.5f);
         Press(player, KeyCode.RightArrow, 0.5f);
@@ -561,7 +560,7 @@ public class MenuTests
     public void TheSelectorWrapsAroundOverEmptyCells()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Assert.True(Selected(loop.buttonArcadeModeRenderer));      // [2,4]
         Press(player, KeyCode.DownArrow, 0.5f);                     // rows 3..0, 9, 8 are empty
         Assert.True(Selected(loop.buttonSocialGamingRenderer));     // [2,7]
@@ -598,7 +597,7 @@ public class MenuTests
     public void PagesStopAtTheirBounds()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0), Editor);
-        LoopHandler loop = Loop();
+        LoopHandler loop = Start.Loop();
         Choose(player, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.LeftArrow);
         Assert.Equal(LoopHandler.HOW_TO_PLAY_STATE, LoopHandler.loopMainState);
         Press(player, KeyCode.LeftArrow, 0.5f);

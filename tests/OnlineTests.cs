@@ -66,7 +66,6 @@ public class OnlineTests
         Until(player, fetched);
     }
 
-    static LoopHandler Loop { get { return (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler)).Single(); } }
 
     static string[] Column(Transform column)
     {
@@ -75,7 +74,7 @@ public class OnlineTests
 
     static string[] Shown(Player player)
     {
-        LoopHandler loop = Loop;
+        LoopHandler loop = Start.Loop();
         string[] names = Column(loop.playerNamesTransform), times = Column(loop.playerTimesTransform), scores = Column(loop.playerScoresTransform);
         return Enumerable.Range(0, 10).Select(i => names[i] + " " + times[i] + " " + scores[i]).ToArray();
     }
@@ -122,7 +121,7 @@ public class OnlineTests
             Assert.Equal(Enumerable.Range(0, 10).Select(r => 1120 - 10 * r), infinity.Select(s => int.Parse(s.Split(' ')[2])));
             Assert.Equal("P2-5 00:01:05 2120", panic[0]);
             Assert.Equal("P2-2 00:01:02 2030", panic[9]);
-            Assert.Equal("Done.", Loop.textNetworkState.text);
+            Assert.Equal("Done.", Start.Loop().textNetworkState.text);
             NoOnlineErrors(player);
         }
     }
@@ -142,7 +141,7 @@ public class OnlineTests
             // The run's result, then the game over's save (SaveGameSessionData's first call).
             ScoreHandler.totalScore = 4321;
             ScoreHandler.playTime = 125.5f;
-            Loop.inGameScript.SaveBestPlayerData();
+            Start.Loop().inGameScript.SaveBestPlayerData();
             Until(player, () => !SocialGaming.waitForHttpRequestToComplete);
 
             LeaderboardServer.Row row = server.Rows("Infinity_N3DS_Table").Single();
@@ -199,7 +198,7 @@ public class OnlineTests
         }
         Tab(player, KeyCode.UpArrow, () => !SocialGaming.waitForHttpRequestToComplete);
         Assert.Null(SocialGaming.infinityFormattedData);
-        Assert.Equal(noNetwork ? "Could not connect\r\n\r\nto the Internet." : "Updating...", Loop.textNetworkState.text);
+        Assert.Equal(noNetwork ? "Could not connect\r\n\r\nto the Internet." : "Updating...", Start.Loop().textNetworkState.text);
         Tab(player, KeyCode.DownArrow, () => true);
 
         Assert.Equal("Ann --:--:-- 500", before[0]);

@@ -1,11 +1,20 @@
 using System;
 using System.IO;
+using System.Linq;
 using StandIn;
 
 /// Starts the game the way the program does: a fresh player with its own PlayerPrefs folder,
 /// the first scene loaded, and the licence check behind which a test begins.
 static class Start
 {
+    /// The one live instance of a script in the scene.
+    public static T One<T>() where T : UnityEngine.Object
+    {
+        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().Single();
+    }
+
+    public static LoopHandler Loop() { return One<LoopHandler>(); }
+
     public static string NewPrefsFolder()
     {
         string dir = Path.Combine(Path.GetTempPath(), "game-tests", Guid.NewGuid().ToString("N"));
@@ -43,7 +52,7 @@ static class Start
     /// stage select builds its map on its first entry only while its screen is hidden.
     static void AsTheSceneHoldsIt()
     {
-        var loop = (LoopHandler)UnityEngine.Object.FindObjectsOfType(typeof(LoopHandler))[0];
+        LoopHandler loop = Loop();
         foreach (UnityEngine.Transform screen in new[] { loop.titleScreenTransform, loop.mainScreenTransform, loop.settingsScreenTransform,
             loop.socialGamingScreenTransform, loop.leaderboardsScreenTransform, loop.achievementsScreenTransform, loop.howToPlayScreenTransform,
             loop.arcadeModeScreenTransform, loop.inGameScreenTransform, loop.pauseScreenTransform, loop.gameoverScreenTransform })
