@@ -238,6 +238,96 @@ public class GameplayTests
         Assert.Equal(EnemyTemporal.DEAD, tmp.state);
     }
 
+    /// The eSNK2 prefab: the manager joined to its head and two segments, each following the one
+    /// before it, the last its tail, each with a scaling body effect on its sprite.
+    static void SnakePrefab()
+    {
+        var prefab = (GameObject)Resources.Load("Prefabs/Enemies/eSNK2");
+        var head = (EnemySnake)Player.Part(prefab, "head", typeof(EnemySnake), c => { ((EnemySnake)c).speed = 8; ((EnemySnake)c).rotSpeed = 90; });
+        var segments = new FollowPrevious[2];
+        var effects = new BodyEffects[2];
+        Transform previous = head.transform;
+        for (int i = 0; i < segments.Length; i++)
+        {
+            bool tail = i == segments.Length - 1;
+            segments[i] = (FollowPrevious)Player.Part(prefab, "segment" + i, typeof(FollowPrevious), c =>
+            {
+                var s = (FollowPrevious)c;
+                s.previousTransform = previous;
+                s.isTail = tail;
+                s.distanceFromPrevious = 2;
+                s.rotSpeed = 360;
+            });
+            BodyEffects before = i == 0 ? null : effects[i - 1];
+            effects[i] = (BodyEffects)Player.Part(segments[i].gameObject, "sprite", typeof(BodyEffects), c =>
+            {
+                var b = (BodyEffects)c;
+                b.bodyType = i == 0 ? BodyEffects.FIRST_BODY : BodyEffects.MID_BODY;
+                b.previousBE = before;
+                b.effectWaitTime = 0.2f;
+                b.scaleSpeed = 1;
+                b.maxScale = 1.5f;
+                b.minScale = 1;
+            });
+            previous = segments[i].transform;
+        }
+        Player.Part(prefab, null, typeof(EnemySnakeManager), c =>
+        {
+            ((EnemySnakeManager)c).eSNKScript = head;
+            ((EnemySnakeManager)c).fpScripts = segments;
+            ((EnemySnakeManager)c).beScripts = effects;
+        });
+    }
+
+    [Fact]
+    public void ASnakeSpawnsOnTheInfinityBossLevelMovesAndDiesOnShotsForItsScore()
+    {
+        // Short levels up to the block's boss level, whose snake slot sends an eSNK2 each second.
+        Player player = Game(InGameHandler.INFINITY_MODE, p =>
+        {
+            SnakePrefab();
+            foreach (float[] level in new[] { GameConfigurations.levelDataInfinity1, GameConfigurations.levelDataInfinity2, GameConfigurations.levelDataInfinity3,
+                GameConfigurations.levelDataInfinity4, GameConfigurations.levelDataInfinity5, GameConfigurations.levelDataInfinity7, GameConfigurations.levelDataInfinity8,
+                GameConfigurations.levelDataInfinity9, GameConfigurations.levelDataInfinity10, GameConfigurations.levelDataInfinity11 })
+                level[GameConfigurations.LEVEL_TTL] = 0.2f;
+            foreach (float[] boss in new[] { GameConfigurations.levelDataInfinity6, GameConfigurations.levelDataInfinity12 })
+            {
+                boss[GameConfigurations.SNK_TTL] = 1;
+                boss[GameConfigurations.PGEN_SNK_1] = 0;
+                boss[GameConfigurations.PGEN_SNK_2] = 1;
+                boss[GameConfigurations.PGEN_SNK_3] = 0;
+            }
+        });
+        EnemySnakeManager snake = null;
+        for (int i = 0; i < 600 && snake == null; i++) { player.Frame(); snake = UnityEngine.Object.FindObjectsOfType(typeof(EnemySnakeManager)).Cast<EnemySnakeManager>().FirstOrDefault(); }
+        Assert.True(EnemyGenerator.isBossLevel);
+        EnemySnake head = snake.eSNKScript;
+        Assert.Equal(snake.transform, head.transform.parent);
+        player.Wait(1.1f);
+        Assert.Equal(EnemySnake.LIVE, head.state);
+        Assert.True(snake.fpScripts.All(s => s.state == FollowPrevious.LIVE));
+        Vector3 before = head.transform.position;
+        player.Wait(0.5f);
+        Assert.True(Vector3.Distance(before, head.transform.position) > 3);
+        Assert.InRange(Vector3.Distance(head.transform.position, snake.fpScripts[0].transform.position), 1.9f, 2.1f);
+        Assert.True(snake.beScripts.All(b => b.transform.localScale.x > 1));
+
+        int score = ScoreHandler.totalScore;
+        foreach (Component part in new Component[] { head }.Concat(snake.fpScripts))
+        {
+            Assert.Equal(score, ScoreHandler.totalScore); // the snake scores once all its parts are hit
+            UnityEngine.Object.Destroy(Contact(part.transform.position, InGameHandler.WEAPON_TAG).gameObject);
+            player.Frame();
+        }
+        Assert.NotEqual(EnemySnake.LIVE, head.state);
+        player.Wait(0.05f);
+        Assert.Equal(score + EnemySnake.SCORE_SNK_2, ScoreHandler.totalScore);
+        Assert.Equal(100 - 8, EnemyGenerator.bossHP);
+        player.Wait(3);
+        Assert.True(snake == null);
+        Assert.DoesNotContain(player.Errors, e => new[] { "at EnemySnake", "at FollowPrevious.", "at BodyEffects." }.Any(e.Contains));
+    }
+
     [Fact]
     public void ChainedRamsScoreACloseComboAndTheHudShowsScoreAndLives()
     {
