@@ -307,6 +307,66 @@ public class PickupTests
         Assert.True(group == null);
     }
 
+    [Fact]
+    public void InArcadeOnlyTheDashingShipWakesTheHelpers()
+    {
+        Player player = Arcade(GameConfigurations.ENTITY_BARRIER_TTL, GameConfigurations.ENTITY_DRONE_TTL, GameConfigurations.ENTITY_TURRET_TTL);
+        EntityBarrierGroup group = null;
+        EntityDrone drone = null;
+        EntityTurret turret = null;
+        for (int i = 0; i < 600 && (group == null || drone == null || turret == null); i++)
+        {
+            player.Frame();
+            group = Inside<EntityBarrierGroup>(Generator()).FirstOrDefault();
+            drone = Inside<EntityDrone>(Generator()).FirstOrDefault();
+            turret = Inside<EntityTurret>(Generator()).FirstOrDefault();
+        }
+        player.Wait(1);
+        EntityBarrier[] nodes = Inside<EntityBarrier>(group).ToArray();
+        LaserBarrier laser = Inside<LaserBarrier>(group).Single();
+        Component[] helpers = { drone, turret, nodes[0], nodes[1] };
+        int score = ScoreHandler.totalScore;
+        foreach (Component helper in helpers) Touch(player, helper);
+        Assert.Equal(score, ScoreHandler.totalScore);
+        Assert.Equal(EntityBarrier.LIVE, nodes[0].state);
+        Assert.Empty(Inside<FlareFXHandler>(drone).Concat(Inside<FlareFXHandler>(turret)));
+
+        PlayerHandler.ftl_energy = PlayerHandler.FTL_MAX_ENERGY;
+        player.HoldButton("MFI-Button-A", true);
+        player.Wait(0.1f);
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
+        int kills = ScoreHandler.numKills;
+        foreach (Component helper in helpers) Touch(player, helper);
+        // each wakes once, for its score; the woken turret may already have shot a first-kind enemy
+        int shot = (ScoreHandler.numKills - kills) * EnemyStandard.SCORE_ST_1;
+        Assert.Equal(score + 2 * EntityBonus.SCORE + 2 * EntityBarrier.SCORE + shot, ScoreHandler.totalScore);
+        Assert.Single(Inside<FlareFXHandler>(drone));
+        Assert.Single(Inside<FlareFXHandler>(turret));
+        Assert.Equal(EntityBarrier.ACTIVE, nodes[0].state);
+        player.HoldButton("MFI-Button-A", false);
+        player.Wait(0.5f);
+        Assert.Equal(LaserBarrier.LIVE, laser.state);
+    }
+
+    [Fact]
+    public void TheMegaBonusInPanicGivesARammingShipForItsTime()
+    {
+        Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_MEGA_TTL);
+        while (PlayerHandler.isGhost) player.Frame();
+        Touch(player, Bonus(player, EntityBonus.ENTITY_MEGA));
+        Assert.Equal(PlayerHandler.PANIC_MEGA, PlayerHandler.state);
+        EnemyStandard enemy = Enemy(player);
+        int score = ScoreHandler.totalScore;
+        Touch(player, enemy);
+        Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
+        Assert.True(ScoreHandler.totalScore > score);
+        player.Wait(PlayerHandler.MEGA_MAX_TIME - PlayerHandler.megaTimer - 0.1f);
+        Assert.Equal(PlayerHandler.PANIC_MEGA, PlayerHandler.state);
+        player.Wait(0.2f);
+        Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
+        Assert.True(PlayerHandler.postHyperInvincible);
+    }
+
     static T Part<T>(params System.Type[] parts) where T : Component
     {
         var go = new GameObject(typeof(T).Name);
