@@ -264,15 +264,17 @@ namespace UnityEngine
         internal static void Step(ref HashSet<long> previous)
         {
             var all = new List<Collider2D>(Colliders());
+            var bodies = new Dictionary<Collider2D, GameObject>();
+            foreach (Collider2D c in all) bodies[c] = Body(c);
             var now = new HashSet<long>();
             var contacts = new List<Collider2D[]>();
             foreach (Collider2D a in all)
             {
-                GameObject bodyA = Body(a);
+                GameObject bodyA = bodies[a];
                 if (bodyA == null) continue;
                 foreach (Collider2D b in all)
                 {
-                    if (ReferenceEquals(a, b) || Body(b) == bodyA) continue;
+                    if (ReferenceEquals(a, b) || bodies[b] == bodyA) continue;
                     long k = Key(a, b);
                     if (now.Contains(k) || !a.Overlaps(b)) continue;
                     now.Add(k);

@@ -10,6 +10,8 @@ namespace Prime31
 
     public static class GPGManager
     {
+        // The success and sign-out events are never raised: this stand-in never signs in.
+#pragma warning disable CS0067
         public static event Action<string> authenticationSucceededEvent;
         public static event Action<string> authenticationFailedEvent;
         public static event Action userSignedOutEvent;
@@ -17,16 +19,11 @@ namespace Prime31
         public static event Action<string, string> submitScoreFailedEvent;
         public static event Action<string, bool> unlockAchievementSucceededEvent;
         public static event Action<string, string> unlockAchievementFailedEvent;
+#pragma warning restore CS0067
 
         internal static void AuthenticationFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
         internal static void SubmitScoreFailed(string id, string error) { if (submitScoreFailedEvent != null) submitScoreFailedEvent(id, error); }
         internal static void UnlockAchievementFailed(string id, string error) { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }
-
-        /// Keeps the compiler from warning on the events that this stand-in never raises.
-        internal static bool AnyUnraised()
-        {
-            return authenticationSucceededEvent != null || userSignedOutEvent != null || submitScoreSucceededEvent != null || unlockAchievementSucceededEvent != null;
-        }
     }
 
     public static class PlayGameServices

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
         static readonly Dictionary<string, GameObject> blankRoots = new Dictionary<string, GameObject>();
-        static readonly Dictionary<string, MethodInfo> methods = new Dictionary<string, MethodInfo>();
+        static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
         static HashSet<long> overlapping = new HashSet<long>();
         static List<Component> deferred;
         internal static readonly List<string> errors = new List<string>();
@@ -62,11 +62,7 @@ namespace UnityEngine
             Collect(root, added);
             foreach (GameObject go in added) { go.inScene = true; go.isAsset = false; scene.Add(go); }
             foreach (GameObject go in added)
-                foreach (Component c in go.components.ToArray())
-                {
-                    if (c is MonoBehaviour && !scripts.Contains((MonoBehaviour)c)) scripts.Add((MonoBehaviour)c);
-                    ComponentAdded(c);
-                }
+                foreach (Component c in go.components.ToArray()) ComponentAdded(c);
         }
 
         static void Collect(GameObject go, List<GameObject> into)
@@ -297,7 +293,7 @@ namespace UnityEngine
 
         internal static MethodInfo FindMethod(Type type, string name, int paramCount)
         {
-            string key = type.FullName + "." + name + "/" + paramCount;
+            var key = Tuple.Create(type, name, paramCount);
             MethodInfo m;
             if (methods.TryGetValue(key, out m)) return m;
             for (Type t = type; t != null && m == null && t != typeof(MonoBehaviour); t = t.BaseType)
