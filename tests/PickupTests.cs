@@ -69,6 +69,18 @@ public class PickupTests
         UnityEngine.Object.Destroy(hull);
     }
 
+    /// The first pickup of the kind under the entities container, once the generator has spawned it.
+    static T Spawned<T>(Player player) where T : Component
+    {
+        T found = null;
+        for (int i = 0; i < 600 && found == null; i++)
+        {
+            player.Frame();
+            found = Inside<T>(Generator()).FirstOrDefault();
+        }
+        return found;
+    }
+
     static EntityBonus Bonus(Player player, int type)
     {
         EntityBonus b = null;
@@ -248,14 +260,8 @@ public class PickupTests
     public void DroneAndTurretTouchedInPanicFireAtAnEnemyForFifteenSecondsAndLeave()
     {
         Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_DRONE_TTL, GameConfigurations.ENTITY_TURRET_TTL);
-        EntityDrone drone = null;
-        EntityTurret turret = null;
-        for (int i = 0; i < 600 && (drone == null || turret == null); i++)
-        {
-            player.Frame();
-            drone = Inside<EntityDrone>(Generator()).FirstOrDefault();
-            turret = Inside<EntityTurret>(Generator()).FirstOrDefault();
-        }
+        EntityDrone drone = Spawned<EntityDrone>(player);
+        EntityTurret turret = Spawned<EntityTurret>(player);
         player.Wait(1);
         int score = ScoreHandler.totalScore;
         Touch(player, drone);
@@ -281,8 +287,7 @@ public class PickupTests
     public void TheBarrierPairTouchedInPanicRaisesItsLaserWhichKillsForDoubleScore()
     {
         Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_BARRIER_TTL);
-        EntityBarrierGroup group = null;
-        for (int i = 0; i < 600 && group == null; i++) { player.Frame(); group = Inside<EntityBarrierGroup>(Generator()).FirstOrDefault(); }
+        EntityBarrierGroup group = Spawned<EntityBarrierGroup>(player);
         player.Wait(1);
         EntityBarrier[] nodes = Inside<EntityBarrier>(group).ToArray();
         LaserBarrier laser = Inside<LaserBarrier>(group).Single();
@@ -311,16 +316,9 @@ public class PickupTests
     public void InArcadeOnlyTheDashingShipWakesTheHelpers()
     {
         Player player = Arcade(GameConfigurations.ENTITY_BARRIER_TTL, GameConfigurations.ENTITY_DRONE_TTL, GameConfigurations.ENTITY_TURRET_TTL);
-        EntityBarrierGroup group = null;
-        EntityDrone drone = null;
-        EntityTurret turret = null;
-        for (int i = 0; i < 600 && (group == null || drone == null || turret == null); i++)
-        {
-            player.Frame();
-            group = Inside<EntityBarrierGroup>(Generator()).FirstOrDefault();
-            drone = Inside<EntityDrone>(Generator()).FirstOrDefault();
-            turret = Inside<EntityTurret>(Generator()).FirstOrDefault();
-        }
+        EntityBarrierGroup group = Spawned<EntityBarrierGroup>(player);
+        EntityDrone drone = Spawned<EntityDrone>(player);
+        EntityTurret turret = Spawned<EntityTurret>(player);
         player.Wait(1);
         EntityBarrier[] nodes = Inside<EntityBarrier>(group).ToArray();
         LaserBarrier laser = Inside<LaserBarrier>(group).Single();
