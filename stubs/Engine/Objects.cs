@@ -46,9 +46,12 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             GameObject copy = Runtime.CloneTree(src, map);
             copy.objectName = src.objectName + "(Clone)";
+            copy.inert = false;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Runtime.AddToScene(copy);
+            // The code names its particle explosions so; spent, they destroy themselves.
+            if (src.isBlank && src.objectName.IndexOf("explosion", StringComparison.OrdinalIgnoreCase) >= 0) Runtime.Spend(copy);
             return comp != null ? (Object)map[comp] : copy;
         }
 
@@ -81,11 +84,18 @@ namespace UnityEngine
         /// A blank made to carry a script for a field stands for a scene object: its children are
         /// only those that the scripts give it.
         internal bool carriesField;
+        /// Part of a prefab or of a copy of one; a blank made for its script field is inert: it
+        /// belongs to the prefab or copy and runs no message (Blank.For).
+        internal bool prefabPart, inert;
+        internal Dictionary<Type, Component[]> blankArrays;
         internal bool inScene;
         internal string tag = "Untagged";
         internal int layer;
         internal Dictionary<Type, Component> blankAnswers;
         internal readonly List<GameObject> owned = new List<GameObject>();
+        internal GameObject ownedBy;
+
+        internal void Own(GameObject o) { owned.Add(o); o.ownedBy = this; }
 
         public GameObject(string name) : this(name, false) { Runtime.AddToScene(this); }
 
@@ -174,6 +184,15 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             CollectInChildren(t, list);
+            // A blank that holds none answers as a blank's array does, the same each time.
+            if (list.Count == 0 && isBlank && !carriesField)
+            {
+                if (blankArrays == null) blankArrays = new Dictionary<Type, Component[]>();
+                Component[] answer;
+                if (!blankArrays.TryGetValue(t, out answer)) blankArrays[t] = answer = Blank.ArrayFor(this, t);
+                list.AddRange(answer);
+                list.RemoveAll(c => c == null);
+            }
             var arr = (Component[])Array.CreateInstance(t, list.Count);
             list.CopyTo(arr);
             return arr;

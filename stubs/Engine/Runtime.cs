@@ -14,6 +14,9 @@ namespace UnityEngine
         internal static readonly List<GameObject> scene = new List<GameObject>();
         internal static readonly List<MonoBehaviour> scripts = new List<MonoBehaviour>();
         static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+        static readonly List<KeyValuePair<GameObject, double>> explosions = new List<KeyValuePair<GameObject, double>>();
+        /// How long a particle explosion's particles live.
+        internal const float ExplosionLife = 2f;
         static readonly Dictionary<string, GameObject> blankRoots = new Dictionary<string, GameObject>();
         static readonly Dictionary<Tuple<Type, string, int>, MethodInfo> methods = new Dictionary<Tuple<Type, string, int>, MethodInfo>();
         static HashSet<long> overlapping = new HashSet<long>();
@@ -25,15 +28,16 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            scene.Clear(); scripts.Clear(); destroyQueue.Clear(); blankRoots.Clear(); overlapping.Clear();
+            scene.Clear(); scripts.Clear(); destroyQueue.Clear(); explosions.Clear(); blankRoots.Clear(); overlapping.Clear();
             errors.Clear(); reported.Clear(); frameCount = 0; quitRequested = false; deferred = null;
             Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
             Application.Reset(); Camera.mainCamera = null;
             SystemInfo.accelerometer = SystemInfo.gyroscope = false;
         }
 
-        /// Loads a scene that holds one blank object for each of the given scripts.
-        internal static void LoadScene(params Type[] sceneScripts)
+        /// Loads a scene that holds one blank object for each of the given scripts; hold then gives
+        /// the scene what the blank rule cannot know, before any script wakes.
+        internal static void LoadScene(Action hold, params Type[] sceneScripts)
         {
             deferred = new List<Component>();
             var added = new List<Component>();
@@ -48,6 +52,7 @@ namespace UnityEngine
                 added.Add(c);
             }
             foreach (Component c in added) Blank.Fill(c);
+            hold();
             List<Component> pending = deferred;
             deferred = null;
             pending.InsertRange(0, added);
@@ -67,7 +72,7 @@ namespace UnityEngine
 
         static void Collect(GameObject go, List<GameObject> into)
         {
-            if (go.inScene) return;
+            if (go.inScene || go.inert) return;
             into.Add(go);
             foreach (Transform t in go.transformComponent.children) Collect(t.gameObject, into);
             foreach (GameObject o in go.owned) Collect(o, into);
@@ -134,6 +139,7 @@ namespace UnityEngine
             var go = new GameObject(name, true);
             if (parent != null)
             {
+                go.prefabPart = Blank.OfPrefab(parent.owner);
                 go.transformComponent.parentTransform = parent;
                 parent.children.Add(go.transformComponent);
                 if (parent.owner.inScene) AddToScene(go);
@@ -173,6 +179,7 @@ namespace UnityEngine
         static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var go = new GameObject(src.objectName, src.isBlank);
+            go.prefabPart = true; go.inert = src.inert; go.carriesField = src.carriesField;
             go.active = src.active; go.tag = src.tag; go.layer = src.layer;
             Transform st = src.transformComponent, t = go.transformComponent;
             t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
@@ -195,7 +202,7 @@ namespace UnityEngine
             foreach (Transform child in st.children.ToArray())
                 if (!child.destroyed) CloneNode(child.owner, t, map, pairs);
             foreach (GameObject o in src.owned)
-                if (!o.destroyed) go.owned.Add(CloneNode(o, null, map, pairs));
+                if (!o.destroyed) go.Own(CloneNode(o, null, map, pairs));
             return go;
         }
 
@@ -244,8 +251,24 @@ namespace UnityEngine
             destroyQueue.Add(new KeyValuePair<Object, double>(obj, Time.now + t));
         }
 
+        /// The engine's particle autodestruct: a spent explosion destroys itself, unless a script
+        /// on it has taken its end over.
+        internal static void Spend(GameObject explosion)
+        {
+            explosions.Add(new KeyValuePair<GameObject, double>(explosion, Time.now + ExplosionLife));
+        }
+
         static void ProcessDestroys()
         {
+            for (int i = 0; i < explosions.Count; i++)
+                if (explosions[i].Value <= Time.now + 1e-6)
+                {
+                    GameObject go = explosions[i].Key;
+                    explosions.RemoveAt(i--);
+                    var held = new List<Component>();
+                    go.CollectInChildren(typeof(MonoBehaviour), held);
+                    if (held.Count == 0) DestroyNow(go);
+                }
             var due = new List<Object>();
             for (int i = 0; i < destroyQueue.Count; i++)
                 if (destroyQueue[i].Value <= Time.now + 1e-6) { due.Add(destroyQueue[i].Key); destroyQueue.RemoveAt(i); i--; }
@@ -461,6 +484,14 @@ namespace UnityEngine
             if (typeof(MonoBehaviour).IsAssignableFrom(ft))
             {
                 if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
+                if (OfPrefab(holder.owner))
+                {
+                    Component own = PartOf(Root(holder.owner), ft);
+                    if (own != null) return own;
+                    var part = new GameObject(ft.Name, true) { carriesField = true, prefabPart = true, inert = true };
+                    holder.owner.Own(part);
+                    return part.GetComponent(ft);
+                }
                 MonoBehaviour existing = Runtime.FindScript(ft);
                 if (existing != null) return existing;
                 GameObject carrier = Runtime.NewBlank(ft.Name, null);
@@ -468,6 +499,8 @@ namespace UnityEngine
                 return carrier.GetComponent(ft);
             }
             if (ft == typeof(Transform)) return Owned(name, holder).transform;
+            // A prefab's collider field is the part's own collider, which moves with it.
+            if (typeof(Collider2D).IsAssignableFrom(ft) && OfPrefab(holder.owner)) return holder.owner.GetComponent(ft);
             if (typeof(Component).IsAssignableFrom(ft))
             {
                 Type concrete = Runtime.Concrete(ft);
@@ -481,13 +514,47 @@ namespace UnityEngine
             return asset;
         }
 
+        internal static bool OfPrefab(GameObject go) { return go.isAsset || go.prefabPart; }
+
+        static GameObject Root(GameObject go)
+        {
+            while (go.transformComponent.parentTransform != null || go.ownedBy != null)
+                go = go.transformComponent.parentTransform != null ? go.transformComponent.parentTransform.owner : go.ownedBy;
+            return go;
+        }
+
+        /// The prefab's or copy's own instance of a script, in its parts and the blanks it owns.
+        static Component PartOf(GameObject go, Type t)
+        {
+            foreach (Component c in go.components)
+                if (t.IsInstanceOfType(c) && !c.destroyed) return c;
+            foreach (Transform child in go.transformComponent.children)
+            {
+                Component found = PartOf(child.owner, t);
+                if (found != null) return found;
+            }
+            foreach (GameObject o in go.owned)
+            {
+                Component found = PartOf(o, t);
+                if (found != null) return found;
+            }
+            return null;
+        }
+
+        /// The blanks that an array field of the object's type would hold.
+        internal static Component[] ArrayFor(GameObject go, Type t)
+        {
+            var arr = For(Runtime.Concrete(t).MakeArrayType(), t.Name, go.transformComponent) as Component[];
+            return arr ?? new Component[0];
+        }
+
         /// The blank object of a field: the scene holds it apart from its holder (code that hides
         /// a field's parent must not hide the holder), and it goes when the holder's object goes.
         static GameObject Owned(string name, Component holder)
         {
-            GameObject go = new GameObject(holder.owner.objectName + "." + name, true);
+            GameObject go = new GameObject(holder.owner.objectName + "." + name, true) { prefabPart = OfPrefab(holder.owner) };
             if (holder.owner.inScene) Runtime.AddToScene(go);
-            holder.owner.owned.Add(go);
+            holder.owner.Own(go);
             return go;
         }
     }

@@ -72,7 +72,7 @@ namespace StandIn
         public IReadOnlyList<string> OpenedURLs { get { return Application.openedURLs; } }
 
         /// Loads the first scene and wakes its scripts.
-        public void LoadScene() { Runtime.LoadScene(typeof(LoopHandler), typeof(AudioManager)); }
+        public void LoadScene() { Runtime.LoadScene(FirstScene.Hold, typeof(LoopHandler), typeof(AudioManager)); }
 
         public void Frame() { if (!Runtime.quitRequested) Runtime.Frame(); }
 
