@@ -84,17 +84,24 @@ public class OnlineTests
         Assert.DoesNotContain(player.Errors, e => e.Contains("ReceiveData") || e.Contains("SendData") || e.Contains("Leaderboard"));
     }
 
+    /// The rows that a fetched tab shows.
+    static string[] Done(Player player)
+    {
+        Assert.Equal("Done.", Start.Loop().textNetworkState.text);
+        return Shown(player);
+    }
+
     /// The leaderboard screen reached from the main menu, and the rows that each tab shows.
     static Player AllTabs(LeaderboardServer server, out string[] arcade, out string[] infinity, out string[] panic)
     {
         Player player = MainMenu(server);
         Leaderboards(player);
         Until(player, () => SocialGaming.arcadeFormattedData != null);
-        arcade = Shown(player);
+        arcade = Done(player);
         Tab(player, KeyCode.UpArrow, () => SocialGaming.infinityFormattedData != null);
-        infinity = Shown(player);
+        infinity = Done(player);
         Tab(player, KeyCode.UpArrow, () => SocialGaming.panicFormattedData != null);
-        panic = Shown(player);
+        panic = Done(player);
         return player;
     }
 
@@ -121,7 +128,6 @@ public class OnlineTests
             Assert.Equal(Enumerable.Range(0, 10).Select(r => 1120 - 10 * r), infinity.Select(s => int.Parse(s.Split(' ')[2])));
             Assert.Equal("P2-5 00:01:05 2120", panic[0]);
             Assert.Equal("P2-2 00:01:02 2030", panic[9]);
-            Assert.Equal("Done.", Start.Loop().textNetworkState.text);
             NoOnlineErrors(player);
         }
     }
@@ -154,25 +160,24 @@ public class OnlineTests
         }
     }
 
-    /// A list shorter than ten (rows as the game posts them: arcade with a time of 0), down to
-    /// one row, shows its rows, then blank rows, not what ReceiveData reads past its end.
+    /// A fresh table and lists shorter than ten show their rows, then blank rows, not what
+    /// ReceiveData reads past their end, and every tab is fetched.
     [Fact]
     public void AShortListShowsItsRowsThenBlankRows()
     {
         using (var server = new LeaderboardServer())
         {
-            Post(server, "Arcade_N3DS_Table", "Ann", 500, 0, "a1");
-            Post(server, "Arcade_N3DS_Table", "Bo, Jr", 900, 0, "a2");
-            Post(server, "Infinity_N3DS_Table", "Cat", 250, 65, "i1");
-            Post(server, "Infinity_N3DS_Table", "Dan", 700, 200, "i2");
-            Post(server, "Infinity_N3DS_Table", "Eve", 400, 100, "i3");
-            Post(server, "Panic_N3DS_Table", "Alice", 350, 95, "p1");
+            Post(server, "Infinity_N3DS_Table", "Ana", 9100, 125, "id-ana");
+            Post(server, "Infinity_N3DS_Table", "Cai", 300, 61, "id-cai");
+            Post(server, "Infinity_N3DS_Table", "Ben", 8700, 90, "id-ben");
+            Post(server, "Panic_N3DS_Table", "Bo, Jr", 7, 5, "p1");
             string[] arcade, infinity, panic;
             Player player = AllTabs(server, out arcade, out infinity, out panic);
 
-            Assert.Equal(new[] { "Bo, Jr --:--:-- 900", "Ann --:--:-- 500" }.Concat(Enumerable.Repeat(" --:--:-- 0", 8)), arcade);
-            Assert.Equal(new[] { "Dan 00:03:20 700", "Eve 00:01:40 400", "Cat 00:01:05 250" }.Concat(Enumerable.Repeat(" --:--:-- 0", 7)), infinity);
-            Assert.Equal(new[] { "Alice 00:01:35 350" }.Concat(Enumerable.Repeat(" --:--:-- 0", 9)), panic);
+            string[] blank = Enumerable.Repeat(" --:--:-- 0", 10).ToArray();
+            Assert.Equal(blank, arcade);
+            Assert.Equal(new[] { "Ana 00:02:05 9100", "Ben 00:01:30 8700", "Cai 00:01:01 300" }.Concat(blank.Skip(3)), infinity);
+            Assert.Equal(new[] { "Bo, Jr 00:00:05 7" }.Concat(blank.Skip(1)), panic);
             NoOnlineErrors(player);
         }
     }

@@ -2,7 +2,12 @@
 // only. It keeps the rows posted to each table (POST /tables/NAME, a JSON row) and answers a fetch
 // (GET /tables/NAME?$filter=..&$orderby=..&$top=..) from its own rows, in the layout that
 // InGameHandler.ReceiveData reads: one column a key, each value in its own brackets, a ',' in a
-// name sent as ';':  {"playerName":[[A],[B]],"playerScore":[[9],[5]],...,"createdAt":[[..],[..]]}
+// name sent as ';', every other value right-aligned in 20 characters:
+//   {"playerName":[[A],[B]],"playerScore":[[                   9],[                   5]],...}
+// ReceiveData cuts each column at fixed offsets, up to 19 characters into the next column's
+// values; a first value that wide leaves no "],[" in that part of the cut, so past a short list's
+// last row each cut only shifts by one character, where SocialGaming.ReplaceLeaderboardData ends
+// the list. An empty table's columns are [] and read as no row.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -202,7 +207,7 @@ namespace StandIn
             {
                 if (i > 0) sb.Append(',');
                 sb.Append('"').Append(columns[i]).Append("\":[");
-                sb.Append(string.Join(",", rows.Select(r => "[" + Convert.ToString(r.Field(columns[i]), CultureInfo.InvariantCulture).Replace(',', ';') + "]")));
+                sb.Append(string.Join(",", rows.Select(r => "[" + Convert.ToString(r.Field(columns[i]), CultureInfo.InvariantCulture).Replace(',', ';').PadLeft(i == 0 ? 0 : 20) + "]")));
                 sb.Append(']');
             }
             return sb.Append('}').ToString();
