@@ -766,10 +766,10 @@ private IEnumerator ReceiveData(int scoreType){
 	wwwRequest = new WWW(url, null, headers);
 	yield return wwwRequest; //wait until request is done
 	url = null;
-	// On a failed request nothing is parsed and the stored leaderboard stays as it was. The flag
-	// reset and cleanup below still run.
+	// On a failed request nothing is parsed, the stored leaderboard stays as it was and the
+	// screen is told that the fetch failed. The flag reset and cleanup below still run.
 	if(!string.IsNullOrEmpty(wwwRequest.error))
-		yield return null;
+		SocialGaming.needUpdateLeaderboardData = -1;
 	else{
 		int charPos;
 		//store all the names, scores and timers of the leaderboards

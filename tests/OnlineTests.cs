@@ -182,8 +182,8 @@ public class OnlineTests
         }
     }
 
-    /// A fetch that fails (the server stopped, or no network) leaves what was fetched before,
-    /// and releases the request so that the tabs still answer.
+    /// A fetch that fails (the server stopped, or no network) says so and leaves what was
+    /// fetched before, and releases the request so that the tabs still answer.
     [Theory]
     [InlineData(false)]
     [InlineData(true)]
@@ -203,7 +203,7 @@ public class OnlineTests
         }
         Tab(player, KeyCode.UpArrow, () => !SocialGaming.waitForHttpRequestToComplete);
         Assert.Null(SocialGaming.infinityFormattedData);
-        Assert.Equal(noNetwork ? "Could not connect\r\n\r\nto the Internet." : "Updating...", Start.Loop().textNetworkState.text);
+        Assert.Equal(noNetwork ? "Could not connect\r\n\r\nto the Internet." : "Online Service Unavailable.\r\n\r\nPlease try again later.", Start.Loop().textNetworkState.text);
         Tab(player, KeyCode.DownArrow, () => true);
 
         Assert.Equal("Ann --:--:-- 500", before[0]);
