@@ -1,6 +1,6 @@
 // Stand-in for the Play Games plug-in (Prime31), a sign-in service: it never signs in. Silent
-// sign-in, score submits and achievement unlocks raise their failed events; the show calls print
-// what they would show.
+// sign-in, score submits and achievement unlocks raise their failed events on the next frame, as
+// the service answers later than the call; the show calls print what they would show.
 using System;
 using System.Collections.Generic;
 
@@ -21,9 +21,21 @@ namespace Prime31
         public static event Action<string, string> unlockAchievementFailedEvent;
 #pragma warning restore CS0067
 
-        internal static void AuthenticationFailed(string error) { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }
-        internal static void SubmitScoreFailed(string id, string error) { if (submitScoreFailedEvent != null) submitScoreFailedEvent(id, error); }
-        internal static void UnlockAchievementFailed(string id, string error) { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }
+        static List<Action> answers = new List<Action>();
+
+        /// Raised by the engine's frame (Runtime.Frame): the answers to the calls made before it.
+        internal static void Answer()
+        {
+            List<Action> due = answers;
+            answers = new List<Action>();
+            foreach (Action answer in due) answer();
+        }
+
+        internal static void Reset() { answers.Clear(); }
+
+        internal static void AuthenticationFailed(string error) { answers.Add(() => { if (authenticationFailedEvent != null) authenticationFailedEvent(error); }); }
+        internal static void SubmitScoreFailed(string id, string error) { answers.Add(() => { if (submitScoreFailedEvent != null) submitScoreFailedEvent(id, error); }); }
+        internal static void UnlockAchievementFailed(string id, string error) { answers.Add(() => { if (unlockAchievementFailedEvent != null) unlockAchievementFailedEvent(id, error); }); }
     }
 
     public static class PlayGameServices

@@ -30,6 +30,7 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
             Application.Reset(); Camera.mainCamera = null;
             SystemInfo.accelerometer = SystemInfo.gyroscope = false;
+            Prime31.GPGManager.Reset();
         }
 
         /// Loads a scene that holds one blank object for each of the given scripts.
@@ -375,6 +376,7 @@ namespace UnityEngine
         {
             frameCount++;
             Time.Advance();
+            Prime31.GPGManager.Answer();
             MonoBehaviour[] all;
             bool startedAny = true;
             while (startedAny)
