@@ -33,6 +33,7 @@ namespace UnityEngine
             Time.Reset(); Input.Reset(); Resources.Reset(); PlayerPrefs.Reset(); TouchScreenKeyboard.Reset();
             Application.Reset(); Camera.mainCamera = null;
             SystemInfo.accelerometer = SystemInfo.gyroscope = false;
+            Prime31.GPGManager.Reset();
         }
 
         /// Loads a scene that holds one blank object for each of the given scripts; hold then gives
@@ -398,6 +399,7 @@ namespace UnityEngine
         {
             frameCount++;
             Time.Advance();
+            Prime31.GPGManager.Answer();
             MonoBehaviour[] all;
             bool startedAny = true;
             while (startedAny)
