@@ -208,10 +208,12 @@ namespace UnityEngine
         public Transform transform { get { return owner.transformComponent; } }
         public Component GetComponent(Type type) { return owner.GetComponent(type); }
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
+        /// A blank that holds none answers with a new blank child carrying it, as a prefab holds the
+        /// part that the code looks for below its root.
         public Component GetComponentInChildren(Type t)
         {
             Component c = owner.FindInChildren(t, false);
-            return c ?? (owner.isBlank && !owner.carriesField ? owner.GetComponent(t) : null);
+            return c ?? (owner.isBlank && !owner.carriesField ? Runtime.NewBlank(t.Name, transform).GetComponent(t) : null);
         }
         public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
         public Component[] GetComponentsInChildren(Type t) { return owner.GetComponentsInChildren(t); }
@@ -320,6 +322,8 @@ namespace UnityEngine
         {
             get
             {
+                // An inert part's parent is the object that it belongs to.
+                if (parentTransform == null && owner.inert) return owner.ownedBy.transformComponent;
                 // A blank asks for its parent and gets a new blank one, the same one each time.
                 if (parentTransform == null && owner.isBlank && owner.inScene && !destroyed)
                 {

@@ -1,8 +1,8 @@
 // Stand-in for the first scene's data that the blank-scene rule cannot know (DESIGN.md): the
 // screens it holds hidden, the in-game scripts it holds disabled until a game enables them, the
-// ship in ClearPlayer's pose with its hull, the transforms that follow the ship, the stage map's
-// checkpoint buttons and the achievement pages' entries. The player's LoadScene gives it to the
-// scene before any script wakes.
+// ship in ClearPlayer's pose with its hull, the transforms that follow the ship, the containers of
+// what the generators spawn, the stage map's checkpoint buttons and the achievement pages'
+// entries. The player's LoadScene gives it to the scene before any script wakes.
 using UnityEngine;
 
 namespace StandIn
@@ -42,6 +42,12 @@ namespace StandIn
             game.scriptEnemyGen.playerTransform = game.scriptScoreHandler.playerTransform = ship.transform;
             game.scriptCameraHandler.playerTransform = game.scriptBG.playerTransform = ship.transform;
             game.scriptEnemyGen.playerRotTransform = game.scriptEntityGen.playerRotTransform = hull.transform;
+
+            // The generators' objects are the containers of what they spawn: the enemies, and the
+            // entities that other scripts find by name.
+            game.enemiesTransform = game.scriptEnemyGen.transform;
+            game.entitiesTransform = game.scriptEntityGen.transform;
+            game.scriptEntityGen.name = "Entities";
 
             // The stage map: the four checkpoints of a world left to right on its row, the worlds
             // one row below the other.
