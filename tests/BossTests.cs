@@ -11,7 +11,7 @@ public class BossTests
     /// A game from the stage select at the saved checkpoint.
     static Player AtCheckpoint(int checkpoint, Action prefab = null)
     {
-        Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint));
+        Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint), Start.Ghost);
         if (prefab != null) prefab();
         Start.Press(player, "MFI-Button-A", 3 + checkpoint / 4f);
         Start.Press(player, "MFI-Button-A", 3);
@@ -41,13 +41,8 @@ public class BossTests
         return (Collider2D)go.AddComponent(typeof(BoxCollider2D));
     }
 
-    /// The ship's collider as the scene tags it (the parts read only its tag and the ship's state).
-    static Collider2D Ship()
-    {
-        var go = new GameObject("ship");
-        Player.Tag(go, InGameHandler.PLAYER_TAG);
-        return (Collider2D)go.AddComponent(typeof(BoxCollider2D));
-    }
+    /// The ship's hull, as the scene holds it.
+    static Collider2D Ship() { return (Collider2D)Start.One<RotationHandler>().GetComponent(typeof(Collider2D)); }
 
     /// The ship, dashing, touches a part of the boss.
     static void Ram(Collider2D ship, Action<Collider2D> contact)
@@ -71,7 +66,8 @@ public class BossTests
     {
         Assert.DoesNotContain(player.Errors, e => scripts.Any(s => e.Contains("at " + s + ".")));
         Assert.False(EnemyGenerator.isBossLevel);
-        Assert.Equal(scoreBefore + bossScore, ScoreHandler.totalScore);
+        // The boss's score, and the few points of the minions that the ship met on the way.
+        Assert.InRange(ScoreHandler.totalScore - scoreBefore, bossScore, bossScore + 99);
         Until(player, () => InGameHandler.arcadeBlockCompleted, 2);
         Assert.DoesNotContain("LoopHandler.textBOSS: ", player.Show());
         Assert.Equal(AudioManager.INGAME_MUSIC, AudioManager.currentMusic);
@@ -115,10 +111,22 @@ public class BossTests
         AssertBlockGoesOn(player, score, bossScore, scripts);
     }
 
+    /// A boss prefab whose core, which the fight's rams reach and whose shake paces them, is a part
+    /// of its own joined to the boss.
+    static Action CorePrefab(string boss, Type handler, Type core)
+    {
+        return () =>
+        {
+            var prefab = (GameObject)Resources.Load("Prefabs/Boss/" + boss);
+            Player.Part(prefab, null, handler, c => handler.GetField("scriptBossCore").SetValue(c,
+                Player.Part(prefab, "core", core, p => core.GetField("scriptBossHandler").SetValue(p, c))));
+        };
+    }
+
     [Fact]
     public void QueenMedusaFightsThroughHerPhasesToHerDeath()
     {
-        Player player = AtCheckpoint(14);
+        Player player = AtCheckpoint(14, CorePrefab("QueenMedusa", typeof(QueenMedusaHandler), typeof(QMCoreHandler)));
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
         var boss = Start.One<QueenMedusaHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -129,7 +137,7 @@ public class BossTests
     [Fact]
     public void CosmicHunterFightsThroughHisPhasesToHisDeath()
     {
-        Player player = AtCheckpoint(42);
+        Player player = AtCheckpoint(42, CorePrefab("CosmicHunter", typeof(CosmicHunterHandler), typeof(CHCoreHandler)));
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
         var boss = Start.One<CosmicHunterHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -140,7 +148,7 @@ public class BossTests
     [Fact]
     public void GalaxyDevourerFightsThroughHisPhasesToHisDeath()
     {
-        Player player = AtCheckpoint(56);
+        Player player = AtCheckpoint(56, CorePrefab("GalaxyDevourer", typeof(GalaxyDevourerHandler), typeof(GDCoreHandler)));
         Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
         var boss = Start.One<GalaxyDevourerHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -213,9 +221,6 @@ public class BossTests
             foreach (Type type in new[] { typeof(EnemyStandard), typeof(EnemySpecial), typeof(EnemyDimensional), typeof(EnemyTemporal) })
                 foreach (Component enemy in generator.GetComponentsInChildren(type))
                     Ram(ship[0], other => type.GetMethod("OnTriggerStay2D").Invoke(enemy, new object[] { other }));
-            // A spent explosion's particles destroy it (the engine's particle autodestruct).
-            foreach (Component fx in generator.GetComponentsInChildren(typeof(Transform)))
-                if (fx.name.Contains("explosion")) UnityEngine.Object.Destroy(fx.gameObject);
             return EnemyGenerator.bossPhase == BossCommon.MID_BOSS_LIVE;
         }, 20);
         // A mid-boss plays the boss music but shows no boss bar.

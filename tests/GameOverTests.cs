@@ -29,13 +29,10 @@ public class GameOverTests
         return dir;
     }
 
-    /// The main menu from the title with a pad. The laser FX prefab holds the four lasers that
-    /// PreallocateAssets reads from it, as the prefab does.
+    /// The main menu from the title with a pad.
     static Player MainMenu(string prefs, Action beforeLoad)
     {
         Player player = Start.Title(prefs, beforeLoad);
-        var laser = (GameObject)Resources.Load("Prefabs/FX/Weapons/laserFX");
-        for (int i = 0; i < 4; i++) laser.transform.GetChild(i).gameObject.AddComponent(typeof(LaserFXHandler));
         player.Joystick("Xbox Pad");
         player.Wait(3);
         Start.Press(player, A, 3);
@@ -54,27 +51,15 @@ public class GameOverTests
         return player;
     }
 
-    /// The contact that kills the ship: a body and a collider on the ship's object, which the
-    /// enemies then reach.
-    static void GiveTheShipABody()
-    {
-        var body = new GameObject("ShipBody");
-        body.transform.parent = Start.One<PlayerHandler>().transform;
-        body.AddComponent(typeof(Rigidbody2D));
-        body.AddComponent(typeof(CircleCollider2D));
-        Player.Tag(body, InGameHandler.PLAYER_TAG);
-    }
-
     static void WaitFor(Player player, Func<bool> done, float seconds)
     {
         for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
         Assert.True(done());
     }
 
-    /// Plays on with the body until the session ends and its results are up.
+    /// Plays on, the enemies reaching the ship, until the session ends and its results are up.
     static void PlayToTheResults(Player player)
     {
-        GiveTheShipABody();
         WaitFor(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
     }
 
@@ -117,6 +102,7 @@ public class GameOverTests
         Assert.False(LoopHandler.gameInPause);
         Assert.True(NoGameLeft());
         Assert.Equal(AudioManager.MENU_MUSIC, AudioManager.currentMusic);
+        Assert.Empty(player.Errors);
     }
 
     [Fact]
@@ -124,7 +110,6 @@ public class GameOverTests
     {
         Player player = Panic(Prefs());
         Assert.Equal(3, InGameHandler.playerLife);
-        GiveTheShipABody();
         WaitFor(player, () => PlayerHandler.state == PlayerHandler.DEAD, 60);
         WaitFor(player, () => InGameHandler.playerLife == 2, 10);
         Assert.Equal(PlayerHandler.BORN, PlayerHandler.state);
@@ -163,7 +148,6 @@ public class GameOverTests
     {
         Player player = Panic(Prefs());
         InGameHandler.playerLife = lives;
-        GiveTheShipABody();
         WaitFor(player, () => InGameHandler.playerLife < lives, 60);
         player.Frame();
         Assert.Equal(lives - 1, InGameHandler.playerLife);
@@ -287,24 +271,20 @@ public class GameOverTests
     [Fact]
     public void AWonArcadeBlockUnlocksAndSavesTheNextCheckpointAndItsAchievementShows()
     {
-        Player player = MainMenu(Prefs("arcadeLatestCheckPoint", 11), Editor);
+        Player player = MainMenu(Prefs("arcadeLatestCheckPoint", 11), () => { Editor(); Start.Ghost(); });
         Start.Press(player, A, 3);
         Start.Press(player, A, 3); // the stage select opens on Play
         Assert.Equal(11, InGameHandler.arcadeStartLevel);
         WaitFor(player, () => InGameHandler.arcadeBlockCompleted, 200);
         Assert.Equal(13, EnemyGenerator.level);
 
-        // The ship's weapon reaches every enemy left, and their explosions end as the engine ends
-        // them; the ship then leaves the scene.
+        // The ship's weapon reaches every enemy left; the ship then leaves the scene.
         var weapon = new GameObject("Weapon");
         weapon.AddComponent(typeof(Rigidbody2D));
         ((BoxCollider2D)weapon.AddComponent(typeof(BoxCollider2D))).size = new Vector2(100, 100);
         Player.Tag(weapon, InGameHandler.WEAPON_TAG);
         player.Wait(1);
         UnityEngine.Object.Destroy(weapon);
-        Transform enemies = Start.One<EnemyGenerator>().transform;
-        foreach (Transform explosion in enemies.GetComponentsInChildren(typeof(Transform)).Cast<Transform>().Where(t => t.name.EndsWith("explosionFXPrefab(Clone)")))
-            UnityEngine.Object.Destroy(explosion.gameObject);
         LoopHandler loop = Start.Loop();
         WaitFor(player, () => loop.textArcadeWorldIDCompleted.text != "", 60);
         int score = ScoreHandler.totalScore;

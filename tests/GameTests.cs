@@ -11,8 +11,11 @@ public class GameTests
     [InlineData(2)]
     public void EachModeStartsAndRuns(int mode)
     {
-        Player player = Start.Game(mode);
+        Player player = Start.Game(mode, null, Start.Ghost);
         Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
+        // The weapons' effects that the game preallocates at its start are gone again.
+        string[] preallocated = { "bombFX", "crystalFX", "globeFX", "laserFX", "machinegunFX", "seekerMissleFX", "virusFX", "shieldExplosionFX" };
+        Assert.DoesNotContain(Start.One<InGameHandler>().enemiesTransform.Cast<Transform>(), t => preallocated.Contains(t.name.Replace("(Clone)", "")));
         Assert.Equal(mode, InGameHandler.gameMode);
         int startLevel = EnemyGenerator.level;
         var ship = (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single();
@@ -30,5 +33,6 @@ public class GameTests
         Assert.Contains("LoopHandler.textScore: \"score ", shown);
         Assert.Contains("LoopHandler.textLife: \"life ", shown);
         Assert.Equal(AudioManager.INGAME_MUSIC, AudioManager.currentMusic);
+        Assert.Empty(player.Errors);
     }
 }

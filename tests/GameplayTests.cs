@@ -19,15 +19,7 @@ public class GameplayTests
 
     static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
 
-    /// A game of the mode with the ship in the pose the scene gave it (ClearPlayer's: z 40, turned
-    /// about y, so that its local x, which the inputs negate, points left).
-    static Player Game(int mode, System.Action<Player> inMenu = null)
-    {
-        Player player = Start.Game(mode, inMenu);
-        Ship().transform.position = new Vector3(0, 0, 40);
-        Ship().transform.localEulerAngles = new Vector3(0, 180, 0);
-        return player;
-    }
+    static Player Game(int mode, System.Action<Player> inMenu = null) { return Start.Game(mode, inMenu, Start.Ghost); }
 
     [Fact]
     public void PadAxesSteerTheShip()
@@ -111,20 +103,27 @@ public class GameplayTests
         Assert.Equal(new Vector2(-PlayerHandler.PLAYER_X_LIMIT, PlayerHandler.PLAYER_Y_LIMIT), (Vector2)Ship().transform.position);
     }
 
-    /// The other side of a contact: a collider on a body of its own at the point, tagged as a
-    /// weapon's shot, or untagged as the ship's hull.
-    static Collider2D Contact(Vector3 at, string tag = null)
+    /// A weapon's shot at the point: a collider on a body of its own, tagged as the weapon's.
+    static Collider2D Contact(Vector3 at, string tag)
     {
         var go = new GameObject("contact");
         go.transform.position = at;
         go.AddComponent(typeof(Rigidbody2D));
-        if (tag != null) Player.Tag(go, tag);
+        Player.Tag(go, tag);
         return (Collider2D)go.AddComponent(typeof(CircleCollider2D));
+    }
+
+    /// The ship's hull reaches the thing: it lies on the ship for a frame.
+    static void OnTheShip(Player player, Component thing)
+    {
+        Vector3 ship = Ship().transform.position;
+        thing.transform.position = new Vector3(ship.x, ship.y, thing.transform.position.z);
+        player.Frame();
     }
 
     static T Live<T>(System.Func<T, bool> live) where T : Component
     {
-        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().First(live);
+        return UnityEngine.Object.FindObjectsOfType(typeof(T)).Cast<T>().FirstOrDefault(live);
     }
 
     [Fact]
@@ -139,9 +138,7 @@ public class GameplayTests
 
         EnemyStandard enemy = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE);
         int score = ScoreHandler.totalScore;
-        enemy.transform.position = new Vector3(8, 6, 0);
-        Contact(enemy.transform.position);
-        player.Frame();
+        OnTheShip(player, enemy);
         Assert.Equal(EnemyStandard.DEAD, enemy.state);
         Assert.Equal(score + enemy.score, ScoreHandler.totalScore);
 
@@ -179,17 +176,17 @@ public class GameplayTests
             sp[type].InitEnemy(Ship().transform, type);
         }
         player.Wait(1.1f);
-        Collider2D ship = Contact(new Vector3(-15, -10, 0));
+        var ship = (Collider2D)Ship().rh.GetComponent(typeof(Collider2D));
         player.HoldButton("MFI-Button-A", true);
         player.Wait(0.2f);
         float energy = PlayerHandler.ftl_energy;
 
-        sp[EnemySpecial.SP_3].OnTriggerStay2D(ship);
+        Assert.Equal(ScoreHandler.currentHit + 1, Rammed(sp[EnemySpecial.SP_3], ship) / EnemySpecial.SCORE_SP_1);
         Assert.True(PlayerHandler.malusSP3State);
         Assert.Equal(energy - EnemySpecial.FTL_MALUS, PlayerHandler.ftl_energy);
 
         Ship().transform.position = new Vector3(0, 0, 40);
-        sp[EnemySpecial.SP_1].OnTriggerStay2D(ship);
+        Assert.Equal(ScoreHandler.currentHit + 1, Rammed(sp[EnemySpecial.SP_1], ship) / EnemySpecial.SCORE_SP_1);
         Vector3 push = new Vector3(-PlayerHandler.malusSP1Dir.x, PlayerHandler.malusSP1Dir.y, 0) * PlayerHandler.BASE_SPEED_FACTOR * 0.25f;
         player.Axis("MFI-Horizontal", 1);
         player.Wait(0.25f);
@@ -197,27 +194,38 @@ public class GameplayTests
         Assert.True(Vector3.Distance(new Vector3(0, 0, 40) + push, Ship().transform.position) < 0.1f, push + " " + Ship().transform.position);
         player.Axis("MFI-Horizontal", 0);
 
-        sp[EnemySpecial.SP_2].OnTriggerStay2D(ship);
+        Assert.Equal(ScoreHandler.currentHit + 1, Rammed(sp[EnemySpecial.SP_2], ship) / EnemySpecial.SCORE_SP_1);
         Assert.True(PlayerHandler.malusSP2State);
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
         Assert.True(PlayerHandler.postHyperInvincible);
         player.Wait(2);
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
-        Assert.Equal((1 + 2 + 3) * EnemySpecial.SCORE_SP_1, ScoreHandler.totalScore);
+    }
+
+    /// The ship rams a special (the contact's message, sent by the test) and the combo's score it gave.
+    static int Rammed(EnemySpecial sp, Collider2D ship)
+    {
+        int before = ScoreHandler.totalScore;
+        sp.OnTriggerStay2D(ship);
+        return ScoreHandler.totalScore - before;
     }
 
     [Fact]
     public void EnemiesSpawnFromTheLevelTablesMoveAndDieOnAShotForTheirScore()
     {
         Player player = Game(InGameHandler.INFINITY_MODE);
-        player.Wait(15);
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupRandom)));
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupSpiral)));
-        Assert.NotEmpty(UnityEngine.Object.FindObjectsOfType(typeof(EnemyGroupCustoms)));
-        var st = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6);
-        var sp = Live<EnemySpecial>(e => e.state == EnemySpecial.LIVE);
-        var dim = Live<EnemyDimensional>(e => e.state == EnemyDimensional.LIVE);
-        var tmp = Live<EnemyTemporal>(e => e.state == EnemyTemporal.LIVE && e.sequenceNumber == 1);
+        var groups = new System.Collections.Generic.List<System.Type> { typeof(EnemyGroupRandom), typeof(EnemyGroupSpiral), typeof(EnemyGroupCustoms) };
+        EnemyStandard st = null; EnemySpecial sp = null; EnemyDimensional dim = null; EnemyTemporal tmp = null;
+        for (int i = 0; i < 90 * Player.FramesPerSecond && (groups.Count > 0 || st == null || sp == null || dim == null || tmp == null); i++)
+        {
+            player.Frame();
+            groups.RemoveAll(g => UnityEngine.Object.FindObjectsOfType(g).Any());
+            st = Live<EnemyStandard>(e => e.state == EnemyStandard.LIVE && e.enemyType == EnemyStandard.ST_1);
+            sp = Live<EnemySpecial>(e => e.state == EnemySpecial.LIVE);
+            dim = Live<EnemyDimensional>(e => e.state == EnemyDimensional.LIVE);
+            tmp = Live<EnemyTemporal>(e => e.state == EnemyTemporal.LIVE && e.sequenceNumber == 1);
+        }
+        Assert.Empty(groups);
         Component[] enemies = { st, sp, dim, tmp };
         Vector3[] before = enemies.Select(e => e.transform.position).ToArray();
         player.Wait(0.2f);
@@ -229,7 +237,7 @@ public class GameplayTests
             int total = ScoreHandler.totalScore;
             enemies[i].transform.position = new Vector3(-18, -12 + 6 * i, 0);
             UnityEngine.Object.Destroy(Contact(enemies[i].transform.position, InGameHandler.WEAPON_TAG).gameObject);
-            player.Wait(0.05f);
+            player.Frame();
             Assert.Equal(total + scores[i], ScoreHandler.totalScore);
         }
         Assert.Equal(EnemyStandard.DEAD, st.state);
@@ -337,28 +345,28 @@ public class GameplayTests
         player.Wait(0.2f);
         EnemyStandard[] enemies = UnityEngine.Object.FindObjectsOfType(typeof(EnemyStandard)).Cast<EnemyStandard>()
             .Where(e => e.state == EnemyStandard.LIVE && e.enemyType != EnemyStandard.ST_6).Take(4).ToArray();
-        int expected = 0;
+        // The dash, and the shield before it, may have scored already: the chain goes on from there.
+        int total = ScoreHandler.totalScore, hits = ScoreHandler.currentHit, combo = ScoreHandler.comboScore, chain = 0;
         for (int i = 0; i < 3; i++)
         {
-            expected += (i + 1) * enemies[i].score;
-            enemies[i].transform.position = new Vector3(-15 + 5 * i, 10, 0);
-            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position).gameObject);
-            player.Frame();
+            chain += (hits + i + 1) * enemies[i].score;
+            OnTheShip(player, enemies[i]);
         }
-        Assert.Equal(expected, ScoreHandler.totalScore);
+        Assert.Equal(total + chain, ScoreHandler.totalScore);
+        player.HoldButton("MFI-Button-A", false);
         player.Wait(0.4f);
         Assert.Equal(0, ScoreHandler.currentHit);
-        Assert.Equal(3, ScoreHandler.maxHits);
+        Assert.Equal(hits + 3, ScoreHandler.maxHits);
         string shown = player.Show();
-        Assert.Contains("\"3 hit\n\n+" + expected + " pts\"", shown);
-        Assert.Contains("LoopHandler.textScore: \"score " + expected + "\"", shown);
+        Assert.Contains("\"" + (hits + 3) + " hit\n\n+" + (combo + chain) + " pts\"", shown);
+        Assert.Contains("LoopHandler.textScore: \"score " + ScoreHandler.totalScore + "\"", shown);
 
         int lives = InGameHandler.playerLife;
         ScoreHandler.extraLifeScore = 10000 - enemies[3].score;
-        enemies[3].transform.position = new Vector3(10, 10, 0);
-        UnityEngine.Object.Destroy(Contact(enemies[3].transform.position).gameObject);
+        total = ScoreHandler.totalScore;
+        OnTheShip(player, enemies[3]);
         player.Wait(0.2f);
-        Assert.Equal(expected + enemies[3].score, ScoreHandler.totalScore);
+        Assert.Equal(total + enemies[3].score, ScoreHandler.totalScore);
         Assert.Equal(lives + 1, InGameHandler.playerLife);
         Assert.Contains("LoopHandler.textLife: \"life " + (lives + 1) + "\"", player.Show());
     }

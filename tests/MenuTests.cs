@@ -69,13 +69,8 @@ public class MenuTests
 
     static bool Selected(SpriteRenderer button) { return Start.Loop().selectorUIRenderer == button && button.color == Color.yellow; }
 
-    /// No exception was thrown by the menus' scripts (the in-game scripts of the blank scene throw
-    /// until a game starts, as the README says).
-    static void NoMenuErrors(Player player)
-    {
-        string[] menuScripts = { "at LoopHandler", "at SocialGaming", "at AudioManager", "at ButtonStandardHandler", "at ScreenTransition", "at AndroidStoreFacade" };
-        Assert.DoesNotContain(player.Errors, e => menuScripts.Any(e.Contains));
-    }
+    /// No script threw an exception.
+    static void NoMenuErrors(Player player) { Assert.Empty(player.Errors); }
 
     // ---- 1. Title ----
 
@@ -336,9 +331,9 @@ public class MenuTests
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "ARCADE_W1_1_COMPLETE", 10, "INFINITY_WHITE_BELT", 5, "achievementsPoints", 15), Editor);
         LoopHandler loop = Start.Loop();
         // The scene's entries of the first page, found by name as the code finds them.
-        Transform names = loop.achPageEntriesList[0].GetChild(0);
-        TextMesh earned = names.Find("Text_01").GetComponent<TextMesh>();
-        TextMesh notYet = names.Find("Text_02").GetComponent<TextMesh>();
+        Transform[] names = loop.achPageEntriesList[0].GetChild(0).Cast<Transform>().ToArray();
+        TextMesh earned = names.Single(t => t.name == "Text_01").GetComponent<TextMesh>();
+        TextMesh notYet = names.Single(t => t.name == "Text_02").GetComponent<TextMesh>();
         Choose(player, KeyCode.DownArrow);
         Choose(player, KeyCode.UpArrow);
         Assert.Equal(LoopHandler.ACHIEVEMENTS_STATE, LoopHandler.loopMainState);
@@ -366,25 +361,12 @@ public class MenuTests
         return s == loop.eStageBlueSprite || s == loop.eStageBossBlueSprite;
     }
 
-    /// The stage map's layout, which the scene gives: the four checkpoints of a world left to
-    /// right on its row, the worlds one row below the other.
-    static void LayOutMap(LoopHandler loop)
-    {
-        for (int w = 1; w <= 4; w++)
-            for (int c = 1; c <= 4; c++)
-            {
-                var button = (SpriteRenderer)typeof(LoopHandler).GetField("buttonArcadeWorld0" + w + "CPoint0" + c + "Renderer").GetValue(loop);
-                button.transform.position = new Vector3(-12 + c * 5, 6 - w * 3, 0);
-            }
-    }
-
     [Fact]
     public void StageSelectUnlocksUpToTheLatestCheckpointShowsItsBestBlockScoreAndPlaysIt()
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 15,
             "arcadeWorld01Block04Score", 1200, "arcadeWorld02Block01Score", 4321));
         LoopHandler loop = Start.Loop();
-        LayOutMap(loop);
         Press(player, A, 4);
         Assert.Equal(LoopHandler.ARCADE_MODE_STATE, LoopHandler.loopMainState);
         Assert.True(loop.arcadeModeScreenTransform.gameObject.activeSelf);
@@ -441,7 +423,6 @@ public class MenuTests
     {
         Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7, "arcadeWorld01Block02Score", 700));
         LoopHandler loop = Start.Loop();
-        LayOutMap(loop);
         Press(player, A, 4);
         Assert.Equal(7, InGameHandler.arcadeStartLevel);
         Assert.Equal("score 700", loop.textArcadeScore.text);

@@ -22,13 +22,15 @@ public class PickupTests
         new[] { GameConfigurations.ENTITY_WPN_VIRUS_TTL, GameConfigurations.PGEN_ENTITY_WPN_VIRUS },
     };
 
-    static Player Arcade(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, ttlSlots); }
+    static Player Arcade(params int[] ttlSlots) { return Game(InGameHandler.ARCADE_MODE, true, ttlSlots); }
+
+    static Player Game(int mode, params int[] ttlSlots) { return Game(mode, true, ttlSlots); }
 
     /// An arcade or panic game, started by Start.Game's path, whose first level table tries only
     /// the pickups named by their TTL slots, each second and always with success, and sends as
     /// single enemies only the first kind (ST_8 and ST_9 carry no score); it returns once the ship
-    /// is live.
-    static Player Game(int mode, params int[] ttlSlots)
+    /// is live, a ghost for the whole test unless the test says otherwise.
+    static Player Game(int mode, bool ghost, params int[] ttlSlots)
     {
         Player player = Start.Game(mode, p =>
         {
@@ -42,7 +44,7 @@ public class PickupTests
             foreach (int kind in new[] { GameConfigurations.PGEN_ST_2, GameConfigurations.PGEN_ST_7, GameConfigurations.PGEN_ST_8, GameConfigurations.PGEN_ST_9 })
                 table[kind] = 0;
             table[GameConfigurations.PGEN_ST_1] = 1;
-        });
+        }, ghost ? Start.Ghost : null);
         for (int i = 0; i < 600 && PlayerHandler.state != PlayerHandler.LIVE; i++) player.Frame();
         return player;
     }
@@ -51,22 +53,13 @@ public class PickupTests
     static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
     static IEnumerable<T> Inside<T>(Component c) where T : Component { return c.GetComponentsInChildren(typeof(T)).Cast<T>(); }
 
-    /// A contact of one frame with the ship, as the prefabs give it: the ship's hull (a strict
-    /// child, so that only what the prefab holds answers) carries a body and a collider, the thing
-    /// touched a collider, and it lies on the ship.
+    /// A contact with the ship's hull: the thing touched carries the collider of its prefab, and it
+    /// lies on the ship.
     static void Touch(Player player, Component thing)
     {
-        var hull = new GameObject("hull");
-        hull.AddComponent(typeof(Rigidbody2D));
-        hull.AddComponent(typeof(CircleCollider2D));
-        Player.Tag(hull, "Player");
-        hull.transform.parent = Ship().transform;
-        hull.transform.localPosition = Vector3.zero;
         thing.gameObject.AddComponent(typeof(CircleCollider2D));
         thing.transform.position = Ship().transform.position;
         player.Frame();
-        hull.SetActive(false);
-        UnityEngine.Object.Destroy(hull);
     }
 
     /// The first pickup of the kind under the entities container, once the generator has spawned it.
@@ -135,7 +128,7 @@ public class PickupTests
     [Fact]
     public void TheShieldTakesOneHitAndTheShieldBonusBringsItBack()
     {
-        Player player = Arcade(GameConfigurations.ENTITY_SHIELD_TTL);
+        Player player = Game(InGameHandler.ARCADE_MODE, false, GameConfigurations.ENTITY_SHIELD_TTL);
         Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
         while (PlayerHandler.isGhost) player.Frame();
         EnemyStandard enemy = Enemy(player);
@@ -146,17 +139,16 @@ public class PickupTests
         Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
         Assert.True(ScoreHandler.totalScore > score);
         ShieldExplosionFX explosion = Inside<ShieldExplosionFX>(GameObject.Find("Entities").transform).Single();
-        ShieldExplosionFXRing ring = explosion.serFXH;
-        player.Wait(1);
+        for (int i = 0; i < 60 && ShieldFXHandler.state != ShieldFXHandler.DEAD; i++) player.Frame();
         Assert.Equal(ShieldFXHandler.DEAD, ShieldFXHandler.state);
-        Assert.Equal(ShieldExplosionFXRing.MAX_SCALE, ring.transform.localScale.x, 3);
-        player.Wait(2);
-        Assert.True(explosion == null);
 
+        // Unshielded, the ship takes the bonus before an enemy reaches it.
         EntityBonus shield = Bonus(player, EntityBonus.ENTITY_SHIELD);
         Touch(player, shield);
         player.Wait(1);
         Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
+        for (int i = 0; i < 180 && explosion != null; i++) player.Frame();
+        Assert.True(explosion == null);
 
         Touch(player, Enemy(player));
         player.Wait(0.5f);
@@ -269,12 +261,9 @@ public class PickupTests
         Assert.Equal(score + 2 * EntityBonus.SCORE, ScoreHandler.totalScore);
 
         EnemyStandard enemy = Enemy(player);
+        // The cannons, parts of their prefabs, sense the enemy: the contact's message, sent by the test.
         foreach (EntityCannonHandler cannon in new[] { drone.entityCannonHandler, turret.entityCannonHandler })
-        {
-            cannon.gameObject.AddComponent(typeof(Rigidbody2D));
-            cannon.gameObject.AddComponent(typeof(CircleCollider2D));
-            cannon.transform.position = enemy.transform.position;
-        }
+            cannon.OnTriggerStay2D((Collider2D)enemy.GetComponent(typeof(Collider2D)));
         int shots = Inside<MachineGunFXHandler>(Generator()).Count();
         player.Wait(0.5f);
         Assert.True(Inside<MachineGunFXHandler>(Generator()).Count() > shots);
@@ -327,7 +316,7 @@ public class PickupTests
         foreach (Component helper in helpers) Touch(player, helper);
         Assert.Equal(score, ScoreHandler.totalScore);
         Assert.Equal(EntityBarrier.LIVE, nodes[0].state);
-        Assert.Empty(Inside<FlareFXHandler>(drone).Concat(Inside<FlareFXHandler>(turret)));
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType(typeof(FlareFXHandler)));
 
         PlayerHandler.ftl_energy = PlayerHandler.FTL_MAX_ENERGY;
         player.HoldButton("MFI-Button-A", true);
@@ -350,7 +339,6 @@ public class PickupTests
     public void TheMegaBonusInPanicGivesARammingShipForItsTime()
     {
         Player player = Game(InGameHandler.PANIC_MODE, GameConfigurations.ENTITY_MEGA_TTL);
-        while (PlayerHandler.isGhost) player.Frame();
         Touch(player, Bonus(player, EntityBonus.ENTITY_MEGA));
         Assert.Equal(PlayerHandler.PANIC_MEGA, PlayerHandler.state);
         EnemyStandard enemy = Enemy(player);

@@ -43,21 +43,7 @@ static class Start
         var player = new Player(prefs ?? NewPrefsFolder(), 1) { Out = TextWriter.Null, Err = TextWriter.Null };
         beforeLoad(player);
         player.LoadScene();
-        AsTheSceneHoldsIt();
         return player;
-    }
-
-    /// The scene, which the blank scene cannot know, holds every screen but the splash hidden,
-    /// and the loading text too: ActivateUI shows each screen when its state is entered, and the
-    /// stage select builds its map on its first entry only while its screen is hidden.
-    static void AsTheSceneHoldsIt()
-    {
-        LoopHandler loop = Loop();
-        foreach (UnityEngine.Transform screen in new[] { loop.titleScreenTransform, loop.mainScreenTransform, loop.settingsScreenTransform,
-            loop.socialGamingScreenTransform, loop.leaderboardsScreenTransform, loop.achievementsScreenTransform, loop.howToPlayScreenTransform,
-            loop.arcadeModeScreenTransform, loop.inGameScreenTransform, loop.pauseScreenTransform, loop.gameoverScreenTransform })
-            screen.gameObject.SetActive(false);
-        loop.textLoading.gameObject.SetActive(false);
     }
 
     /// From the scene's start to the title, the licence set by the test itself after Start.
@@ -99,11 +85,16 @@ static class Start
         return player;
     }
 
+    /// The ship stays a ghost (the game's untouchable state after a spawn) for as long as a test
+    /// plays, so that no enemy ends the game: a setting given before the scene loads.
+    public static readonly Action Ghost = () => PlayerHandler.GHOST_TTL = 1000;
+
     /// From the main menu into a game of the mode (Arcade from its stage select, checkpoint 1),
-    /// with the how-to-play visit already made; inMenu sets up the device before the game starts.
-    public static Player Game(int mode, Action<Player> inMenu = null)
+    /// with the how-to-play visit already made; inMenu sets up the device before the game starts,
+    /// beforeLoad the game's settings before the scene loads.
+    public static Player Game(int mode, Action<Player> inMenu = null, Action beforeLoad = null)
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        Player player = MainMenu(Prefs("gameHowToPlayOn", 0), beforeLoad);
         if (inMenu != null) inMenu(player);
         int ups = mode == InGameHandler.INFINITY_MODE ? 1 : mode == InGameHandler.PANIC_MODE ? 2 : 0;
         for (int i = 0; i < ups; i++) Press(player, UnityEngine.KeyCode.UpArrow);

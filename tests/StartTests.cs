@@ -10,6 +10,13 @@ public class StartTests
     {
         Player player = Start.Scene();
         player.Wait(15);
+        LoopHandler loop = Start.Loop();
+        // Of the screens that the scene holds, the splash alone is shown; no script threw.
+        Assert.True(loop.splashScreenTransform.gameObject.activeSelf);
+        Assert.All(new[] { loop.titleScreenTransform, loop.mainScreenTransform, loop.settingsScreenTransform, loop.socialGamingScreenTransform,
+            loop.leaderboardsScreenTransform, loop.achievementsScreenTransform, loop.howToPlayScreenTransform, loop.arcadeModeScreenTransform,
+            loop.inGameScreenTransform, loop.pauseScreenTransform, loop.gameoverScreenTransform }, s => Assert.False(s.gameObject.activeSelf));
+        Assert.Empty(player.Errors);
         Assert.Equal(LogoEffectHandler.DONE, Object.FindObjectsOfType<LogoEffectHandler>().state);
         Assert.False(LoopHandler.isAppLicensed);
         Assert.Equal(LoopHandler.SPLASH_STATE, LoopHandler.loopMainState);
