@@ -180,7 +180,7 @@ namespace UnityEngine
         static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var go = new GameObject(src.objectName, src.isBlank);
-            go.prefabPart = true; go.inert = src.inert; go.carriesField = src.carriesField;
+            go.prefabPart = true; go.inert = go.carriesField = src.inert;
             go.active = src.active; go.tag = src.tag; go.layer = src.layer;
             Transform st = src.transformComponent, t = go.transformComponent;
             t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
