@@ -20,13 +20,6 @@ public class BossTests
         return player;
     }
 
-
-    static void Until(Player player, Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
-        Assert.True(done());
-    }
-
     /// A live laser barrier that the boss touches: what a barrier group would have made.
     static Collider2D LiveBarrier()
     {
@@ -68,7 +61,7 @@ public class BossTests
         Assert.False(EnemyGenerator.isBossLevel);
         // The boss's score, and the few points of the minions that the ship met on the way.
         Assert.InRange(ScoreHandler.totalScore - scoreBefore, bossScore, bossScore + 99);
-        Until(player, () => InGameHandler.arcadeBlockCompleted, 2);
+        Start.Until(player, () => InGameHandler.arcadeBlockCompleted, 2);
         Assert.DoesNotContain("LoopHandler.textBOSS: ", player.Show());
         Assert.Equal(AudioManager.INGAME_MUSIC, AudioManager.currentMusic);
     }
@@ -79,7 +72,7 @@ public class BossTests
     static void Fight(Player player, Func<int> subState, Func<int> hp, int phase1Res, Action<Collider2D> body,
         int phase2Res, Action<Collider2D> coreStay, Action<Collider2D> coreEnter, Func<bool> gone, int bossScore, params string[] scripts)
     {
-        Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
+        Start.Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
         Assert.True(EnemyGenerator.isBossLevel);
         Collider2D ship = Ship();
         // The boss bar and the boss music come with the boss.
@@ -91,13 +84,13 @@ public class BossTests
         {
             body(LiveBarrier());
             Assert.Equal(BossCommon.DAMAGED_PHASE_1, subState());
-            Until(player, () => subState() == BossCommon.NONE, 5);
+            Start.Until(player, () => subState() == BossCommon.NONE, 5);
         }
         Assert.Equal(BossCommon.LIVE_PHASE_2, EnemyGenerator.bossPhase);
         for (int i = 0; i < phase2Res; i++)
         {
             Ram(ship, coreStay);
-            Until(player, () => subState() == BossCommon.NONE, 5);
+            Start.Until(player, () => subState() == BossCommon.NONE, 5);
         }
         Assert.Equal(BossCommon.LIVE_PHASE_3, EnemyGenerator.bossPhase);
         int score = ScoreHandler.totalScore;
@@ -107,7 +100,7 @@ public class BossTests
         Assert.Equal(hp() * 0.06f, bar.localScale.y, 3);
         RamUntil(player, ship, coreEnter, () => hp() <= 0);
         Assert.Equal(BossCommon.DEAD, EnemyGenerator.bossPhase);
-        Until(player, gone, 20);
+        Start.Until(player, gone, 20);
         AssertBlockGoesOn(player, score, bossScore, scripts);
     }
 
@@ -127,7 +120,7 @@ public class BossTests
     public void QueenMedusaFightsThroughHerPhasesToHerDeath()
     {
         Player player = AtCheckpoint(14, CorePrefab("QueenMedusa", typeof(QueenMedusaHandler), typeof(QMCoreHandler)));
-        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
+        Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
         var boss = Start.One<QueenMedusaHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             QueenMedusaHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
@@ -138,7 +131,7 @@ public class BossTests
     public void CosmicHunterFightsThroughHisPhasesToHisDeath()
     {
         Player player = AtCheckpoint(42, CorePrefab("CosmicHunter", typeof(CosmicHunterHandler), typeof(CHCoreHandler)));
-        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
+        Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
         var boss = Start.One<CosmicHunterHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             CosmicHunterHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
@@ -149,7 +142,7 @@ public class BossTests
     public void GalaxyDevourerFightsThroughHisPhasesToHisDeath()
     {
         Player player = AtCheckpoint(56, CorePrefab("GalaxyDevourer", typeof(GalaxyDevourerHandler), typeof(GDCoreHandler)));
-        Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
+        Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
         var boss = Start.One<GalaxyDevourerHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
             GalaxyDevourerHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
@@ -185,7 +178,7 @@ public class BossTests
     public void DemonFoxFightsEachHeadThroughItsPhasesToTheirDeath()
     {
         Player player = AtCheckpoint(28, DemonFoxPrefab);
-        Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
+        Start.Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
         var manager = Start.One<DemonFoxManager>();
         var heads = new[] { manager.demonFox1Script, manager.demonFox2Script, manager.demonFox3Script };
         Assert.Equal(3, heads.Distinct().Count());
@@ -196,14 +189,14 @@ public class BossTests
         {
             Assert.Equal(BossCommon.LIVE_PHASE_1, EnemyGenerator.bossPhase);
             head.OnTriggerStay2D(LiveBarrier());
-            Until(player, () => head.state == BossCommon.LIVE_PHASE_2, 5);
-            Until(player, () => head.subState == BossCommon.NONE, 5);
+            Start.Until(player, () => head.state == BossCommon.LIVE_PHASE_2, 5);
+            Start.Until(player, () => head.subState == BossCommon.NONE, 5);
             Ram(ship, head.scriptBossCore.OnTriggerStay2D);
-            Until(player, () => head.state == BossCommon.LIVE_PHASE_3, 5);
+            Start.Until(player, () => head.state == BossCommon.LIVE_PHASE_3, 5);
             RamUntil(player, ship, head.scriptBossCore.OnTriggerEnter2D, () => head.bossHP <= 0);
-            Until(player, () => head == null, 20);
+            Start.Until(player, () => head == null, 20);
         }
-        Until(player, () => manager == null, 1);
+        Start.Until(player, () => manager == null, 1);
         AssertBlockGoesOn(player, score, 3 * DemonFoxHandler.BOSS_SCORE, "DemonFoxManager", "DemonFoxHandler", "DFCoreHandler", "DFCollider", "DFShootHandler", "TailHandler");
     }
 
@@ -213,10 +206,10 @@ public class BossTests
     {
         Player player = AtCheckpoint(checkpoint, prefab);
         ship[0] = Ship();
-        Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
+        Start.Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
         Assert.True(EnemyGenerator.isBossLevel);
         var generator = Start.One<EnemyGenerator>().transform;
-        Until(player, () =>
+        Start.Until(player, () =>
         {
             foreach (Type type in new[] { typeof(EnemyStandard), typeof(EnemySpecial), typeof(EnemyDimensional), typeof(EnemyTemporal) })
                 foreach (Component enemy in generator.GetComponentsInChildren(type))
@@ -249,12 +242,12 @@ public class BossTests
         Assert.Equal(3, mids.Length);
         Assert.Equal(3, mids.Select(m => m.scriptCH).Distinct().Count());
         Assert.Equal(3 * Mid1Handler.BOSS_HP, Mid1Manager.totalHP);
-        Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
+        Start.Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
         int score = ScoreHandler.totalScore;
         foreach (Mid1Handler mid in mids)
             RamUntil(player, ship[0], mid.OnTriggerStay2D, () => mid.state == BossCommon.DEAD);
         Assert.Equal(0, Mid1Manager.totalHP);
-        Until(player, () => manager == null, 10);
+        Start.Until(player, () => manager == null, 10);
         AssertBlockGoesOn(player, score, 3 * Mid1Handler.BOSS_SCORE, "Mid1Manager", "Mid1Handler", "CannonHandler");
     }
 
@@ -285,12 +278,12 @@ public class BossTests
         Player player = ToMidBoss(7, 10, ship, Mid2Prefab);
         var head = Start.One<Mid2Manager>();
         Assert.Equal(3, head.fpScripts.Distinct().Count());
-        Until(player, () => head.fpScripts.All(s => s.state == FollowPrevious.LIVE), 10);
+        Start.Until(player, () => head.fpScripts.All(s => s.state == FollowPrevious.LIVE), 10);
         int score = ScoreHandler.totalScore;
         RamUntil(player, ship[0], head.OnTriggerStay2D, () => head.state == Mid2Manager.ZOMBIE);
         foreach (FollowPrevious segment in head.fpScripts)
             RamUntil(player, ship[0], segment.OnTriggerStay2D, () => segment.state != FollowPrevious.LIVE);
-        Until(player, () => head == null, 10);
+        Start.Until(player, () => head == null, 10);
         AssertBlockGoesOn(player, score, 4 * Mid2Manager.BOSS_SCORE, "Mid2Manager", "FollowPrevious");
     }
 }

@@ -51,16 +51,10 @@ public class GameOverTests
         return player;
     }
 
-    static void WaitFor(Player player, Func<bool> done, float seconds)
-    {
-        for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
-        Assert.True(done());
-    }
-
     /// Plays on, the enemies reaching the ship, until the session ends and its results are up.
     static void PlayToTheResults(Player player)
     {
-        WaitFor(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
+        Start.Until(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
     }
 
     static bool NoGameLeft()
@@ -110,8 +104,8 @@ public class GameOverTests
     {
         Player player = Panic(Prefs());
         Assert.Equal(3, InGameHandler.playerLife);
-        WaitFor(player, () => PlayerHandler.state == PlayerHandler.DEAD, 60);
-        WaitFor(player, () => InGameHandler.playerLife == 2, 10);
+        Start.Until(player, () => PlayerHandler.state == PlayerHandler.DEAD, 60);
+        Start.Until(player, () => InGameHandler.playerLife == 2, 10);
         Assert.Equal(PlayerHandler.BORN, PlayerHandler.state);
         Assert.True(PlayerHandler.isGhost);
         Assert.Equal(InGameHandler.NEED_UPDATE, InGameHandler.state);
@@ -119,7 +113,7 @@ public class GameOverTests
         Assert.Equal("life 2", Start.Loop().textLife.text);
         ScoreHandler.playTime += 3600; // an hour into the run, so that the results clock shows its hours
 
-        WaitFor(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
+        Start.Until(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 120);
         Assert.Equal(0, InGameHandler.playerLife);
         Assert.Equal(LoopHandler.GAMEOVER_STATE, LoopHandler.loopNewState);
         Assert.True(Start.One<InGameHandler>().IsClearCompleted());
@@ -148,7 +142,7 @@ public class GameOverTests
     {
         Player player = Panic(Prefs());
         InGameHandler.playerLife = lives;
-        WaitFor(player, () => InGameHandler.playerLife < lives, 60);
+        Start.Until(player, () => InGameHandler.playerLife < lives, 60);
         player.Frame();
         Assert.Equal(lives - 1, InGameHandler.playerLife);
         if (lives > 1)
@@ -275,7 +269,7 @@ public class GameOverTests
         Start.Press(player, A, 3);
         Start.Press(player, A, 3); // the stage select opens on Play
         Assert.Equal(11, InGameHandler.arcadeStartLevel);
-        WaitFor(player, () => InGameHandler.arcadeBlockCompleted, 200);
+        Start.Until(player, () => InGameHandler.arcadeBlockCompleted, 200);
         Assert.Equal(13, EnemyGenerator.level);
 
         // The ship's weapon reaches every enemy left; the ship then leaves the scene.
@@ -286,7 +280,7 @@ public class GameOverTests
         player.Wait(1);
         UnityEngine.Object.Destroy(weapon);
         LoopHandler loop = Start.Loop();
-        WaitFor(player, () => loop.textArcadeWorldIDCompleted.text != "", 60);
+        Start.Until(player, () => loop.textArcadeWorldIDCompleted.text != "", 60);
         int score = ScoreHandler.totalScore;
         Assert.Equal(14, InGameHandler.arcadeLatestCheckPoint);
         Assert.Equal(14, PlayerPrefs.GetInt("arcadeLatestCheckPoint", -1));

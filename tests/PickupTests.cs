@@ -139,16 +139,14 @@ public class PickupTests
         Assert.NotEqual(EnemyStandard.LIVE, enemy.state);
         Assert.True(ScoreHandler.totalScore > score);
         ShieldExplosionFX explosion = Inside<ShieldExplosionFX>(GameObject.Find("Entities").transform).Single();
-        for (int i = 0; i < 60 && ShieldFXHandler.state != ShieldFXHandler.DEAD; i++) player.Frame();
-        Assert.Equal(ShieldFXHandler.DEAD, ShieldFXHandler.state);
+        Start.Until(player, () => ShieldFXHandler.state == ShieldFXHandler.DEAD, 1);
 
         // Unshielded, the ship takes the bonus before an enemy reaches it.
         EntityBonus shield = Bonus(player, EntityBonus.ENTITY_SHIELD);
         Touch(player, shield);
         player.Wait(1);
         Assert.Equal(ShieldFXHandler.LIVE, ShieldFXHandler.state);
-        for (int i = 0; i < 180 && explosion != null; i++) player.Frame();
-        Assert.True(explosion == null);
+        Start.Until(player, () => explosion == null, 3);
 
         Touch(player, Enemy(player));
         player.Wait(0.5f);

@@ -62,6 +62,13 @@ static class Start
         return player;
     }
 
+    /// Runs frames until done holds, for at most the given seconds, and asserts that it holds.
+    public static void Until(Player player, Func<bool> done, float seconds)
+    {
+        for (int i = 0; i < seconds * Player.FramesPerSecond && !done(); i++) player.Frame();
+        Xunit.Assert.True(done());
+    }
+
     /// Presses a pad button or key and lets the menus react.
     public static void Press(Player player, string button, float seconds = 1.5f)
     {
