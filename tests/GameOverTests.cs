@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using StandIn;
 using UnityEngine;
@@ -18,16 +17,8 @@ public class GameOverTests
     /// The pad's A on the platform's path: MFI on iOS (the stand-in's LinuxPlayer), HID elsewhere.
     static string A { get { return LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS ? "MFI-Button-A" : "HID-Button-A"; } }
 
-    /// A PlayerPrefs folder holding the given keys, int or string.
-    static string Prefs(params object[] keysAndValues)
-    {
-        string dir = Start.NewPrefsFolder();
-        var lines = new System.Text.StringBuilder("i\tgameHowToPlayOn\t0\n");
-        for (int i = 0; i < keysAndValues.Length; i += 2)
-            lines.Append((keysAndValues[i + 1] is string ? "s\t" : "i\t") + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
-        File.WriteAllText(Path.Combine(dir, "prefs.txt"), lines.ToString());
-        return dir;
-    }
+    /// A PlayerPrefs folder holding the given keys, the how-to-play visit already made.
+    static string Prefs(params object[] keysAndValues) { return Start.Prefs(new object[] { "gameHowToPlayOn", 0 }.Concat(keysAndValues).ToArray()); }
 
     /// The main menu from the title with a pad.
     static Player MainMenu(string prefs, Action beforeLoad)

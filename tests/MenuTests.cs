@@ -13,17 +13,6 @@ public class MenuTests
 {
     // ---- Starting ----
 
-    /// A PlayerPrefs folder holding the given keys (int or string values), as a run sets it up.
-    static string Prefs(params object[] keysAndValues)
-    {
-        string dir = Start.NewPrefsFolder();
-        var lines = new System.Text.StringBuilder();
-        for (int i = 0; i < keysAndValues.Length; i += 2)
-            lines.Append((keysAndValues[i + 1] is string ? "s\t" : "i\t") + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
-        File.WriteAllText(Path.Combine(dir, "prefs.txt"), lines.ToString());
-        return dir;
-    }
-
     /// The pad's A button on the path that the platform takes: MFI on iOS (the stand-in's
     /// LinuxPlayer), HID on Android, Windows and the editor.
     static string A { get { return LoopHandler.devicePlatform == LoopHandler.PLATFORM_IOS ? "MFI-Button-A" : "HID-Button-A"; } }
@@ -155,7 +144,7 @@ public class MenuTests
     [Fact]
     public void ClearDataResetsProgressAndAchievementsAndKeepsBestScoresAndTables()
     {
-        string prefs = Prefs("gameHowToPlayOn", 0, "musicEnable", 0, "arcadeLatestCheckPoint", 15, "arcadeComplete", 1,
+        string prefs = Start.Prefs("gameHowToPlayOn", 0, "musicEnable", 0, "arcadeLatestCheckPoint", 15, "arcadeComplete", 1,
             "arcadeWorld01Block01Score", 900, "arcadeWorld02Block01Score", 4321,
             "arcadeBestPlayer", "Neo", "arcadeBestFinalScore", 8000,
             "arcade-leaderboard-pname-05", "Neo", "arcade-leaderboard-pscore-05", 8000,
@@ -244,7 +233,7 @@ public class MenuTests
     [Fact]
     public void OnTheIOSPathTheSocialButtonsDoNothing()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0));
         var log = new StringWriter();
         player.Out = log;
         Assert.Equal(SocialGaming.GAME_CENTER, SocialGaming.platform);
@@ -262,7 +251,7 @@ public class MenuTests
     [Fact]
     public void OnAndroidTheSocialButtonsCallPlayGames()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0), Android);
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0), Android);
         Assert.Equal(LoopHandler.PLATFORM_ANDROID, LoopHandler.devicePlatform);
         Assert.Equal(SocialGaming.PLAY_GAMES, SocialGaming.platform);
         var log = new StringWriter();
@@ -281,7 +270,7 @@ public class MenuTests
     [Fact]
     public void LocalLeaderboardsShowTheTopTenOfEachModeAndMarkThePlayersRow()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0,
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0,
             "arcadeBestPlayer", "Neo", "arcadeBestFinalScore", 8000,
             "arcade-leaderboard-pname-05", "Neo", "arcade-leaderboard-pscore-05", 8000,
             "panic-leaderboard-pname-02", "Trin"), Editor);
@@ -328,7 +317,7 @@ public class MenuTests
     [Fact]
     public void LocalAchievementsShowFourPagesAndTheTotalPoints()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "ARCADE_W1_1_COMPLETE", 10, "INFINITY_WHITE_BELT", 5, "achievementsPoints", 15), Editor);
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0, "ARCADE_W1_1_COMPLETE", 10, "INFINITY_WHITE_BELT", 5, "achievementsPoints", 15), Editor);
         LoopHandler loop = Start.Loop();
         // The scene's entries of the first page, found by name as the code finds them.
         Transform[] names = loop.achPageEntriesList[0].GetChild(0).Cast<Transform>().ToArray();
@@ -364,7 +353,7 @@ public class MenuTests
     [Fact]
     public void StageSelectUnlocksUpToTheLatestCheckpointShowsItsBestBlockScoreAndPlaysIt()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 15,
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 15,
             "arcadeWorld01Block04Score", 1200, "arcadeWorld02Block01Score", 4321));
         LoopHandler loop = Start.Loop();
         Press(player, A, 4);
@@ -397,7 +386,7 @@ public class MenuTests
     [Fact]
     public void ANewlyUnlockedCheckpointPlaysTheUnlockAnimation()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7));
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7));
         LoopHandler loop = Start.Loop();
         // The block 1-2 won since the start (InGameHandler.SaveUnlockArcadeDifficultyLevels).
         InGameHandler.arcadeLatestCheckPoint = 11;
@@ -421,7 +410,7 @@ public class MenuTests
     [Fact]
     public void ALockedCheckpointCannotBePlayed()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7, "arcadeWorld01Block02Score", 700));
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", 7, "arcadeWorld01Block02Score", 700));
         LoopHandler loop = Start.Loop();
         Press(player, A, 4);
         Assert.Equal(7, InGameHandler.arcadeStartLevel);
@@ -489,7 +478,7 @@ public class MenuTests
     [Fact]
     public void MoreGamesOpensTheStorePageOnAndroidOnly()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0), Android);
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0), Android);
         LoopHandler loop = Start.Loop();
         Press(player, KeyCode.DownArrow, 0.5f);
         Press(player, KeyCode.RightArrow, 0.5f);
@@ -500,7 +489,7 @@ public class MenuTests
         Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
         NoMenuErrors(player);
 
-        player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        player = MainMenu(Start.Prefs("gameHowToPlayOn", 0));
         Choose(player, KeyCode.DownArrow, KeyCode.RightArrow, KeyCode.RightArrow);
         Assert.Empty(player.OpenedURLs);
         Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
@@ -529,7 +518,7 @@ public class MenuTests
         Assert.Equal(AudioManager.MENU_MUSIC, AudioManager.currentMusic);
         Assert.True(AudioManager.aSourceMusic.isPlaying);
 
-        player = Start.Title(Prefs("musicEnable", 0));
+        player = Start.Title(Start.Prefs("musicEnable", 0));
         player.Wait(3);
         Assert.False(AudioManager.aSourceMusic.isPlaying);
         Assert.Equal(AudioManager.NONE, AudioManager.currentMusic);
@@ -540,7 +529,7 @@ public class MenuTests
     [Fact]
     public void TheSelectorWrapsAroundOverEmptyCells()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0));
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0));
         LoopHandler loop = Start.Loop();
         Assert.True(Selected(loop.buttonArcadeModeRenderer));      // [2,4]
         Press(player, KeyCode.DownArrow, 0.5f);                     // rows 3..0, 9, 8 are empty
@@ -577,7 +566,7 @@ public class MenuTests
     [Fact]
     public void PagesStopAtTheirBounds()
     {
-        Player player = MainMenu(Prefs("gameHowToPlayOn", 0), Editor);
+        Player player = MainMenu(Start.Prefs("gameHowToPlayOn", 0), Editor);
         LoopHandler loop = Start.Loop();
         Choose(player, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.UpArrow, KeyCode.LeftArrow);
         Assert.Equal(LoopHandler.HOW_TO_PLAY_STATE, LoopHandler.loopMainState);

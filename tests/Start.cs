@@ -22,12 +22,13 @@ static class Start
         return dir;
     }
 
-    /// A PlayerPrefs folder whose saved settings are the given int keys.
+    /// A PlayerPrefs folder whose saved settings are the given keys, int or string.
     public static string Prefs(params object[] keysAndValues)
     {
         string dir = NewPrefsFolder();
         var lines = new System.Text.StringBuilder();
-        for (int i = 0; i < keysAndValues.Length; i += 2) lines.Append("i\t" + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
+        for (int i = 0; i < keysAndValues.Length; i += 2)
+            lines.Append((keysAndValues[i + 1] is string ? "s\t" : "i\t") + keysAndValues[i] + "\t" + keysAndValues[i + 1] + "\n");
         File.WriteAllText(Path.Combine(dir, "prefs.txt"), lines.ToString());
         return dir;
     }
