@@ -267,7 +267,7 @@ namespace UnityEngine
             string name = Path.GetFileName(path);
             switch (Path.GetExtension(file))
             {
-                case ".prefab": o = new GameObject(name, true) { isAsset = true }; break;
+                case ".prefab": o = Blank.Prefab(name); break;
                 case ".png": o = systemTypeInstance == typeof(Sprite) ? (Object)new Sprite() : new Texture2D(); break;
                 case ".wav": o = new AudioClip(); break;
                 default: return null;

@@ -46,7 +46,6 @@ namespace UnityEngine
             var map = new Dictionary<object, object>();
             GameObject copy = Runtime.CloneTree(src, map);
             copy.objectName = src.objectName + "(Clone)";
-            copy.inert = false;
             copy.transform.position = position;
             copy.transform.rotation = rotation;
             Runtime.AddToScene(copy);
@@ -84,9 +83,9 @@ namespace UnityEngine
         /// A blank made to carry a script for a field stands for a scene object: its children are
         /// only those that the scripts give it.
         internal bool carriesField;
-        /// Part of a prefab or of a copy of one; a blank made for its script field is inert: it
-        /// belongs to the prefab or copy and runs no message (Blank.For).
-        internal bool prefabPart, inert;
+        /// Part of a prefab or of a copy of one: a blank made for its script field is its own
+        /// child, copied, run and destroyed with it (Blank.For).
+        internal bool prefabPart;
         internal Dictionary<Type, Component[]> blankArrays;
         internal bool inScene;
         internal string tag = "Untagged";
@@ -134,6 +133,9 @@ namespace UnityEngine
             foreach (Component c in components)
                 if (type.IsInstanceOfType(c) && !c.destroyed) return c;
             if (!isBlank || !typeof(Component).IsAssignableFrom(type)) return null;
+            // A prefab's object that carries its scripts has no other: asked for one (as a contact
+            // asks what the other side is), it answers null, as the engine does.
+            if (typeof(MonoBehaviour).IsAssignableFrom(type) && Blank.OfPrefab(this) && components.Exists(c => c is MonoBehaviour && !c.destroyed)) return null;
             // A blank answers with a new component of the type it lacks, the same one each time.
             if (blankAnswers == null) blankAnswers = new Dictionary<Type, Component>();
             Component answer;
@@ -155,6 +157,7 @@ namespace UnityEngine
             if (join != null) join(c);
             if (inScene && c is MonoBehaviour) Runtime.scripts.Add((MonoBehaviour)c);
             if (isBlank) Blank.Fill(c);
+            if (isBlank && Blank.OfPrefab(this)) Blank.ContactCollider(this, t);
             if (inScene) Runtime.ComponentAdded(c);
             return c;
         }
@@ -322,8 +325,6 @@ namespace UnityEngine
         {
             get
             {
-                // An inert part's parent is the object that it belongs to.
-                if (parentTransform == null && owner.inert) return owner.ownedBy.transformComponent;
                 // A blank asks for its parent and gets a new blank one, the same one each time.
                 if (parentTransform == null && owner.isBlank && owner.inScene && !destroyed)
                 {

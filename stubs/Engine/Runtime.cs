@@ -5,6 +5,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
+using System.Reflection.Emit;
 
 namespace UnityEngine
 {
@@ -73,7 +74,7 @@ namespace UnityEngine
 
         static void Collect(GameObject go, List<GameObject> into)
         {
-            if (go.inScene || go.inert) return;
+            if (go.inScene) return;
             into.Add(go);
             foreach (Transform t in go.transformComponent.children) Collect(t.gameObject, into);
             foreach (GameObject o in go.owned) Collect(o, into);
@@ -180,7 +181,7 @@ namespace UnityEngine
         static GameObject CloneNode(GameObject src, Transform parent, Dictionary<object, object> map, List<KeyValuePair<Component, Component>> pairs)
         {
             var go = new GameObject(src.objectName, src.isBlank);
-            go.prefabPart = true; go.inert = go.carriesField = src.inert;
+            go.prefabPart = true;
             go.active = src.active; go.tag = src.tag; go.layer = src.layer;
             Transform st = src.transformComponent, t = go.transformComponent;
             t.localPos = st.localPos; t.localRot = st.localRot; t.localScl = st.localScl;
@@ -466,6 +467,7 @@ namespace UnityEngine
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     if (!IsSerialized(f) || f.GetValue(c) != null) continue;
+                    if (OfPrefab(c.owner) && typeof(MonoBehaviour).IsAssignableFrom(f.FieldType) && SetInCode(f)) continue;
                     object v = For(f.FieldType, f.Name, c);
                     if (v != null) f.SetValue(c, v);
                 }
@@ -478,7 +480,9 @@ namespace UnityEngine
                 Type et = ft.GetElementType();
                 if (!typeof(Object).IsAssignableFrom(et)) return null;
                 var arr = Array.CreateInstance(et, ArrayLength);
-                for (int i = 0; i < ArrayLength; i++) arr.SetValue(For(et, name + " " + i, holder), i);
+                // A script array holds one instance, as the scene's would.
+                for (int i = 0; i < ArrayLength; i++)
+                    arr.SetValue(i > 0 && typeof(MonoBehaviour).IsAssignableFrom(et) ? arr.GetValue(0) : For(et, name + " " + i, holder), i);
                 return arr;
             }
             if (!typeof(Object).IsAssignableFrom(ft)) return null;
@@ -488,11 +492,9 @@ namespace UnityEngine
                 if (ft.IsAbstract || ft == typeof(MonoBehaviour)) return null;
                 if (OfPrefab(holder.owner))
                 {
-                    Component own = PartOf(Root(holder.owner), ft);
+                    Component own = OwnPart(holder.owner, ft);
                     if (own != null) return own;
-                    var part = new GameObject(ft.Name, true) { carriesField = true, prefabPart = true, inert = true };
-                    holder.owner.Own(part);
-                    return part.GetComponent(ft);
+                    return Runtime.NewBlank(ft.Name, holder.transform).GetComponent(ft);
                 }
                 MonoBehaviour existing = Runtime.FindScript(ft);
                 if (existing != null) return existing;
@@ -518,28 +520,60 @@ namespace UnityEngine
 
         internal static bool OfPrefab(GameObject go) { return go.isAsset || go.prefabPart; }
 
-        static GameObject Root(GameObject go)
+        static HashSet<FieldInfo> setInCode;
+
+        /// Whether the scripts set the field in their own code (read from their IL): a prefab holds
+        /// no part in such a script field, since the code fills it.
+        static bool SetInCode(FieldInfo field)
         {
-            while (go.transformComponent.parentTransform != null || go.ownedBy != null)
-                go = go.transformComponent.parentTransform != null ? go.transformComponent.parentTransform.owner : go.ownedBy;
+            if (setInCode == null)
+            {
+                setInCode = new HashSet<FieldInfo>();
+                var ops = new Dictionary<short, OpCode>();
+                foreach (FieldInfo f in typeof(OpCodes).GetFields(BindingFlags.Public | BindingFlags.Static)) { var op = (OpCode)f.GetValue(null); ops[op.Value] = op; }
+                foreach (Type t in field.DeclaringType.Assembly.GetTypes())
+                    foreach (MethodInfo m in t.GetMethods(BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                    {
+                        byte[] il = m.GetMethodBody() == null ? null : m.GetMethodBody().GetILAsByteArray();
+                        for (int i = 0; il != null && i < il.Length; )
+                        {
+                            OpCode op = ops[il[i] == 0xFE ? unchecked((short)(0xFE00 | il[i + 1])) : il[i]];
+                            i += op.Size;
+                            if (op == OpCodes.Stfld) setInCode.Add(m.Module.ResolveField(BitConverter.ToInt32(il, i), t.GetGenericArguments(), null));
+                            OperandType o = op.OperandType;
+                            i += o == OperandType.InlineNone ? 0 : o == OperandType.ShortInlineBrTarget || o == OperandType.ShortInlineI || o == OperandType.ShortInlineVar ? 1
+                                : o == OperandType.InlineVar ? 2 : o == OperandType.InlineI8 || o == OperandType.InlineR ? 8
+                                : o == OperandType.InlineSwitch ? 4 + 4 * BitConverter.ToInt32(il, i) : 4;
+                        }
+                    }
+            }
+            return setInCode.Contains(field);
+        }
+
+        /// A blank prefab stands in the game's world pose: turned 180 degrees about y.
+        internal static GameObject Prefab(string name)
+        {
+            var go = new GameObject(name, true) { isAsset = true };
+            go.transformComponent.localRot = Quaternion.Euler(0, 180, 0);
             return go;
         }
 
-        /// The prefab's or copy's own instance of a script, in its parts and the blanks it owns.
-        static Component PartOf(GameObject go, Type t)
+        /// A prefab's part whose script handles a 2D contact message has a 2D trigger collider, as no
+        /// contact reaches the script otherwise.
+        internal static void ContactCollider(GameObject go, Type script)
         {
-            foreach (Component c in go.components)
-                if (t.IsInstanceOfType(c) && !c.destroyed) return c;
-            foreach (Transform child in go.transformComponent.children)
-            {
-                Component found = PartOf(child.owner, t);
-                if (found != null) return found;
-            }
-            foreach (GameObject o in go.owned)
-            {
-                Component found = PartOf(o, t);
-                if (found != null) return found;
-            }
+            if (!typeof(MonoBehaviour).IsAssignableFrom(script) || go.components.Exists(c => c is Collider2D && !c.destroyed)) return;
+            foreach (string message in new[] { "OnTriggerEnter2D", "OnTriggerStay2D", "OnTriggerExit2D" })
+                if (Runtime.FindMethod(script, message, 1) != null) { go.AddComponentInternal(typeof(CircleCollider2D)); return; }
+        }
+
+        /// The instance of a script on the object or on one that it is a part of: a part's field of
+        /// its holder's type takes its holder; any other script field, a part of its own.
+        static Component OwnPart(GameObject go, Type t)
+        {
+            for (; go != null; go = go.transformComponent.parentTransform != null ? go.transformComponent.parentTransform.owner : go.ownedBy)
+                foreach (Component c in go.components)
+                    if (t.IsInstanceOfType(c) && !c.destroyed) return c;
             return null;
         }
 
@@ -555,6 +589,8 @@ namespace UnityEngine
         static GameObject Owned(string name, Component holder)
         {
             GameObject go = new GameObject(holder.owner.objectName + "." + name, true) { prefabPart = OfPrefab(holder.owner) };
+            // A prefab's field blanks stand in its pose: an object that the code copies is a prefab.
+            if (go.prefabPart) go.transformComponent.localRot = Quaternion.Euler(0, 180, 0);
             if (holder.owner.inScene) Runtime.AddToScene(go);
             holder.owner.Own(go);
             return go;

@@ -113,7 +113,7 @@ namespace StandIn
         public static void Built(GameObject go) { go.isBlank = false; }
 
         /// A blank prefab asset that the repository lacks (like one that Resources.Load gives).
-        public static GameObject Prefab(string name) { return new GameObject(name, true) { isAsset = true }; }
+        public static GameObject Prefab(string name) { return Blank.Prefab(name); }
 
         /// A script on a part of a prefab (a blank child of parent, or the prefab itself when name is
         /// null): join sets the references that the prefab holds between its parts, and the
