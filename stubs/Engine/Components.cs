@@ -172,7 +172,7 @@ namespace UnityEngine
         internal abstract bool Contains(Vector2 p);
         internal abstract Vector2 Closest(Vector2 p);
         internal abstract float Reach { get; }
-        public bool OverlapPoint(Vector2 point) { return Contains(point); }
+        public bool OverlapPoint(Vector2 point) { return enabled && gameObject.activeInHierarchy && Contains(point); }
         internal bool Overlaps(Collider2D o)
         {
             var b1 = this as BoxCollider2D; var b2 = o as BoxCollider2D;
