@@ -150,17 +150,12 @@ public class GameOverTests
         }
     }
 
-    /// Clicks the name field of the results, which the scene places under the pointer.
+    /// Clicks the Infinity/Panic results' name field where the scene puts it (README).
     static void ClickTheNameField(Player player)
     {
-        Camera ui = Start.Loop().transform.Find("Camera-UI-Top").GetComponent<Camera>();
-        Ray ray = ui.ScreenPointToRay(new Vector3(20, 20, ui.transform.position.z));
-        float distance;
-        LoopHandler.plane.Raycast(ray, out distance);
-        Start.Loop().textFieldInfinityCollider.transform.position = ray.GetPoint(distance);
-        player.Mouse(20, 20, true);
+        player.Mouse(827, 391, true);
         player.Frame();
-        player.Mouse(20, 20, false);
+        player.Mouse(827, 391, false);
         player.Frame();
     }
 

@@ -1,7 +1,8 @@
 // Stand-in for the first scene's data that the blank-scene rule cannot know (DESIGN.md): the
 // screens it holds hidden, the in-game scripts it holds disabled until a game enables them, the
 // ship in ClearPlayer's pose with its hull, the transforms that follow the ship, the containers of
-// what the generators spawn, the stage map's checkpoint buttons and the achievement pages'
+// what the generators spawn, the stage map's checkpoint buttons, the results' name fields and
+// Done buttons apart from each other and from the pause button, and the achievement pages'
 // entries. The player's LoadScene gives it to the scene before any script wakes.
 using UnityEngine;
 
@@ -57,6 +58,14 @@ namespace StandIn
                     var button = (SpriteRenderer)typeof(LoopHandler).GetField("buttonArcadeWorld0" + w + "CPoint0" + c + "Renderer").GetValue(loop);
                     button.transform.position = new Vector3(-12 + c * 5, 6 - w * 3, 0);
                 }
+
+            // The results: the arcade name field on the left, the infinity one on the right, each
+            // mode's Done button below its field, and the pause button in the top left corner.
+            loop.textFieldArcadeCollider.transform.position = new Vector3(-6, 1, 0);
+            loop.textFieldInfinityCollider.transform.position = new Vector3(6, 1, 0);
+            loop.buttonArcadeGameDoneRenderer.transform.position = new Vector3(-6, -3, 0);
+            loop.buttonInfinityGameDoneRenderer.transform.position = new Vector3(6, -3, 0);
+            loop.buttonPauseRenderer.transform.position = new Vector3(-15, 9, 0);
 
             // Each of the four achievement pages: its names, medals and descriptions, one entry
             // for each of its ten achievements.
