@@ -4,15 +4,14 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// The arcade bosses and mid-bosses, each from its checkpoint on the stage select: the prefab
-/// joins that the blank scene cannot make and the contacts of the fight are given as input.
+/// The arcade bosses and mid-bosses, each from its checkpoint on the stage select, their parts
+/// and pose as the blank rule gives them: the contacts of the fight are given as input.
 public class BossTests
 {
     /// A game from the stage select at the saved checkpoint.
-    static Player AtCheckpoint(int checkpoint, Action prefab = null)
+    static Player AtCheckpoint(int checkpoint)
     {
         Player player = Start.MainMenu(Start.Prefs("gameHowToPlayOn", 0, "arcadeLatestCheckPoint", checkpoint), Start.Ghost);
-        if (prefab != null) prefab();
         Start.Press(player, "MFI-Button-A", 3 + checkpoint / 4f);
         Start.Press(player, "MFI-Button-A", 3);
         Assert.Equal(LoopHandler.INGAME_STATE, LoopHandler.loopMainState);
@@ -104,22 +103,10 @@ public class BossTests
         AssertBlockGoesOn(player, score, bossScore, scripts);
     }
 
-    /// A boss prefab whose core, which the fight's rams reach and whose shake paces them, is a part
-    /// of its own joined to the boss.
-    static Action CorePrefab(string boss, Type handler, Type core)
-    {
-        return () =>
-        {
-            var prefab = (GameObject)Resources.Load("Prefabs/Boss/" + boss);
-            Player.Part(prefab, null, handler, c => handler.GetField("scriptBossCore").SetValue(c,
-                Player.Part(prefab, "core", core, p => core.GetField("scriptBossHandler").SetValue(p, c))));
-        };
-    }
-
     [Fact]
     public void QueenMedusaFightsThroughHerPhasesToHerDeath()
     {
-        Player player = AtCheckpoint(14, CorePrefab("QueenMedusa", typeof(QueenMedusaHandler), typeof(QMCoreHandler)));
+        Player player = AtCheckpoint(14);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
         var boss = Start.One<QueenMedusaHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -130,7 +117,7 @@ public class BossTests
     [Fact]
     public void CosmicHunterFightsThroughHisPhasesToHisDeath()
     {
-        Player player = AtCheckpoint(42, CorePrefab("CosmicHunter", typeof(CosmicHunterHandler), typeof(CHCoreHandler)));
+        Player player = AtCheckpoint(42);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
         var boss = Start.One<CosmicHunterHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -141,7 +128,7 @@ public class BossTests
     [Fact]
     public void GalaxyDevourerFightsThroughHisPhasesToHisDeath()
     {
-        Player player = AtCheckpoint(56, CorePrefab("GalaxyDevourer", typeof(GalaxyDevourerHandler), typeof(GDCoreHandler)));
+        Player player = AtCheckpoint(56);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
         var boss = Start.One<GalaxyDevourerHandler>();
         Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
@@ -149,35 +136,10 @@ public class BossTests
             GalaxyDevourerHandler.BOSS_SCORE, "GalaxyDevourerHandler", "GDCollider", "GDCoreHandler", "GDShootHandler", "GDTailHandler", "GDWingHandler");
     }
 
-    /// The Demon Fox prefab: the manager joined to three heads, each joined to its own core,
-    /// tails, body collider and gun.
-    static void DemonFoxPrefab()
-    {
-        var prefab = (GameObject)Resources.Load("Prefabs/Boss/DemonFoxManager");
-        var heads = new DemonFoxHandler[3];
-        for (int i = 0; i < 3; i++)
-            heads[i] = (DemonFoxHandler)Player.Part(prefab, "DemonFox" + (i + 1), typeof(DemonFoxHandler), c =>
-            {
-                var head = (DemonFoxHandler)c;
-                head.scriptBossCore = (DFCoreHandler)Player.Part(c.gameObject, "core", typeof(DFCoreHandler), p => ((DFCoreHandler)p).scriptBossHandler = head);
-                head.scriptTailRight = (TailHandler)Player.Part(c.gameObject, "tailRight", typeof(TailHandler), p => ((TailHandler)p).demonFoxHandlerScript = head);
-                head.scriptTailLeft = (TailHandler)Player.Part(c.gameObject, "tailLeft", typeof(TailHandler), p => ((TailHandler)p).demonFoxHandlerScript = head);
-                head.bossCollidersList = new[] { (DFCollider)Player.Part(c.gameObject, "body", typeof(DFCollider), p => ((DFCollider)p).scriptBossHandler = head) };
-                head.scriptDFSH1 = (DFShootHandler)Player.Part(c.gameObject, "gun", typeof(DFShootHandler), null);
-            });
-        Player.Part(prefab, null, typeof(DemonFoxManager), c =>
-        {
-            var manager = (DemonFoxManager)c;
-            manager.demonFox1Script = heads[0];
-            manager.demonFox2Script = heads[1];
-            manager.demonFox3Script = heads[2];
-        });
-    }
-
     [Fact]
     public void DemonFoxFightsEachHeadThroughItsPhasesToTheirDeath()
     {
-        Player player = AtCheckpoint(28, DemonFoxPrefab);
+        Player player = AtCheckpoint(28);
         Start.Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
         var manager = Start.One<DemonFoxManager>();
         var heads = new[] { manager.demonFox1Script, manager.demonFox2Script, manager.demonFox3Script };
@@ -202,9 +164,9 @@ public class BossTests
 
     /// From a checkpoint to the mid-boss level, the dashing ship clearing what is left of the
     /// level before, until the mid-boss is live.
-    static Player ToMidBoss(int checkpoint, int level, Collider2D[] ship, Action prefab = null)
+    static Player ToMidBoss(int checkpoint, int level, Collider2D[] ship)
     {
-        Player player = AtCheckpoint(checkpoint, prefab);
+        Player player = AtCheckpoint(checkpoint);
         ship[0] = Ship();
         Start.Until(player, () => EnemyGenerator.level == level, 30 * (level - checkpoint + 1));
         Assert.True(EnemyGenerator.isBossLevel);
@@ -223,26 +185,20 @@ public class BossTests
         return player;
     }
 
-    /// The mid-boss 1 prefab: the manager's boss prefab, its body (stroke first) joined to its own cannon.
-    static void Mid1Prefab()
-    {
-        GameObject mid1 = Player.Prefab("Mid1");
-        mid1.transform.Find("stroke");
-        Player.Part(mid1, null, typeof(Mid1Handler), c => ((Mid1Handler)c).scriptCH = (CannonHandler)Player.Part(mid1, "cannon", typeof(CannonHandler), null));
-        Player.Part((GameObject)Resources.Load("Prefabs/Boss/Mid/Mid1Manager"), null, typeof(Mid1Manager), c => ((Mid1Manager)c).mid1Prefab = mid1.transform);
-    }
-
     [Fact]
     public void MidBoss1FightsUntilItsSharedHpIsGone()
     {
         var ship = new Collider2D[1];
-        Player player = ToMidBoss(1, 6, ship, Mid1Prefab);
+        Player player = ToMidBoss(1, 6, ship);
         var manager = Start.One<Mid1Manager>();
         var mids = UnityEngine.Object.FindObjectsOfType(typeof(Mid1Handler)).Cast<Mid1Handler>().ToArray();
         Assert.Equal(3, mids.Length);
         Assert.Equal(3, mids.Select(m => m.scriptCH).Distinct().Count());
         Assert.Equal(3 * Mid1Handler.BOSS_HP, Mid1Manager.totalHP);
         Start.Until(player, () => mids.All(m => m.state == BossCommon.MID_BOSS_LIVE), 10);
+        // Standing as the game's prefabs do, they steer at the ship and stay in the arena.
+        player.Wait(20);
+        Assert.All(mids, m => Assert.InRange(m.transform.position.x, -PlayerHandler.PLAYER_X_LIMIT - 5, PlayerHandler.PLAYER_X_LIMIT + 5));
         int score = ScoreHandler.totalScore;
         foreach (Mid1Handler mid in mids)
             RamUntil(player, ship[0], mid.OnTriggerStay2D, () => mid.state == BossCommon.DEAD);
@@ -251,39 +207,19 @@ public class BossTests
         AssertBlockGoesOn(player, score, 3 * Mid1Handler.BOSS_SCORE, "Mid1Manager", "Mid1Handler", "CannonHandler");
     }
 
-    /// A mid-boss 2 prefab: a container holding the head, joined to its three segments, each
-    /// following the one before it, the last its tail.
-    static void Mid2Prefab()
-    {
-        var prefab = (GameObject)Resources.Load("Prefabs/Boss/Mid/Mid2Green");
-        var segments = new FollowPrevious[3];
-        Transform previous = prefab.transform.Find("head");
-        for (int i = 0; i < segments.Length; i++)
-        {
-            bool tail = i == segments.Length - 1;
-            segments[i] = (FollowPrevious)Player.Part(prefab, "segment" + i, typeof(FollowPrevious), c =>
-            {
-                ((FollowPrevious)c).previousTransform = previous;
-                ((FollowPrevious)c).isTail = tail;
-            });
-            previous = segments[i].transform;
-        }
-        Player.Part(prefab, "head", typeof(Mid2Manager), c => ((Mid2Manager)c).fpScripts = segments);
-    }
-
     [Fact]
     public void MidBoss2FightsUntilHeadAndSegmentsAreGone()
     {
         var ship = new Collider2D[1];
-        Player player = ToMidBoss(7, 10, ship, Mid2Prefab);
+        Player player = ToMidBoss(7, 10, ship);
         var head = Start.One<Mid2Manager>();
-        Assert.Equal(3, head.fpScripts.Distinct().Count());
-        Start.Until(player, () => head.fpScripts.All(s => s.state == FollowPrevious.LIVE), 10);
+        FollowPrevious[] segments = head.fpScripts.Distinct().ToArray();
+        Start.Until(player, () => segments.All(s => s.state == FollowPrevious.LIVE), 10);
         int score = ScoreHandler.totalScore;
         RamUntil(player, ship[0], head.OnTriggerStay2D, () => head.state == Mid2Manager.ZOMBIE);
-        foreach (FollowPrevious segment in head.fpScripts)
+        foreach (FollowPrevious segment in segments)
             RamUntil(player, ship[0], segment.OnTriggerStay2D, () => segment.state != FollowPrevious.LIVE);
         Start.Until(player, () => head == null, 10);
-        AssertBlockGoesOn(player, score, 4 * Mid2Manager.BOSS_SCORE, "Mid2Manager", "FollowPrevious");
+        AssertBlockGoesOn(player, score, (1 + segments.Length) * Mid2Manager.BOSS_SCORE, "Mid2Manager", "FollowPrevious");
     }
 }

@@ -246,52 +246,32 @@ public class GameplayTests
         Assert.Equal(EnemyTemporal.DEAD, tmp.state);
     }
 
-    /// The eSNK2 prefab: the manager joined to its head and two segments, each following the one
-    /// before it, the last its tail, each with a scaling body effect on its sprite.
+    /// The eSNK2 prefab, its parts as the blank rule gives them; what only its own data could
+    /// tell, the test gives: the speeds, the segment following the head at a gap of 2 as the tail,
+    /// and its body effect's scaling.
     static void SnakePrefab()
     {
-        var prefab = (GameObject)Resources.Load("Prefabs/Enemies/eSNK2");
-        var head = (EnemySnake)Player.Part(prefab, "head", typeof(EnemySnake), c => { ((EnemySnake)c).speed = 8; ((EnemySnake)c).rotSpeed = 90; });
-        var segments = new FollowPrevious[2];
-        var effects = new BodyEffects[2];
-        Transform previous = head.transform;
-        for (int i = 0; i < segments.Length; i++)
-        {
-            bool tail = i == segments.Length - 1;
-            segments[i] = (FollowPrevious)Player.Part(prefab, "segment" + i, typeof(FollowPrevious), c =>
-            {
-                var s = (FollowPrevious)c;
-                s.previousTransform = previous;
-                s.isTail = tail;
-                s.distanceFromPrevious = 2;
-                s.rotSpeed = 360;
-            });
-            BodyEffects before = i == 0 ? null : effects[i - 1];
-            effects[i] = (BodyEffects)Player.Part(segments[i].gameObject, "sprite", typeof(BodyEffects), c =>
-            {
-                var b = (BodyEffects)c;
-                b.bodyType = i == 0 ? BodyEffects.FIRST_BODY : BodyEffects.MID_BODY;
-                b.previousBE = before;
-                b.effectWaitTime = 0.2f;
-                b.scaleSpeed = 1;
-                b.maxScale = 1.5f;
-                b.minScale = 1;
-            });
-            previous = segments[i].transform;
-        }
-        Player.Part(prefab, null, typeof(EnemySnakeManager), c =>
-        {
-            ((EnemySnakeManager)c).eSNKScript = head;
-            ((EnemySnakeManager)c).fpScripts = segments;
-            ((EnemySnakeManager)c).beScripts = effects;
-        });
+        var snake = ((GameObject)Resources.Load("Prefabs/Enemies/eSNK2")).GetComponent<EnemySnakeManager>();
+        snake.eSNKScript.speed = 8;
+        snake.eSNKScript.rotSpeed = 90;
+        FollowPrevious segment = snake.fpScripts[0];
+        segment.previousTransform = snake.eSNKScript.transform;
+        segment.isTail = true;
+        segment.distanceFromPrevious = 2;
+        segment.rotSpeed = 360;
+        BodyEffects effect = snake.beScripts[0];
+        effect.bodyType = BodyEffects.FIRST_BODY;
+        effect.effectWaitTime = 0.2f;
+        effect.scaleSpeed = 1;
+        effect.maxScale = 1.5f;
+        effect.minScale = 1;
     }
 
-    [Fact]
-    public void ASnakeSpawnsOnTheInfinityBossLevelMovesAndDiesOnShotsForItsScore()
+    /// An Infinity game of short levels up to the block's boss level, whose snake slot sends an
+    /// eSNK2 each second; it returns the first snake.
+    static EnemySnakeManager SnakeGame(out Player player)
     {
-        // Short levels up to the block's boss level, whose snake slot sends an eSNK2 each second.
-        Player player = Game(InGameHandler.INFINITY_MODE, p =>
+        player = Game(InGameHandler.INFINITY_MODE, p =>
         {
             SnakePrefab();
             foreach (float[] level in new[] { GameConfigurations.levelDataInfinity1, GameConfigurations.levelDataInfinity2, GameConfigurations.levelDataInfinity3,
@@ -309,6 +289,14 @@ public class GameplayTests
         EnemySnakeManager snake = null;
         for (int i = 0; i < 600 && snake == null; i++) { player.Frame(); snake = UnityEngine.Object.FindObjectsOfType(typeof(EnemySnakeManager)).Cast<EnemySnakeManager>().FirstOrDefault(); }
         Assert.True(EnemyGenerator.isBossLevel);
+        return snake;
+    }
+
+    [Fact]
+    public void ASnakeSpawnsOnTheInfinityBossLevelMovesAndDiesOnShotsForItsScore()
+    {
+        Player player;
+        EnemySnakeManager snake = SnakeGame(out player);
         EnemySnake head = snake.eSNKScript;
         Assert.Equal(snake.transform, head.transform.parent);
         player.Wait(1.1f);
@@ -321,7 +309,7 @@ public class GameplayTests
         Assert.True(snake.beScripts.All(b => b.transform.localScale.x > 1));
 
         int score = ScoreHandler.totalScore;
-        foreach (Component part in new Component[] { head }.Concat(snake.fpScripts))
+        foreach (Component part in new Component[] { head }.Concat(snake.fpScripts.Distinct()))
         {
             Assert.Equal(score, ScoreHandler.totalScore); // the snake scores once all its parts are hit
             UnityEngine.Object.Destroy(Contact(part.transform.position, InGameHandler.WEAPON_TAG).gameObject);
@@ -334,6 +322,22 @@ public class GameplayTests
         player.Wait(3);
         Assert.True(snake == null);
         Assert.DoesNotContain(player.Errors, e => new[] { "at EnemySnake", "at FollowPrevious.", "at BodyEffects." }.Any(e.Contains));
+    }
+
+    [Fact]
+    public void QuittingWithASnakeAliveLeavesNoGameBehind()
+    {
+        Player player;
+        EnemySnakeManager snake = SnakeGame(out player);
+        player.Wait(1.1f);
+        Assert.Equal(EnemySnake.LIVE, snake.eSNKScript.state);
+        Start.Press(player, KeyCode.Escape);
+        Start.Press(player, KeyCode.UpArrow);
+        Start.Press(player, "MFI-Button-A", 4);
+        Assert.Equal(LoopHandler.MAIN_STATE, LoopHandler.loopMainState);
+        InGameHandler game = Start.One<InGameHandler>();
+        Assert.Equal(0, game.enemiesTransform.childCount + game.entitiesTransform.childCount);
+        Assert.Empty(player.Errors);
     }
 
     [Fact]

@@ -53,11 +53,10 @@ public class PickupTests
     static PlayerHandler Ship() { return (PlayerHandler)UnityEngine.Object.FindObjectsOfType(typeof(PlayerHandler)).Single(); }
     static IEnumerable<T> Inside<T>(Component c) where T : Component { return c.GetComponentsInChildren(typeof(T)).Cast<T>(); }
 
-    /// A contact with the ship's hull: the thing touched carries the collider of its prefab, and it
-    /// lies on the ship.
+    /// A contact with the ship's hull: the thing touched, with the contact collider that the blank
+    /// rule gives it, lies on the ship.
     static void Touch(Player player, Component thing)
     {
-        thing.gameObject.AddComponent(typeof(CircleCollider2D));
         thing.transform.position = Ship().transform.position;
         player.Frame();
     }
@@ -286,6 +285,7 @@ public class PickupTests
         player.Wait(0.5f);
         Assert.Equal(LaserBarrier.LIVE, laser.state);
 
+        // The laser's body and collider are its prefab's own data: its script takes no contact.
         laser.gameObject.AddComponent(typeof(Rigidbody2D));
         laser.gameObject.AddComponent(typeof(CircleCollider2D));
         EnemyStandard enemy = Enemy(player);
