@@ -149,12 +149,11 @@ namespace UnityEngine
 
         public Component AddComponent(Type t) { return AddComponentInternal(t); }
 
-        internal Component AddComponentInternal(Type t, Action<Component> join = null)
+        internal Component AddComponentInternal(Type t)
         {
             var c = (Component)Activator.CreateInstance(t, true);
             c.owner = this;
             components.Add(c);
-            if (join != null) join(c);
             if (inScene && c is MonoBehaviour) Runtime.scripts.Add((MonoBehaviour)c);
             if (isBlank) Blank.Fill(c);
             if (isBlank && Blank.OfPrefab(this)) Blank.ContactCollider(this, t);

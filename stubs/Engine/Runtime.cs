@@ -550,11 +550,13 @@ namespace UnityEngine
             return setInCode.Contains(field);
         }
 
-        /// A blank prefab stands in the game's world pose: turned 180 degrees about y.
+        /// The game's world pose, in which a blank prefab stands: turned 180 degrees about y.
+        static readonly Quaternion Pose = Quaternion.Euler(0, 180, 0);
+
         internal static GameObject Prefab(string name)
         {
             var go = new GameObject(name, true) { isAsset = true };
-            go.transformComponent.localRot = Quaternion.Euler(0, 180, 0);
+            go.transformComponent.localRot = Pose;
             return go;
         }
 
@@ -590,7 +592,7 @@ namespace UnityEngine
         {
             GameObject go = new GameObject(holder.owner.objectName + "." + name, true) { prefabPart = OfPrefab(holder.owner) };
             // A prefab's field blanks stand in its pose: an object that the code copies is a prefab.
-            if (go.prefabPart) go.transformComponent.localRot = Quaternion.Euler(0, 180, 0);
+            if (go.prefabPart) go.transformComponent.localRot = Pose;
             if (holder.owner.inScene) Runtime.AddToScene(go);
             holder.owner.Own(go);
             return go;

@@ -112,18 +112,6 @@ namespace StandIn
         /// answers null, as the engine does.
         public static void Built(GameObject go) { go.isBlank = false; }
 
-        /// A blank prefab asset that the repository lacks (like one that Resources.Load gives).
-        public static GameObject Prefab(string name) { return Blank.Prefab(name); }
-
-        /// A script on a part of a prefab (a blank child of parent, or the prefab itself when name is
-        /// null): join sets the references that the prefab holds between its parts, and the
-        /// blank-scene rule fills the rest.
-        public static Component Part(GameObject parent, string name, Type script, Action<Component> join)
-        {
-            GameObject go = name == null ? parent : parent.transform.Find(name).gameObject;
-            return go.AddComponentInternal(script, join);
-        }
-
         /// The active objects that would be drawn: those with a text, and those with an enabled renderer.
         public string Show()
         {
