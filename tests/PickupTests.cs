@@ -206,10 +206,10 @@ public class PickupTests
         Player player = Arcade(PickupSlots[5 + type][0]);
         EntityWeapon pickup = Weapon(player);
         Assert.Equal(type, pickup.weaponType);
-        // the laser's beams are children of its prefab, which a blank does not hold
-        if (effect == typeof(LaserFXHandler)) pickup.weaponFXPrefab.gameObject.AddComponent(effect);
         Touch(player, pickup);
         Component blow = Inside<Component>(Generator()).First(c => c.GetType() == effect);
+        Transform copy = blow.transform;
+        while (copy.parent != Generator().transform) copy = copy.parent;
 
         int score = ScoreHandler.totalScore, kills = ScoreHandler.numKills;
         EnemyStandard enemy = Hit(player, blow, tag);
@@ -219,7 +219,17 @@ public class PickupTests
 
         player.Wait(8);
         Assert.True(pickup == null);
-        Assert.True(blow == null);
+        Assert.True(blow == null && copy == null);
+    }
+
+    [Fact]
+    public void AGameInWhichALaserWasTakenReachesItsResults()
+    {
+        Player player = Game(InGameHandler.PANIC_MODE, false, GameConfigurations.ENTITY_WPN_LASER_TTL);
+        Touch(player, Weapon(player));
+        Start.Until(player, () => Start.Loop().textInfintiyFinalGameScore.text != "", 180);
+        Assert.Equal(ScoreHandler.totalScore.ToString("000000") + " pts", Start.Loop().textInfintiyFinalGameScore.text);
+        Assert.Equal(0, Generator().transform.childCount);
     }
 
     [Fact]

@@ -86,7 +86,6 @@ namespace UnityEngine
         /// Part of a prefab or of a copy of one: a blank made for its script field is its own
         /// child, copied, run and destroyed with it (Blank.For).
         internal bool prefabPart;
-        internal Dictionary<Type, Component[]> blankArrays;
         internal bool inScene;
         internal string tag = "Untagged";
         internal int layer;
@@ -186,15 +185,10 @@ namespace UnityEngine
         {
             var list = new List<Component>();
             CollectInChildren(t, list);
-            // A blank that holds none answers as a blank's array does, the same each time.
-            if (list.Count == 0 && isBlank && !carriesField)
-            {
-                if (blankArrays == null) blankArrays = new Dictionary<Type, Component[]>();
-                Component[] answer;
-                if (!blankArrays.TryGetValue(t, out answer)) blankArrays[t] = answer = Blank.ArrayFor(this, t);
-                list.AddRange(answer);
-                list.RemoveAll(c => c == null);
-            }
+            // A blank that holds no such script answers as GetComponent does, with its own (the
+            // engine's answer includes the object itself): a script that destroys its object takes it.
+            if (list.Count == 0 && isBlank && !carriesField && typeof(MonoBehaviour).IsAssignableFrom(t) && GetComponent(t) != null)
+                list.Add(GetComponent(t));
             var arr = (Component[])Array.CreateInstance(t, list.Count);
             list.CopyTo(arr);
             return arr;

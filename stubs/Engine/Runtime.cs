@@ -579,13 +579,6 @@ namespace UnityEngine
             return null;
         }
 
-        /// The blanks that an array field of the object's type would hold.
-        internal static Component[] ArrayFor(GameObject go, Type t)
-        {
-            var arr = For(Runtime.Concrete(t).MakeArrayType(), t.Name, go.transformComponent) as Component[];
-            return arr ?? new Component[0];
-        }
-
         /// The blank object of a field: the scene holds it apart from its holder (code that hides
         /// a field's parent must not hide the holder), and it goes when the holder's object goes.
         static GameObject Owned(string name, Component holder)
