@@ -187,8 +187,8 @@ namespace UnityEngine
             CollectInChildren(t, list);
             // A blank that holds no such script answers as GetComponent does, with its own (the
             // engine's answer includes the object itself): a script that destroys its object takes it.
-            if (list.Count == 0 && isBlank && !carriesField && typeof(MonoBehaviour).IsAssignableFrom(t) && GetComponent(t) != null)
-                list.Add(GetComponent(t));
+            Component own = list.Count == 0 && isBlank && !carriesField && typeof(MonoBehaviour).IsAssignableFrom(t) ? GetComponent(t) : null;
+            if (own != null) list.Add(own);
             var arr = (Component[])Array.CreateInstance(t, list.Count);
             list.CopyTo(arr);
             return arr;
