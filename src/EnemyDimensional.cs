@@ -406,6 +406,8 @@ public class EnemyDimensional : MonoBehaviour {
 		// Seeker search volumes only find targets and never count as hits.
 		if(other.CompareTag(InGameHandler.SEEKER_SEARCH_TAG) || other.CompareTag(InGameHandler.ENEMY_SEEKER_SEARCH_TAG))
 			return;
+		if(state == DEAD)
+			return;
 			
 		LaserBarrier 				scriptLB 		= (LaserBarrier)other.GetComponent(typeof(LaserBarrier));
 		if(scriptLB != null && state == LIVE) {
