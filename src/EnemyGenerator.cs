@@ -1150,8 +1150,10 @@ public class EnemyGenerator : MonoBehaviour
 		} else if (pGenGLTMP != 0 && pTot > acc9 && pTot <= acc10) {
 			goToInstantiate = groupCustomsPrefab;
 			enemyType = EG_L_TMP;
-		} else
+		} else {
+			numLiveGroupTMP = 0;
 			return;
+		}
 		
 		Transform group1 = (Transform)Instantiate(goToInstantiate, goToInstantiate.position, goToInstantiate.rotation);
 		group1.parent = enemiesTransform;
