@@ -117,9 +117,9 @@ public class EnemyGroupColumn : MonoBehaviour
 					eCurrentCount = 0;
 					eCountPerColumn --;
 					
-					// When a row ends, the parity of the remaining count picks the next length.
+					// When a row ends, the next length alternates from the length just finished.
 					// With mx 3 the rows are 14, 15, 14, matching the at-once path.
-					if ((eCountPerColumn + 1) % 2 == 0)
+					if (eMaxCount != COLUMN_ST5_COUNT)
 					{
 						eMaxCount = COLUMN_ST5_COUNT;
 						currentPos = 20;
