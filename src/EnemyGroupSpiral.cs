@@ -101,13 +101,14 @@ public class EnemyGroupSpiral : MonoBehaviour {
 	// Function GenerateEnemyDIM3Int -------------------------------------------
 	private void GenerateEnemyDIM3Int()
 	{
-		// position is not reset, so each spawn adds the prefab offset again; with a prefab at x 1
-		// the third enemy starts 3 units from the origin.
-		position.x = position.x + enemyPrefab.position.x;
-		position.y = position.y + enemyPrefab.position.y;
-		position.z = position.z + enemyPrefab.position.z;
+		// The prefab offset is added to the shared origin once per spawn, so every enemy starts
+		// from the same point.
+		Vector3 spawnPosition = position;
+		spawnPosition.x = position.x + enemyPrefab.position.x;
+		spawnPosition.y = position.y + enemyPrefab.position.y;
+		spawnPosition.z = position.z + enemyPrefab.position.z;
 		
-		var enemyTransform = (Transform) Instantiate(enemyPrefab, position, enemyPrefab.rotation);
+		var enemyTransform = (Transform) Instantiate(enemyPrefab, spawnPosition, enemyPrefab.rotation);
 		enemyTransform.parent = groupTransform;
 		var enemyHandler = (EnemyDimensional) enemyTransform.GetComponent(typeof(EnemyDimensional));
 
@@ -118,11 +119,12 @@ public class EnemyGroupSpiral : MonoBehaviour {
 	// Function GenerateEnemyDIM3Ext -------------------------------------------
 	private void GenerateEnemyDIM3Ext()
 	{
-		position.x = position.x + enemyPrefab.position.x;
-		position.y = position.y + enemyPrefab.position.y;
-		position.z = position.z + enemyPrefab.position.z;
+		Vector3 spawnPosition = position;
+		spawnPosition.x = position.x + enemyPrefab.position.x;
+		spawnPosition.y = position.y + enemyPrefab.position.y;
+		spawnPosition.z = position.z + enemyPrefab.position.z;
 		
-		var enemyTransform = (Transform) Instantiate(enemyPrefab, position, enemyPrefab.rotation);
+		var enemyTransform = (Transform) Instantiate(enemyPrefab, spawnPosition, enemyPrefab.rotation);
 		enemyTransform.parent = groupTransform;
 		var enemyHandler = (EnemyDimensional) enemyTransform.GetComponent(typeof(EnemyDimensional));
 
