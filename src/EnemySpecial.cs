@@ -223,7 +223,7 @@ public class EnemySpecial : MonoBehaviour
                 }
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_TAG) == true)
+        else if(other.CompareTag(InGameHandler.WEAPON_TAG) == true && this.state != DEAD)
         {
             ScoreHandler.ComputeScore(this.score, false, true);
             this.DestroyEnemy();
@@ -232,7 +232,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_MGUN_TAG) == true)
+        else if(other.CompareTag(InGameHandler.WEAPON_MGUN_TAG) == true && this.state != DEAD)
         {
 
             MachineGunFXHandler mgun_script = (MachineGunFXHandler)other.GetComponent(typeof(MachineGunFXHandler));
@@ -244,7 +244,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_MISSLE_TAG) == true)
+        else if(other.CompareTag(InGameHandler.WEAPON_MISSLE_TAG) == true && this.state != DEAD)
         {
             SeekerMissleFXHandler seeker_script = (SeekerMissleFXHandler)other.GetComponent(typeof(SeekerMissleFXHandler));
             seeker_script.DestroyBullet();
@@ -255,7 +255,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_VIRUS_TAG) == true)
+        else if(other.CompareTag(InGameHandler.WEAPON_VIRUS_TAG) == true && this.state != DEAD)
         {
             ScoreHandler.ComputeScore(this.score, false, true);
             this.DestroyEnemy();
