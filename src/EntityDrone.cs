@@ -106,7 +106,7 @@ public class EntityDrone : MonoBehaviour {
         if (deltaPos == Vector3.zero)  {
         	
         	// find another position
-        	for (i = 0; i < PlayerHandler.dronePositions.Length - 1; i++) {
+        	for (i = 0; i < PlayerHandler.dronePositions.Length; i++) {
 		        if (i == 0 && !PlayerHandler.dronePositions[i])  { 
 		        	deltaPos = playerTransform.right;
 		        	PlayerHandler.dronePositions[i] = true;
@@ -131,7 +131,7 @@ public class EntityDrone : MonoBehaviour {
        	
         	// cannot find an empty position
         	if (deltaPos == Vector3.zero) 
-        		ClearEntityDrone();
+        		state = DEAD;
         }
         
         // The offset is taken from the player's axes at spawn and scaled to 3 units, for example
