@@ -6,7 +6,7 @@ public class GameUtility : MonoBehaviour
 {
 	public static float ComputeOrientedAngleSlow1(Vector3 vecN1, Vector3 vecN2)
 	{
-		float num = 57.29578f * (Mathf.Atan2(vecN2.y, vecN2.x) - Mathf.Atan2(vecN1.y, vecN1.x));
+		float num = Mathf.DeltaAngle(57.29578f * Mathf.Atan2(vecN1.y, vecN1.x), 57.29578f * Mathf.Atan2(vecN2.y, vecN2.x));
 		return (!(Mathf.Abs(num) > 0.001f)) ? 0f : num;
 	}
 

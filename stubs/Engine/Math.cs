@@ -197,6 +197,13 @@ namespace UnityEngine
             float m = t - (float)Math.Floor(t / l2) * l2;
             return length - Math.Abs(m - length);
         }
+        public static float DeltaAngle(float current, float target)
+        {
+            float d = (target - current) % 360f;
+            if (d > 180f) d -= 360f;
+            else if (d < -180f) d += 360f;
+            return d;
+        }
     }
 
     public struct Ray
