@@ -214,6 +214,7 @@ public class LogoEffectHandler : UnityEngine.MonoBehaviour
             UnityEngine.Object.Destroy(this.normeNixNote01Renderer.gameObject);
             UnityEngine.Object.Destroy(this.normeNixNote02Renderer.gameObject);
             UnityEngine.Object.Destroy(this.normeNixNote03Renderer.gameObject);
+            this.enabled = false;
         }
     }
 
