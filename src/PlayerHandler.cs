@@ -474,6 +474,13 @@ public class PlayerHandler : MonoBehaviour
             else if(ftl_energy > 150 && needFirstFTLAlert == true)
                 needFirstFTLAlert = false;
         }
+        else if(state != HYPER_LIGHT)
+        {
+            ftl_energy += ftl_recharge_factor * deltaTime;
+            if(ftl_energy > FTL_MAX_ENERGY) ftl_energy = FTL_MAX_ENERGY;
+            if(ftl_energy > 150 && needFirstFTLAlert == true)
+                needFirstFTLAlert = false;
+        }
         // needSecondFTLAlert is public and is only raised or cleared here; it tracks whether
         // energy is at or below the minimum needed to activate hyper speed.
         if(ftl_energy <= FTL_MIN_ACTIVATION && needSecondFTLAlert == false)

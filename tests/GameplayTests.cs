@@ -145,7 +145,7 @@ public class GameplayTests
         PlayerHandler.ftl_energy = 1;
         player.Wait(0.1f);
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
-        Assert.Equal(0, PlayerHandler.ftl_energy);
+        Assert.Equal(5 * PlayerHandler.FTL_LOW_RECHARGE / Player.FramesPerSecond, PlayerHandler.ftl_energy, 3); // emptied on the first frame, recharged on the other five
         Assert.True(PlayerHandler.postHyperInvincible);
         player.Wait(0.3f);
         Assert.False(PlayerHandler.postHyperInvincible);
@@ -157,9 +157,9 @@ public class GameplayTests
         Player player = Game(InGameHandler.ARCADE_MODE);
         PlayerHandler.ftl_energy = PlayerHandler.FTL_MIN_ACTIVATION - 1;
         player.HoldButton("MFI-Button-A", true);
-        player.Wait(0.5f);
+        player.Frame();
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
-        Assert.Equal(PlayerHandler.FTL_MIN_ACTIVATION - 1, PlayerHandler.ftl_energy);
+        Assert.Equal(PlayerHandler.FTL_MIN_ACTIVATION - 1 + PlayerHandler.FTL_LOW_RECHARGE / Player.FramesPerSecond, PlayerHandler.ftl_energy, 3);
         Assert.True(Ship().needSecondFTLAlert);
     }
 

@@ -101,11 +101,11 @@ public class PickupTests
         Player player = Arcade(GameConfigurations.ENTITY_FTL_TTL, GameConfigurations.ENTITY_MEGA_TTL);
         Assert.Equal(PlayerHandler.LIVE, PlayerHandler.state);
 
-        PlayerHandler.ftl_energy = 500;
         EntityBonus ftl = Bonus(player, EntityBonus.ENTITY_FTL);
+        PlayerHandler.ftl_energy = 500;
         int score = ScoreHandler.totalScore;
         Touch(player, ftl);
-        Assert.Equal(700, PlayerHandler.ftl_energy);
+        Assert.Equal(700 + PlayerHandler.FTL_LOW_RECHARGE / Player.FramesPerSecond, PlayerHandler.ftl_energy, 3);
         Assert.Equal(score + EntityBonus.SCORE, ScoreHandler.totalScore);
 
         EntityBonus mega = Bonus(player, EntityBonus.ENTITY_MEGA);
