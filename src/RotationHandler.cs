@@ -395,7 +395,7 @@ public class RotationHandler : MonoBehaviour
 		bool flag2 = rotCounter >= Mathf.Abs(totalRot);
 		if (flag2)
 		{
-			num = Mathf.Sign(num) * (rotCounter - Mathf.Abs(totalRot));
+			num = Mathf.Sign(num) * (Mathf.Abs(num) - (rotCounter - Mathf.Abs(totalRot)));
 			rotHandlerTransform.Rotate(0f, 0f, num);
 			return true;
 		}
