@@ -325,8 +325,8 @@ public class SocialGaming : MonoBehaviour
 			// PLAY GAMES
 			if(platform == PLAY_GAMES)
 			{
-				// Starts as DISCONNECTED. AuthenticatePlayer raises it to CONNECTING, and the
-				// GPGManager callbacks below set the final state.
+				// Starts as DISCONNECTED. AuthenticatePlayer raises it to CONNECTING, or to CONNECTED
+				// when already signed in, and the GPGManager callbacks below set the final state.
 				state = DISCONNECTED;
 				GetSystemUserName();
 				
@@ -478,6 +478,10 @@ public class SocialGaming : MonoBehaviour
 						{
 							state = CONNECTING;
 						}
+					}
+					else
+					{
+						state = CONNECTED;
 					}
 				}
 				else
