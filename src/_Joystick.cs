@@ -208,6 +208,8 @@ public class Joystick : MonoBehaviour
 						
 						// Touches on button A's collider never grab or move this stick, even a
 						// finger that is already latched.
+						if (lastFingerId == touch.fingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && buttonACollider.OverlapPoint(touchPoint))
+							ResetJoystick();
 						if (!buttonACollider.OverlapPoint(touchPoint))
 						{
 			                // isLatched stops two joysticks from claiming the same finger. It
