@@ -69,13 +69,13 @@ public class BodyEffects : MonoBehaviour{
 					// not multiplicative.
 					scaleVector.x = scaleVector.y = scaleVector.z=newScale;	
 					goTransform.localScale = goTransform.localScale + scaleVector;
-					// Only x is checked; x and y are clamped to the limit but z keeps any
-					// overshoot.
+					// Only x is checked; x, y and z are clamped to the limit.
 					if (goTransform.localScale.x >= maxScale) {
 						float limitScale = maxScale;
 						Vector3 scaleY = goTransform.localScale;
 						float newY = limitScale;
 						scaleY.y = newY;
+						scaleY.z = newY;
 						goTransform.localScale = scaleY;
 						
 						float limitScaleX = limitScale;
@@ -95,6 +95,7 @@ public class BodyEffects : MonoBehaviour{
 						Vector3 scaleY = goTransform.localScale;
 						float newY = limitScale;
 						scaleY.y = newY;
+						scaleY.z = newY;
 						goTransform.localScale = scaleY;
 						
 						float limitScaleX = limitScale;
