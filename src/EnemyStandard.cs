@@ -510,6 +510,8 @@ public class EnemyStandard : MonoBehaviour
         // Seeker search volumes are detection areas, not weapons, so touching them has no effect.
         if (other.CompareTag (InGameHandler.SEEKER_SEARCH_TAG) || other.CompareTag (InGameHandler.ENEMY_SEEKER_SEARCH_TAG))
             return;
+        if (state == DEAD)
+            return;
 
         laserBarrier = (LaserBarrier)other.GetComponent (typeof(LaserBarrier));
         // A laser barrier kills only a LIVE enemy and awards double score. The branch is still
