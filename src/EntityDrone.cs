@@ -363,6 +363,7 @@ public class EntityDrone : MonoBehaviour {
 				// score and activate
 				ScoreHandler.ComputeScore(EntityBonus.SCORE, false, false);
 				activate = true;
+				durationTimer = 0.0f;
 				
 				if (LoopHandler.gameSoundsFXOn != 0)
 					AudioManager.PlaySoundFX(AudioManager.BRR_ACTIVATION);
