@@ -236,7 +236,8 @@ public class GameplayTests
         {
             int total = ScoreHandler.totalScore;
             enemies[i].transform.position = new Vector3(-18, -12 + 6 * i, 0);
-            UnityEngine.Object.Destroy(Contact(enemies[i].transform.position, InGameHandler.WEAPON_TAG).gameObject);
+            for (int shot = 0; shot < 2; shot++) // two shots in one physics step: the kill scores once
+                UnityEngine.Object.Destroy(Contact(enemies[i].transform.position, InGameHandler.WEAPON_TAG).gameObject);
             player.Frame();
             Assert.Equal(total + scores[i], ScoreHandler.totalScore);
         }
