@@ -260,8 +260,9 @@ public partial class LoopHandler : MonoBehaviour
 		}
 		InitUIForGamepad();
 		// The gamepad check is started as a coroutine with a 2.5 argument, so it runs across
-		// frames and does not hold up start-up. It is the Boo generator (LoopHandler.12.cs), which
-		// switches the whole UI between pad and touch; CheckForGamepadConnected only sets the flag.
+		// frames and does not hold up start-up. It is the Boo generator
+		// (LoopHandler.DualScreenAndChecks.cs), which switches the whole UI between pad and touch;
+		// CheckForGamepadConnected only sets the flag.
 		StartCoroutine(new CheckGamepadGenerator(2.5f, this).GetEnumerator());
 		GameConfigurations.ConfigureLevelsData();
         // This creates 4096 blocks of 1024 bytes, about 4 MiB in all, and then drops the only
