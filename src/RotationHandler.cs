@@ -42,8 +42,7 @@ public class RotationHandler : MonoBehaviour
 	
 	public virtual void LoadInGameAssets()
 	{
-		bool flag = rotHandlerRenderer == null;
-		if (flag)
+		if (rotHandlerRenderer == null)
 		{
 			rotHandlerRenderer = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
 		}
@@ -78,12 +77,9 @@ public class RotationHandler : MonoBehaviour
 		rotHandlerRenderer.color = currentColor;
 		// The craft starts fully transparent and only appears once Fade(true) has been called each
 		// frame.
-		float a = 0;
 		Color color = rotHandlerRenderer.color;
-		float num;
-		color.a = num = a;
-		Color color2;
-		rotHandlerRenderer.color = color2 = color;
+		color.a = 0;
+		rotHandlerRenderer.color = color;
 		fadeState = FADE_IN;
 		dir = Vector3.zero;
 	}
@@ -377,29 +373,25 @@ public class RotationHandler : MonoBehaviour
 		// totalRot equal to -1000 is the "not yet measured" mark set by InitRotation. The first
 		// call measures the turn once from the craft's current down vector toward playerPos, taken
 		// relative to (0, 0, 40).
-		bool flag = totalRot == -1000f;
-		if (flag)
+		if (totalRot == -1000f)
 		{
-			Vector3 vector = playerPos - new Vector3(0f, 0f, 40f);
-			Vector3 normalized = vector.normalized;
-			Vector3 to = -rotHandlerTransform.up;
-			totalRot = 0f - GameUtility.ComputeOrientedAngleSlow2(normalized, to);
+			Vector3 toPlayer = (playerPos - new Vector3(0f, 0f, 40f)).normalized;
+			totalRot = -GameUtility.ComputeOrientedAngleSlow2(toPlayer, -rotHandlerTransform.up);
 		}
 		// This spreads the whole turn over about one second. For example, with totalRot at 90 and
 		// deltaTime at 0.02, the craft turns 1.8 degrees per frame and finishes after roughly 50
 		// frames.
-		float num = totalRot * Time.deltaTime;
+		float step = totalRot * Time.deltaTime;
 		// rotCounter only accumulates the size of each step, so the finish check works for either
 		// turn direction.
-		rotCounter += Mathf.Abs(num);
-		bool flag2 = rotCounter >= Mathf.Abs(totalRot);
-		if (flag2)
+		rotCounter += Mathf.Abs(step);
+		if (rotCounter >= Mathf.Abs(totalRot))
 		{
-			num = Mathf.Sign(num) * (Mathf.Abs(num) - (rotCounter - Mathf.Abs(totalRot)));
-			rotHandlerTransform.Rotate(0f, 0f, num);
+			step = Mathf.Sign(step) * (Mathf.Abs(step) - (rotCounter - Mathf.Abs(totalRot)));
+			rotHandlerTransform.Rotate(0f, 0f, step);
 			return true;
 		}
-		rotHandlerTransform.Rotate(0f, 0f, num);
+		rotHandlerTransform.Rotate(0f, 0f, step);
 		return false;
 	}
 	
