@@ -219,15 +219,14 @@ public class EnemyDimensional : MonoBehaviour {
 			if(dir == 1) {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				// 57.2957795 converts radians to degrees. The extra -180 when dir is 1 turns the
-				// sprite to face along the path.
-				tmpVec.z				= ( -180 + 57.2957795f * angleRot * dir);	//CUSTOM
+				// The extra -180 when dir is 1 turns the sprite to face along the path.
+				tmpVec.z				= ( -180 + Mathf.Rad2Deg * angleRot * dir);	//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}
 			else {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				tmpVec.z				= ( 57.2957795f * angleRot * dir);			//CUSTOM
+				tmpVec.z				= ( Mathf.Rad2Deg * angleRot * dir);			//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}				
 		}				
@@ -526,13 +525,13 @@ public class EnemyDimensional : MonoBehaviour {
 			if(dir == 1) {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				tmpVec.z				= ( -180 + 57.2957795f * angleRot * dir);	//CUSTOM
+				tmpVec.z				= ( -180 + Mathf.Rad2Deg * angleRot * dir);	//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}
 			else {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				tmpVec.z				= ( 57.2957795f * angleRot * dir);			//CUSTOM
+				tmpVec.z				= ( Mathf.Rad2Deg * angleRot * dir);			//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}
 		}
@@ -559,13 +558,13 @@ public class EnemyDimensional : MonoBehaviour {
 			if(dir == 1) {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				tmpVec.z				= ( -180 + 57.2957795f * angleRot * dir);	//CUSTOM
+				tmpVec.z				= ( -180 + Mathf.Rad2Deg * angleRot * dir);	//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}
 			else {
 				tmpVec.x				= 0;
 				tmpVec.y				= 180;
-				tmpVec.z				= ( 57.2957795f * angleRot * dir);			//CUSTOM
+				tmpVec.z				= ( Mathf.Rad2Deg * angleRot * dir);			//CUSTOM
 				enemyTransform.localEulerAngles = tmpVec;
 			}
 		}
@@ -599,13 +598,13 @@ public class EnemyDimensional : MonoBehaviour {
 		if(dir == 1) {
 			tmpVec.x					= 0;
 			tmpVec.y					= 180;
-			tmpVec.z					= ( -180 + 57.2957795f * angleRot * dir);	//CUSTOM
+			tmpVec.z					= ( -180 + Mathf.Rad2Deg * angleRot * dir);	//CUSTOM
 			enemyTransform.localEulerAngles = tmpVec;
 		}
 		else {
 			tmpVec.x					= 0;
 			tmpVec.y					= 180;
-			tmpVec.z					= ( 57.2957795f * angleRot * dir);			//CUSTOM
+			tmpVec.z					= ( Mathf.Rad2Deg * angleRot * dir);			//CUSTOM
 			enemyTransform.localEulerAngles = tmpVec;
 		}
 	}

@@ -25,7 +25,7 @@ public class EnemySpecial : MonoBehaviour
     /// one-second bounce.
     /// </summary>
     [NonSerialized]
-    public static float P1_BOUNCE = 3.1415927f * BOUNCE;
+    public static float P1_BOUNCE = Mathf.PI * BOUNCE;
     [NonSerialized]
     public static float P2_BOUNCE = 4.712389f;
     [NonSerialized]
