@@ -4,7 +4,7 @@ using UnityEngine;
 public class CannonHandler : MonoBehaviour
 {
 	[System.NonSerialized]
-	public static float ROTATION_SPEED = (float)200;
+	public static float ROTATION_SPEED = 200f;
 
 	public int state;
 	public float attackTimer;
@@ -28,7 +28,7 @@ public class CannonHandler : MonoBehaviour
 	public virtual void InitCannon(Transform plt, float attackTime, float ss)
 	{
 		state = BossCommon.BORN;
-		attackTimer = (float)0;
+		attackTimer = 0f;
 		attackTimerTTL = attackTime;
 		shootSpeed = ss;
 		playerTransform = plt;
@@ -66,11 +66,11 @@ public class CannonHandler : MonoBehaviour
 			// and jitters.
 			if (Mathf.Abs(angularDistance) >= angleStep)
 			{
-				cannonTransform.Rotate((float)0, (float)0, Mathf.Sign(angularDistance) * angleStep);
+				cannonTransform.Rotate(0f, 0f, Mathf.Sign(angularDistance) * angleStep);
 			}
 			else
 			{
-				cannonTransform.Rotate((float)0, (float)0, angularDistance);
+				cannonTransform.Rotate(0f, 0f, angularDistance);
 			}
 		}
 	}
@@ -87,7 +87,7 @@ public class CannonHandler : MonoBehaviour
 		es.InitEnemy(playerTransform, EnemyStandard.ST_6, EnemyStandard.MOVE_OUTER, false);
 		es.state = EnemyStandard.LIVE;
 		es.speed = shootSpeed;
-		if (LoopHandler.gameSoundsFXOn == (int)1)
+		if (LoopHandler.gameSoundsFXOn == 1)
 		{
 			AudioManager.PlaySoundFX(AudioManager.BOSS_SHOOT);
 		}

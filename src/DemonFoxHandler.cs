@@ -282,7 +282,7 @@ public class DemonFoxHandler : BossHandler {
 						state = BossCommon.LIVE_PHASE_1;
 						
 						// Boss appears
-						float alpha = (float) 1;
+						float alpha = 1f;
 						Color tmpColor = bossRenderer.color;
 						tmpColor.a = alpha;
 						bossRenderer.color = tmpColor;
@@ -307,7 +307,7 @@ public class DemonFoxHandler : BossHandler {
 				scriptDFSH1.state = BossCommon.NONE;
 
 				// Zoom boss damage anim
-				if(DamageAnim((float)0.47, (float)1))
+				if(DamageAnim(0.47f, 1f))
 					damagedAnimState = BossCommon.NONE;
 				
 				// Evaluate DEFAULT scale for bounce anim
@@ -361,7 +361,7 @@ public class DemonFoxHandler : BossHandler {
 			if (subState == BossCommon.DAMAGED_PHASE_2)
 			{
 				// Shield weak Color
-				if(DamageAnim((float) 0.15, (float)0.35))
+				if(DamageAnim(0.15f, 0.35f))
 					damagedAnimState = BossCommon.NONE;
 				
 				// Evaluate DEFAULT scale for bounce anim
@@ -387,7 +387,7 @@ public class DemonFoxHandler : BossHandler {
 				}
 			}
 			else if (shieldAnimState != BossCommon.NONE)
-				ShieldWeakenedAnim((float) 0.35);
+				ShieldWeakenedAnim(0.35f);
 			
 			// Logic flags
 			timerSPGen += Time.deltaTime;
@@ -458,7 +458,7 @@ public class DemonFoxHandler : BossHandler {
 					subState = BossCommon.NONE;
 			}
 			else if (shieldAnimState != BossCommon.NONE)
-				ShieldWeakenedAnim((float) 0.15);
+				ShieldWeakenedAnim(0.15f);
 		}
 		
 		// Boss is dead, free this
@@ -639,7 +639,7 @@ public class DemonFoxHandler : BossHandler {
 				damagedAnimState= BossCommon.ANIM_START;
 				// Slows the boss to a tenth while it is damaged. The `speed *= 10` when the damage
 				// bounce ends restores it, so the two lines must change together.
-				speed			*= (float) 0.1;
+				speed			*= 0.1f;
 				// phase1Res reaching 0 is what moves the boss into phase 2 once the damage and
 				// bounce animations finish.
 				phase1Res		--;
@@ -849,7 +849,7 @@ public class DemonFoxHandler : BossHandler {
 			pGenST2					= START_ST2_PGEN;
 			
 			scriptDFSH1.attackTimerTTL    = START_SHOOT_TTL - 0.06f;
-			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + (float) 6;
+			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + 6f;
 		}
 		else if (bossHP <= 25)
 		{
@@ -865,7 +865,7 @@ public class DemonFoxHandler : BossHandler {
 			pGenST2					= START_ST2_PGEN;
 			
 			scriptDFSH1.attackTimerTTL    = START_SHOOT_TTL - 0.04f;
-			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + (float) 4;
+			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + 4f;
 		}
 		else if (bossHP <= 35)
 		{
@@ -881,7 +881,7 @@ public class DemonFoxHandler : BossHandler {
 			pGenST2					= START_ST2_PGEN;
 			
 			scriptDFSH1.attackTimerTTL    = START_SHOOT_TTL - 0.02f;
-			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + (float) 2;
+			scriptDFSH1.shootSpeed        = START_SHOOT_SPEED + 2f;
 		}
 
 	}
@@ -974,7 +974,7 @@ public class DemonFoxHandler : BossHandler {
 	{
 		t1 += Time.deltaTime;
 		
-		if (t1 < (float) 1)
+		if (t1 < 1f)
 		{
 			float angle = P1_BOUNCE * t1 + P2_BOUNCE;
 			// The amplitude decays linearly from MAX_SCALE to 0. For example, at t1 = 0.25 the
@@ -1075,7 +1075,7 @@ public class DemonFoxHandler : BossHandler {
 			}
 			
 			// FX COLOR
-			float colorAM = minA * (float) 0.5;
+			float colorAM = minA * 0.5f;
 			fxColor = tailRightRenderer.material.GetColor("_TintColor");
 			// The tail alpha is clamped so it never falls below half of minA during the dip.
 			if(fxColor.a < colorAM)
@@ -1114,7 +1114,7 @@ public class DemonFoxHandler : BossHandler {
 			}
 			
 			// FX COLOR
-			float colorAM = maxA * (float) 0.5;
+			float colorAM = maxA * 0.5f;
 			fxColor = tailRightRenderer.material.GetColor("_TintColor");
 			// The tail alpha is clamped so it never rises above half of maxA during the recovery.
 			if(fxColor.a > colorAM)
@@ -1206,7 +1206,7 @@ public class DemonFoxHandler : BossHandler {
 		bossRenderer.color = tmpColor;
 		if(bossRenderer.color.a >= 1)
 		{
-			alpha = (float) 1;
+			alpha = 1f;
 			tmpColor = bossRenderer.color;
 			tmpColor.a = alpha;
 			bossRenderer.color = tmpColor;

@@ -12,7 +12,7 @@ public class FollowPrevious : MonoBehaviour
     /// value gives four humps over one second, at t = 0.125, 0.375, 0.625 and 0.875.
     /// </summary>
     public static float P1_BOUNCE = (float)Math.PI * FollowPrevious.BOUNCE;
-    public static float P2_BOUNCE = (float)1.5 * (float)Math.PI;
+    public static float P2_BOUNCE = 1.5f * (float)Math.PI;
     public static float BORDER_CHECK_TTL = 0.3F;
     public static int BORN = 0;
     public static int LIVE = 1;
@@ -146,7 +146,7 @@ public class FollowPrevious : MonoBehaviour
         // Each head gets a random fire interval between 0.3 and 1.3 s, so several heads do not
         // fire in sync. The timer starts full, so the first shot goes out on the first frame that
         // shootNow is true.
-        shootTimerTTL = UnityEngine.Random.Range((float)0.3F, (float)1.3F);
+        shootTimerTTL = UnityEngine.Random.Range(0.3F, 1.3F);
         shootTimer = shootTimerTTL;
         if (isTail)
         {
@@ -707,8 +707,8 @@ public class FollowPrevious : MonoBehaviour
             if (LoopHandler.devicePlatform == LoopHandler.PLATFORM_N3DS)
             {
                 fxp = (ParticleEmitter)fxa.GetComponent(typeof(ParticleEmitter));
-                fxp.minEmission = (float)15;
-                fxp.maxEmission = (float)15;
+                fxp.minEmission = 15f;
+                fxp.maxEmission = 15f;
             }
         }
     }

@@ -483,11 +483,11 @@ public class Mid1Handler : MonoBehaviour
 		float angleStep = rotationSpeed * Time.deltaTime;
 		if (Mathf.Abs(angularDistance) >= angleStep)
 		{
-			bossTransform.Rotate((float)0, (float)0, Mathf.Sign(angularDistance) * angleStep);
+			bossTransform.Rotate(0f, 0f, Mathf.Sign(angularDistance) * angleStep);
 		}
 		else
 		{
-			bossTransform.Rotate((float)0, (float)0, angularDistance);
+			bossTransform.Rotate(0f, 0f, angularDistance);
 		}
 		float step = speed * Time.deltaTime;
 		// The boss always moves forward along its own up and steers toward the target, so it

@@ -152,7 +152,7 @@ public class Mid1Manager : MonoBehaviour
 			EnemyGenerator.isBossLevel = false;
 			EnemyGenerator.bossPhase = BossCommon.DEAD;
 			Destroy(gameObject);
-			if (LoopHandler.gameSoundsFXOn == (int)1)
+			if (LoopHandler.gameSoundsFXOn == 1)
 			{
 				AudioManager.PlaySoundFX(AudioManager.BOSS_ROAR);
 			}
