@@ -159,7 +159,7 @@ public class Joystick : MonoBehaviour
 	        if (!enumeratedJoysticks)
 	        {
 	            // Collect all joysticks in the game, so we can relay finger latching messages
-	            joysticks = (Joystick[])FindObjectsOfType(typeof(Joystick)) as Joystick[];
+	            joysticks = (Joystick[])FindObjectsOfType(typeof(Joystick));
 	            enumeratedJoysticks = true;
 	        }
 			
