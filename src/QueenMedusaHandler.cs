@@ -187,13 +187,11 @@ public class QueenMedusaHandler : MonoBehaviour
 		bossParent = bossTransform.parent;
 		bossRenderer = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
 		scriptBossCore.InitCore();
-		float num = 300f;
-		Vector3 vector3 = bossTransform.localPosition;
-		vector3.z = num;
-		bossTransform.localPosition = vector3;
-		int num2 = 0;
+		Vector3 position = bossTransform.localPosition;
+		position.z = 300f;
+		bossTransform.localPosition = position;
 		Color color = bossRenderer.color;
-		color.a = num2;
+		color.a = 0;
 		bossRenderer.color = color;
 		// The shooter is only initialised here; it stays idle until the BORN state ends and sets
 		// its state to SHOOT_STATE.
@@ -219,25 +217,24 @@ public class QueenMedusaHandler : MonoBehaviour
 				{
 					if (!(bossRenderer.color.a >= 1f))
 					{
-						float num3 = bossRenderer.color.a + Time.deltaTime;
+						float alpha = bossRenderer.color.a + Time.deltaTime;
 						Color color = bossRenderer.color;
-						color.a = num3;
+						color.a = alpha;
 						bossRenderer.color = color;
 					}
 					// Each frame z drops by 1.25 * deltaTime of itself, so the approach slows as
 					// it nears 40. At 60 fps, 300 becomes about 293.75 on the first frame.
-					float num4 = bossTransform.localPosition.z - Time.deltaTime * bossTransform.localPosition.z * 1.25f;
-					Vector3 vector3 = bossTransform.localPosition;
-					vector3.z = num4;
-					bossTransform.localPosition = vector3;
+					float z = bossTransform.localPosition.z - Time.deltaTime * bossTransform.localPosition.z * 1.25f;
+					Vector3 position = bossTransform.localPosition;
+					position.z = z;
+					bossTransform.localPosition = position;
 					// Clamps at exactly 40 so the else branch and ClearBoss's z == 40 test can
 					// match.
 					if (!(bossTransform.localPosition.z >= 40f))
 					{
-						float num5 = 40f;
-						Vector3 vector4 = bossTransform.localPosition;
-						vector4.z = num5;
-						bossTransform.localPosition = vector4;
+						position = bossTransform.localPosition;
+						position.z = 40f;
+						bossTransform.localPosition = position;
 					}
 				}
 				else if (Bounce())
@@ -245,10 +242,9 @@ public class QueenMedusaHandler : MonoBehaviour
 					// The local state and the shared EnemyGenerator.bossPhase are always set
 					// together so that other systems see the same phase.
 					state = (EnemyGenerator.bossPhase = BossCommon.LIVE_PHASE_1);
-					float num6 = 1f;
-					Color color3 = bossRenderer.color;
-					color3.a = num6;
-					bossRenderer.color = color3;
+					Color color = bossRenderer.color;
+					color.a = 1f;
+					bossRenderer.color = color;
 					scriptQMSH1.state = SHOOT_STATE;
 					if (LoopHandler.gameSoundsFXOn != 0)
 					{
@@ -288,16 +284,16 @@ public class QueenMedusaHandler : MonoBehaviour
 						{
 							trailRenderer.gameObject.SetActive(false);
 						}
-						float num = 0f;
+						float delay = 0f;
 						// The shots get 0.35, 0.70 and 1.05 as their first argument, one value per
 						// shot.
-						for (int num2 = 0; num2 < 3; num2++)
+						for (int i = 0; i < 3; i++)
 						{
-							num += 0.35f;
-							Transform transform = UnityEngine.Object.Instantiate(enemyShotPrefab, bossCoreTransform.position, enemyShotPrefab.rotation);
-							transform.parent = bossParent;
-							EnemyShot enemyShot = (EnemyShot)transform.GetComponent(typeof(EnemyShot));
-							enemyShot.InitEnemyShotHandler(num, playerTransform);
+							delay += 0.35f;
+							Transform shot = UnityEngine.Object.Instantiate(enemyShotPrefab, bossCoreTransform.position, enemyShotPrefab.rotation);
+							shot.parent = bossParent;
+							EnemyShot enemyShot = (EnemyShot)shot.GetComponent(typeof(EnemyShot));
+							enemyShot.InitEnemyShotHandler(delay, playerTransform);
 						}
 					}
 					else
@@ -373,10 +369,9 @@ public class QueenMedusaHandler : MonoBehaviour
 				// phase 1 on.
 				BossPowerUp();
 				scriptQMSH1.state = SHOOT_STATE;
-				TrailRenderer[] array2 = visualTrailsFxList;
-				foreach (TrailRenderer trailRenderer2 in array2)
+				foreach (TrailRenderer trailRenderer in visualTrailsFxList)
 				{
-					trailRenderer2.gameObject.SetActive(true);
+					trailRenderer.gameObject.SetActive(true);
 				}
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
@@ -423,10 +418,9 @@ public class QueenMedusaHandler : MonoBehaviour
 			scriptQMSH1.state = BossCommon.NONE;
 			UnityEngine.Object.Destroy(GetComponent<Collider>());
 			UnityEngine.Object.Destroy(scriptBossCore.GetComponent<Collider>());
-			QMCollider[] array = bossCollidersList;
-			foreach (QMCollider qMCollider in array)
+			foreach (QMCollider bossCollider in bossCollidersList)
 			{
-				UnityEngine.Object.Destroy(qMCollider.GetComponent<Collider>());
+				UnityEngine.Object.Destroy(bossCollider.GetComponent<Collider>());
 			}
 		}
 		// Explode path: spawns an explosion every EXPLODE_TTL, pushes the boss back to z 200, then
@@ -437,8 +431,8 @@ public class QueenMedusaHandler : MonoBehaviour
 			if (!(timerPhase3 < EXPLODE_TTL))
 			{
 				timerPhase3 = 0f;
-				Transform transform = UnityEngine.Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
-				transform.parent = bossParent;
+				Transform explosion = UnityEngine.Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
+				explosion.parent = bossParent;
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
 					AudioManager.Play3DSoundFX(AudioManager.BOSS_EXPLODE, bossTransform.position - new Vector3(0f, 0f, 20f));
@@ -448,30 +442,30 @@ public class QueenMedusaHandler : MonoBehaviour
 			{
 				// z grows by 40% of itself per second up to 50, then by 20% of itself up to 200.
 				// This needs z > 0, which holds because the boss is never below 40.
-				float num = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.4f;
-				Vector3 vector3 = bossTransform.localPosition;
-				vector3.z = num;
-				bossTransform.localPosition = vector3;
+				float z = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.4f;
+				Vector3 position = bossTransform.localPosition;
+				position.z = z;
+				bossTransform.localPosition = position;
 				if (!(bossRenderer.color.a >= 1f))
 				{
-					float num2 = bossRenderer.color.a + Time.deltaTime * 2f;
+					float alpha = bossRenderer.color.a + Time.deltaTime * 2f;
 					Color color = bossRenderer.color;
-					color.a = num2;
+					color.a = alpha;
 					bossRenderer.color = color;
 				}
 			}
 			else if (!(bossTransform.localPosition.z >= 200f))
 			{
-				float num3 = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.2f;
-				Vector3 vector4 = bossTransform.localPosition;
-				vector4.z = num3;
-				bossTransform.localPosition = vector4;
+				float z = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.2f;
+				Vector3 position = bossTransform.localPosition;
+				position.z = z;
+				bossTransform.localPosition = position;
 				if (!(bossRenderer.color.a <= 0f))
 				{
-					float num4 = bossRenderer.color.a - Time.deltaTime;
-					Color color3 = bossRenderer.color;
-					color3.a = num4;
-					bossRenderer.color = color3;
+					float alpha = bossRenderer.color.a - Time.deltaTime;
+					Color color = bossRenderer.color;
+					color.a = alpha;
+					bossRenderer.color = color;
 				}
 				if (!(bossTransform.localPosition.z < 200f))
 				{
@@ -496,10 +490,10 @@ public class QueenMedusaHandler : MonoBehaviour
 			{
 				jellyAnimState = BossCommon.NONE;
 			}
-			float num5 = bossRenderer.color.a - Time.deltaTime;
-			Color color5 = bossRenderer.color;
-			color5.a = num5;
-			bossRenderer.color = color5;
+			float alpha = bossRenderer.color.a - Time.deltaTime;
+			Color color = bossRenderer.color;
+			color.a = alpha;
+			bossRenderer.color = color;
 			if (!(bossRenderer.color.a > 0f))
 			{
 				UnityEngine.Object.Destroy(gameObject);
@@ -525,8 +519,8 @@ public class QueenMedusaHandler : MonoBehaviour
 				speed *= 0.1f;
 				phase1Res--;
 				laserBarrier.scriptEBG.ClearEntityBarrierGroup();
-				Transform transform = UnityEngine.Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
-				transform.parent = bossParent;
+				Transform explosion = UnityEngine.Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
+				explosion.parent = bossParent;
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
 					AudioManager.PlaySoundFX(AudioManager.BOSS_LASER_DAMAGE);
@@ -559,8 +553,8 @@ public class QueenMedusaHandler : MonoBehaviour
 	/// </summary>
 	private void MoveWaves()
 	{
-		float num = Time.deltaTime * speed;
-		angleRot += num;
+		float step = Time.deltaTime * speed;
+		angleRot += step;
 		timerDir += Time.deltaTime;
 		if (!(timerDir < CHANGE_DIR_TTL))
 		{
@@ -568,16 +562,16 @@ public class QueenMedusaHandler : MonoBehaviour
 			t1 = 0f;
 			// Each CHANGE_DIR_TTL a new vertical target is picked within Y_LIMIT - 5 of centre.
 			yToReach = UnityEngine.Random.Range(-(InGameHandler.Y_LIMIT - 5), InGameHandler.Y_LIMIT - 5);
-			float num2 = Mathf.Abs(yToReach - bossTransform.position.y);
+			float distance = Mathf.Abs(yToReach - bossTransform.position.y);
 			// Step size is inverse to the distance, so long and short moves take similar times.
 			// For a distance of 10, k is 0.01, and any distance under 1 uses 0.1.
-			k = ((!(num2 < 1f)) ? (1f / num2 * 0.1f) : 0.1f);
+			k = ((!(distance < 1f)) ? (1f / distance * 0.1f) : 0.1f);
 		}
 		dirVector.x = Mathf.Cos(angleRot) * (InGameHandler.X_LIMIT - 3);
 		if (!(t1 >= 1f) && yToReach != bossTransform.position.y)
 		{
-			t1 += num * k;
-			dirVector.y = yToReach * t1 * (num * 60f) + bossTransform.position.y * (1f - t1 * (num * 60f));
+			t1 += step * k;
+			dirVector.y = yToReach * t1 * (step * 60f) + bossTransform.position.y * (1f - t1 * (step * 60f));
 		}
 		else
 		{
@@ -585,14 +579,12 @@ public class QueenMedusaHandler : MonoBehaviour
 			k = 0f;
 			dirVector.y = yToReach;
 		}
-		float num3 = dirVector.x;
-		Vector3 vector3 = bossTransform.position;
-		vector3.x = num3;
-		bossTransform.position = vector3;
-		float num4 = dirVector.y;
-		Vector3 vector4 = bossTransform.position;
-		vector4.y = num4;
-		bossTransform.position = vector4;
+		Vector3 position = bossTransform.position;
+		position.x = dirVector.x;
+		bossTransform.position = position;
+		position = bossTransform.position;
+		position.y = dirVector.y;
+		bossTransform.position = position;
 	}
 
 	/// <summary>
@@ -645,54 +637,51 @@ public class QueenMedusaHandler : MonoBehaviour
 	/// </summary>
 	private void GenerateSingleSP()
 	{
-		Transform transform = null;
+		Transform prefab = null;
 		int sPType = default(int);
-		float value = UnityEngine.Random.value;
-		float num = pGenSP1;
-		float num2 = num + pGenSP2;
-		float num3 = num2 + pGenSP3;
-		if (pGenSP1 != 0f && !(value <= 0f) && !(value > num))
+		float roll = UnityEngine.Random.value;
+		float limitSP1 = pGenSP1;
+		float limitSP2 = limitSP1 + pGenSP2;
+		float limitSP3 = limitSP2 + pGenSP3;
+		if (pGenSP1 != 0f && !(roll <= 0f) && !(roll > limitSP1))
 		{
-			transform = enemySP1Prefab;
+			prefab = enemySP1Prefab;
 			sPType = EnemySpecial.SP_1;
 		}
-		else if (pGenSP2 != 0f && !(value <= num) && !(value > num2))
+		else if (pGenSP2 != 0f && !(roll <= limitSP1) && !(roll > limitSP2))
 		{
-			transform = enemySP2Prefab;
+			prefab = enemySP2Prefab;
 			sPType = EnemySpecial.SP_2;
 		}
 		else
 		{
-			if (!(pGenSP3 != 0f) || value <= num2 || value > num3)
+			if (!(pGenSP3 != 0f) || roll <= limitSP2 || roll > limitSP3)
 			{
 				return;
 			}
-			transform = enemySP3Prefab;
+			prefab = enemySP3Prefab;
 			sPType = EnemySpecial.SP_3;
 		}
 		// Spawns within 5 units of the core and keeps the prefab's own z.
-		Vector2 vector = UnityEngine.Random.insideUnitCircle * 5f;
-		float num4 = bossCoreTransform.position.x + vector.x;
-		float num5 = bossCoreTransform.position.y + vector.y;
-		Vector3 localPosition = new Vector3(num4, num5, transform.position.z);
-		Transform transform2 = UnityEngine.Object.Instantiate(transform, localPosition, transform.rotation);
-		transform2.parent = bossParent;
-		EnemySpecial enemySpecial = (EnemySpecial)transform2.GetComponent(typeof(EnemySpecial));
+		Vector2 offset = UnityEngine.Random.insideUnitCircle * 5f;
+		Vector3 localPosition = new Vector3(bossCoreTransform.position.x + offset.x, bossCoreTransform.position.y + offset.y, prefab.position.z);
+		Transform enemy = UnityEngine.Object.Instantiate(prefab, localPosition, prefab.rotation);
+		enemy.parent = bossParent;
+		EnemySpecial enemySpecial = (EnemySpecial)enemy.GetComponent(typeof(EnemySpecial));
 		enemySpecial.InitEnemy(playerTransform, sPType);
 	}
 
 	private void GenerateSingleST()
 	{
-		Transform transform = null;
+		Transform prefab = null;
 		int sTType = default(int);
 		int moveType = default(int);
-		float value = UnityEngine.Random.value;
+		float roll = UnityEngine.Random.value;
 		// Only one standard type exists, so pGenST1 works as a plain spawn chance. At the default
 		// of 1, every roll above 0 spawns one.
-		float num = pGenST1;
-		if (pGenST1 != 0f && !(value <= 0f) && !(value > num))
+		if (pGenST1 != 0f && !(roll <= 0f) && !(roll > pGenST1))
 		{
-			transform = enemyST1Prefab;
+			prefab = enemyST1Prefab;
 			sTType = EnemyStandard.ST_1;
 			moveType = EnemyStandard.MOVE_LINEAR;
 		}
@@ -700,13 +689,11 @@ public class QueenMedusaHandler : MonoBehaviour
 		{
 			return;
 		}
-		Vector2 vector = UnityEngine.Random.insideUnitCircle * 9f;
-		float num2 = bossCoreTransform.position.x + vector.x;
-		float num3 = bossCoreTransform.position.y + vector.y;
-		Vector3 localPosition = new Vector3(num2, num3, transform.position.z);
-		Transform transform2 = UnityEngine.Object.Instantiate(transform, localPosition, transform.rotation);
-		transform2.parent = bossParent;
-		EnemyStandard enemyStandard = (EnemyStandard)transform2.GetComponent(typeof(EnemyStandard));
+		Vector2 offset = UnityEngine.Random.insideUnitCircle * 9f;
+		Vector3 localPosition = new Vector3(bossCoreTransform.position.x + offset.x, bossCoreTransform.position.y + offset.y, prefab.position.z);
+		Transform enemy = UnityEngine.Object.Instantiate(prefab, localPosition, prefab.rotation);
+		enemy.parent = bossParent;
+		EnemyStandard enemyStandard = (EnemyStandard)enemy.GetComponent(typeof(EnemyStandard));
 		enemyStandard.InitEnemy(playerTransform, sTType, moveType, false);
 	}
 
@@ -719,18 +706,16 @@ public class QueenMedusaHandler : MonoBehaviour
 		t2 += Time.deltaTime;
 		if (!(t2 >= 1f))
 		{
-			float num = P1_BOUNCE * t2;
-			float num2 = P2_BOUNCE;
 			// P1_BOUNCE = 4*pi gives two cosine periods in the second. Amplitude falls from
 			// MAX_SCALE 0.7 to 0, so the scale stays between 4.5 and 5.2.
-			float num3 = Mathf.Cos(num + num2) * (MAX_SCALE * (1f - t2));
-			if (!(num3 >= 0f))
+			float scale = Mathf.Cos(P1_BOUNCE * t2 + P2_BOUNCE) * (MAX_SCALE * (1f - t2));
+			if (!(scale >= 0f))
 			{
-				num3 = 0f - num3;
+				scale = 0f - scale;
 			}
-			num3 += DEFAULT_SCALE;
-			tmpVec.x = num3;
-			tmpVec.y = num3;
+			scale += DEFAULT_SCALE;
+			tmpVec.x = scale;
+			tmpVec.y = scale;
 			tmpVec.z = DEFAULT_SCALE;
 			bossTransform.localScale = tmpVec;
 			return false;
@@ -751,11 +736,11 @@ public class QueenMedusaHandler : MonoBehaviour
 	{
 		// Rate uses the constant BOSS_HP, not current health. With 100 it is (200-100) * 0.05 = 5
 		// scale units per second.
-		float num = (200 - BOSS_HP) * 0.01f * 5f;
+		float rate = (200 - BOSS_HP) * 0.01f * 5f;
 		if (jellyAnimState == BossCommon.ANIM_START)
 		{
-			tmpVec.x -= Time.deltaTime * num;
-			tmpVec.y += Time.deltaTime * num;
+			tmpVec.x -= Time.deltaTime * rate;
+			tmpVec.y += Time.deltaTime * rate;
 			bossTransform.localScale = tmpVec;
 			if (!(tmpVec.y < DEFAULT_SCALE + 1f))
 			{
@@ -775,8 +760,8 @@ public class QueenMedusaHandler : MonoBehaviour
 				}
 				return false;
 			}
-			tmpVec.x += Time.deltaTime * num;
-			tmpVec.y -= Time.deltaTime * num;
+			tmpVec.x += Time.deltaTime * rate;
+			tmpVec.y -= Time.deltaTime * rate;
 			bossTransform.localScale = tmpVec;
 			if (!(tmpVec.y > DEFAULT_SCALE - 1f))
 			{
@@ -798,17 +783,16 @@ public class QueenMedusaHandler : MonoBehaviour
 	{
 		if (damagedAnimState == BossCommon.ANIM_START)
 		{
-			float num = bossRenderer.color.a - Time.deltaTime * 4f;
+			float alpha = bossRenderer.color.a - Time.deltaTime * 4f;
 			Color color = bossRenderer.color;
-			color.a = num;
+			color.a = alpha;
 			bossRenderer.color = color;
 			if (!(bossRenderer.color.a > minA))
 			{
 				damagedAnimState = BossCommon.ANIM_STOP;
-				float num2 = minA;
-				Color color3 = bossRenderer.color;
-				color3.a = num2;
-				bossRenderer.color = color3;
+				color = bossRenderer.color;
+				color.a = minA;
+				bossRenderer.color = color;
 			}
 		}
 		else
@@ -821,17 +805,16 @@ public class QueenMedusaHandler : MonoBehaviour
 				}
 				return false;
 			}
-			float num3 = bossRenderer.color.a + Time.deltaTime * 4f;
-			Color color5 = bossRenderer.color;
-			color5.a = num3;
-			bossRenderer.color = color5;
+			float alpha = bossRenderer.color.a + Time.deltaTime * 4f;
+			Color color = bossRenderer.color;
+			color.a = alpha;
+			bossRenderer.color = color;
 			if (!(bossRenderer.color.a < maxA))
 			{
 				damagedAnimState = BossCommon.ANIM_START;
-				float num4 = maxA;
-				Color color7 = bossRenderer.color;
-				color7.a = num4;
-				bossRenderer.color = color7;
+				color = bossRenderer.color;
+				color.a = maxA;
+				bossRenderer.color = color;
 				return true;
 			}
 		}
@@ -846,17 +829,16 @@ public class QueenMedusaHandler : MonoBehaviour
 	{
 		if (shieldAnimState == BossCommon.ANIM_START)
 		{
-			float num = bossRenderer.color.a - Time.deltaTime;
+			float alpha = bossRenderer.color.a - Time.deltaTime;
 			Color color = bossRenderer.color;
-			color.a = num;
+			color.a = alpha;
 			bossRenderer.color = color;
 			if (!(bossRenderer.color.a > minA))
 			{
 				shieldAnimState = BossCommon.NONE;
-				float num2 = minA;
-				Color color3 = bossRenderer.color;
-				color3.a = num2;
-				bossRenderer.color = color3;
+				color = bossRenderer.color;
+				color.a = minA;
+				bossRenderer.color = color;
 				return true;
 			}
 		}
@@ -872,16 +854,15 @@ public class QueenMedusaHandler : MonoBehaviour
 	/// </summary>
 	private bool ShieldStrengthenAnim()
 	{
-		float num = bossRenderer.color.a + Time.deltaTime * 0.5f;
+		float alpha = bossRenderer.color.a + Time.deltaTime * 0.5f;
 		Color color = bossRenderer.color;
-		color.a = num;
+		color.a = alpha;
 		bossRenderer.color = color;
 		if (!(bossRenderer.color.a < 1f))
 		{
-			float num2 = 1f;
-			Color color3 = bossRenderer.color;
-			color3.a = num2;
-			bossRenderer.color = color3;
+			color = bossRenderer.color;
+			color.a = 1f;
+			bossRenderer.color = color;
 			return true;
 		}
 		return false;
