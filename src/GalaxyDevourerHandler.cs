@@ -173,26 +173,20 @@ public class GalaxyDevourerHandler : BossHandler
 		scriptGDSH4.InitSH(plt, START_SHOOT_TTL + Random.Range(-0.5f, 0.5f), START_SHOOT_SPEED + Random.Range(-2f, 5f));
 		// The boss spawns far back at z = 300 and fully transparent. BORN then moves it in and
 		// fades it up.
-		float a = 300f;
-		Vector3 vector = bossTransform.localPosition;
-		float z;
-		vector.z = z = a;
-		Vector3 localPosition2;
-		bossTransform.localPosition = localPosition2 = vector;
-		int num = 0;
-		Color color = bossRenderer.color;
-		float a2;
-		color.a = a2 = num;
-		Color color2;
-		bossRenderer.color = color2 = color;
+		Vector3 position = bossTransform.localPosition;
+		position.z = 300f;
+		bossTransform.localPosition = position;
+		Color bodyColor = bossRenderer.color;
+		bodyColor.a = 0;
+		bossRenderer.color = bodyColor;
 		// Wings and tails are tinted through the material's _TintColor, not through a sprite
 		// color. All four share one color value, read from the right tail.
-		Color color3 = tailDXRenderer.material.GetColor("_TintColor");
-		color3.a = 0;
-		tailDXRenderer.material.SetColor("_TintColor", color3);
-		tailSXRenderer.material.SetColor("_TintColor", color3);
-		wingDXRenderer.material.SetColor("_TintColor", color3);
-		wingSXRenderer.material.SetColor("_TintColor", color3);
+		Color tintColor = tailDXRenderer.material.GetColor("_TintColor");
+		tintColor.a = 0;
+		tailDXRenderer.material.SetColor("_TintColor", tintColor);
+		tailSXRenderer.material.SetColor("_TintColor", tintColor);
+		wingDXRenderer.material.SetColor("_TintColor", tintColor);
+		wingSXRenderer.material.SetColor("_TintColor", tintColor);
 		EnemyGenerator.bossPhase = BossCommon.BORN;
 		EnemyGenerator.bossHP = bossHP;
 	}
@@ -217,48 +211,39 @@ public class GalaxyDevourerHandler : BossHandler
 				{
 					if (!(bossRenderer.color.a >= 1))
 					{
-						float a = bossRenderer.color.a + Time.deltaTime;
-						Color color = bossRenderer.color;
-						float num;
-						color.a = num = a;
-						Color color2;
-						bossRenderer.color = color2 = color;
+						Color bodyColor = bossRenderer.color;
+						bodyColor.a = bossRenderer.color.a + Time.deltaTime;
+						bossRenderer.color = bodyColor;
 					}
-					Color color3 = tailDXRenderer.material.GetColor("_TintColor");
-					if (!(color3.a >= 1f))
+					Color tintColor = tailDXRenderer.material.GetColor("_TintColor");
+					if (!(tintColor.a >= 1f))
 					{
-						color3.a += Time.deltaTime * 0.75f;
-						tailDXRenderer.material.SetColor("_TintColor", color3);
-						tailSXRenderer.material.SetColor("_TintColor", color3);
-						wingDXRenderer.material.SetColor("_TintColor", color3);
-						wingSXRenderer.material.SetColor("_TintColor", color3);
+						tintColor.a += Time.deltaTime * 0.75f;
+						tailDXRenderer.material.SetColor("_TintColor", tintColor);
+						tailSXRenderer.material.SetColor("_TintColor", tintColor);
+						wingDXRenderer.material.SetColor("_TintColor", tintColor);
+						wingSXRenderer.material.SetColor("_TintColor", tintColor);
 					}
 					else
 					{
-						color3.a = 1f;
-						tailDXRenderer.material.SetColor("_TintColor", color3);
-						tailSXRenderer.material.SetColor("_TintColor", color3);
-						wingDXRenderer.material.SetColor("_TintColor", color3);
-						wingSXRenderer.material.SetColor("_TintColor", color3);
+						tintColor.a = 1f;
+						tailDXRenderer.material.SetColor("_TintColor", tintColor);
+						tailSXRenderer.material.SetColor("_TintColor", tintColor);
+						wingDXRenderer.material.SetColor("_TintColor", tintColor);
+						wingSXRenderer.material.SetColor("_TintColor", tintColor);
 					}
 					// Each frame z drops by a fraction of itself, so the approach eases out. From
 					// 300 to 40 this takes about ln(7.5) / 1.25 ≈ 1.6 s at any frame rate.
-					float num2 = bossTransform.localPosition.z - Time.deltaTime * bossTransform.localPosition.z * 1.25f;
-					Vector3 vector = bossTransform.localPosition;
-					float z;
-					vector.z = z = num2;
-					Vector3 localPosition2;
-					bossTransform.localPosition = localPosition2 = vector;
+					Vector3 position = bossTransform.localPosition;
+					position.z = bossTransform.localPosition.z - Time.deltaTime * bossTransform.localPosition.z * 1.25f;
+					bossTransform.localPosition = position;
 					// Clamping at 40 ends the approach. The position is stored as startPos, which
 					// the devour charge later returns to.
 					if (!(bossTransform.localPosition.z >= 40f))
 					{
-						float z2 = 40f;
-						Vector3 vector2 = bossTransform.localPosition;
-						float z3;
-						vector2.z = z3 = z2;
-						Vector3 localPosition3;
-						bossTransform.localPosition = localPosition3 = vector2;
+						Vector3 clampedPosition = bossTransform.localPosition;
+						clampedPosition.z = 40f;
+						bossTransform.localPosition = clampedPosition;
 						startPos = bossTransform.localPosition;
 					}
 				}
@@ -266,12 +251,9 @@ public class GalaxyDevourerHandler : BossHandler
 				{
 					state = BossCommon.LIVE_PHASE_1;
 					EnemyGenerator.bossPhase = BossCommon.LIVE_PHASE_1;
-					float num3 = 1f;
-					Color color4 = bossRenderer.color;
-					float num4;
-					color4.a = num4 = num3;
-					Color color5;
-					bossRenderer.color = color5 = color4;
+					Color bodyColor = bossRenderer.color;
+					bodyColor.a = 1f;
+					bossRenderer.color = bodyColor;
 					if (LoopHandler.gameSoundsFXOn != 0)
 					{
 						AudioManager.PlaySoundFX(AudioManager.BOSS_ROAR);
@@ -306,16 +288,16 @@ public class GalaxyDevourerHandler : BossHandler
 						scriptGDSH2.state = BossCommon.NONE;
 						scriptGDSH3.state = BossCommon.NONE;
 						scriptGDSH4.state = BossCommon.NONE;
-						float num = 0;
+						float delay = 0;
 						// Five shots with delays 0.35, 0.70 … 1.75 s are fired as a spread when
 						// the shield breaks.
 						for (int i = 0; i < 5; i++)
 						{
-							num += 0.35f;
-							Transform transform = (Transform) Object.Instantiate(enemyShotPrefab, bossCoreTransform.position, enemyShotPrefab.rotation);
-							transform.parent = bossParent;
-							EnemyShot enemyShot = (EnemyShot) transform.GetComponent(typeof(EnemyShot));
-							enemyShot.InitEnemyShotHandler(num, playerTransform);
+							delay += 0.35f;
+							Transform shotTransform = Object.Instantiate(enemyShotPrefab, bossCoreTransform.position, enemyShotPrefab.rotation);
+							shotTransform.parent = bossParent;
+							EnemyShot enemyShot = (EnemyShot) shotTransform.GetComponent(typeof(EnemyShot));
+							enemyShot.InitEnemyShotHandler(delay, playerTransform);
 						}
 					}
 					subState = BossCommon.NONE;
@@ -428,14 +410,14 @@ public class GalaxyDevourerHandler : BossHandler
 			scriptGDSH3.state = BossCommon.NONE;
 			scriptGDSH4.state = BossCommon.NONE;
 			Object.Destroy(GetComponent<Collider>());
-			Object.Destroy(((Component) scriptBossCore).GetComponent<Collider>());
-			int num = 0;
-			GDCollider[] array = bossCollidersList;
-			int num2 = array.Length;
-			while (num < num2)
+			Object.Destroy(scriptBossCore.GetComponent<Collider>());
+			int i = 0;
+			GDCollider[] colliders = bossCollidersList;
+			int colliderCount = colliders.Length;
+			while (i < colliderCount)
 			{
-				Object.Destroy(((Component) array[num]).GetComponent<Collider>());
-				num++;
+				Object.Destroy(colliders[i].GetComponent<Collider>());
+				i++;
 			}
 		}
 		Color color = default(Color);
@@ -450,12 +432,9 @@ public class GalaxyDevourerHandler : BossHandler
 			{
 				subState = BossCommon.NONE;
 			}
-			float a = bossRenderer.color.a - Time.deltaTime;
-			Color color2 = bossRenderer.color;
-			float num3;
-			color2.a = num3 = a;
-			Color color3;
-			bossRenderer.color = color3 = color2;
+			Color bodyColor = bossRenderer.color;
+			bodyColor.a = bossRenderer.color.a - Time.deltaTime;
+			bossRenderer.color = bodyColor;
 			color = tailDXRenderer.material.GetColor("_TintColor");
 			color.a -= Time.deltaTime;
 			tailDXRenderer.material.SetColor("_TintColor", color);
@@ -464,7 +443,7 @@ public class GalaxyDevourerHandler : BossHandler
 			wingSXRenderer.material.SetColor("_TintColor", color);
 			if (!(bossRenderer.color.a > 0))
 			{
-				Object.Destroy(((Component) this).gameObject);
+				Object.Destroy(gameObject);
 			}
 		}
 		else if (subState == BossCommon.EXPLODE)
@@ -475,31 +454,25 @@ public class GalaxyDevourerHandler : BossHandler
 			if (!(timerPhase3 < EXPLODE_TTL))
 			{
 				timerPhase3 = 0;
-				Transform transform = (Transform) Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
-				transform.parent = bossParent;
+				Transform explosion = Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
+				explosion.parent = bossParent;
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
-					AudioManager.Play3DSoundFX(AudioManager.BOSS_EXPLODE, bossTransform.position - new Vector3((float) 0, (float) 0, 20f));
+					AudioManager.Play3DSoundFX(AudioManager.BOSS_EXPLODE, bossTransform.position - new Vector3(0f, 0f, 20f));
 				}
 			}
 			// While z is under 50, the boss recedes slowly and flashes back to full opacity. From
 			// 50 to 200 it recedes at half that rate and fades out.
 			if (!(bossTransform.localPosition.z >= 50f))
 			{
-				float num4 = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.4f;
-				Vector3 vector = bossTransform.localPosition;
-				float z;
-				vector.z = z = num4;
-				Vector3 localPosition2;
-				bossTransform.localPosition = localPosition2 = vector;
+				Vector3 position = bossTransform.localPosition;
+				position.z = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.4f;
+				bossTransform.localPosition = position;
 				if (!(bossRenderer.color.a >= 1))
 				{
-					float a2 = bossRenderer.color.a + Time.deltaTime * 2;
-					Color color4 = bossRenderer.color;
-					float num5;
-					color4.a = num5 = a2;
-					Color color5;
-					bossRenderer.color = color5 = color4;
+					Color bodyColor = bossRenderer.color;
+					bodyColor.a = bossRenderer.color.a + Time.deltaTime * 2;
+					bossRenderer.color = bodyColor;
 				}
 				color = tailDXRenderer.material.GetColor("_TintColor");
 				if (!(color.a >= 1f))
@@ -521,20 +494,14 @@ public class GalaxyDevourerHandler : BossHandler
 			}
 			else if (!(bossTransform.localPosition.z >= 200f))
 			{
-				float num6 = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.2f;
-				Vector3 vector2 = bossTransform.localPosition;
-				float z2;
-				vector2.z = z2 = num6;
-				Vector3 localPosition3;
-				bossTransform.localPosition = localPosition3 = vector2;
+				Vector3 position = bossTransform.localPosition;
+				position.z = bossTransform.localPosition.z + Time.deltaTime * bossTransform.localPosition.z * 0.2f;
+				bossTransform.localPosition = position;
 				if (!(bossRenderer.color.a <= 0))
 				{
-					float a3 = bossRenderer.color.a - Time.deltaTime;
-					Color color6 = bossRenderer.color;
-					float num7;
-					color6.a = num7 = a3;
-					Color color7;
-					bossRenderer.color = color7 = color6;
+					Color bodyColor = bossRenderer.color;
+					bodyColor.a = bossRenderer.color.a - Time.deltaTime;
+					bossRenderer.color = bodyColor;
 				}
 				color = tailDXRenderer.material.GetColor("_TintColor");
 				if (!(color.a <= 0))
@@ -563,7 +530,7 @@ public class GalaxyDevourerHandler : BossHandler
 					{
 						AudioManager.PlaySoundFX(AudioManager.BOSS_ROAR);
 					}
-					Object.Destroy(((Component) this).gameObject);
+					Object.Destroy(gameObject);
 				}
 			}
 		}
@@ -589,8 +556,8 @@ public class GalaxyDevourerHandler : BossHandler
 				phase1Res--;
 				// The barrier group is cleared, so one barrier can count as only one hit.
 				laserBarrier.scriptEBG.ClearEntityBarrierGroup();
-				Transform transform = (Transform) Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
-				transform.parent = bossParent;
+				Transform explosion = Object.Instantiate(explosionFXPrefab, bossCoreTransform.position, explosionFXPrefab.rotation);
+				explosion.parent = bossParent;
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
 					AudioManager.PlaySoundFX(AudioManager.BOSS_LASER_DAMAGE);
@@ -629,16 +596,15 @@ public class GalaxyDevourerHandler : BossHandler
 	/// </summary>
 	private void DevoursAttack()
 	{
-		float num = default(float);
-		float num2 = default(float);
-		float num3 = default(float);
+		float turnAngle = default(float);
+		float maxTurn = default(float);
+		float step = default(float);
 		if (attackAnimState == DECISION_STATE)
 		{
-			float num4 = default(float);
-			num4 = Random.Range((float) 0, 1f);
+			float roll = Random.Range(0f, 1f);
 			// The boss shoots with probability shootProb. Otherwise it charges along its current
 			// facing direction.
-			if (!(num4 > shootProb))
+			if (!(roll > shootProb))
 			{
 				attackAnimState = SHOOT_STATE;
 				attackTimerTTL = Random.Range(shootDurationMin, shootDurationMax);
@@ -678,15 +644,15 @@ public class GalaxyDevourerHandler : BossHandler
 			dirVector = (playerTransform.position - bossTransform.position).normalized;
 			// The boss turns toward the player by at most rotationSpeed·dt degrees each frame.
 			// Within that step it snaps exactly onto the player.
-			num = -GameUtility.ComputeOrientedAngleSlow2(dirVector, bossTransform.up);
-			num2 = rotationSpeed * Time.deltaTime;
-			if (!(Mathf.Abs(num) < num2))
+			turnAngle = -GameUtility.ComputeOrientedAngleSlow2(dirVector, bossTransform.up);
+			maxTurn = rotationSpeed * Time.deltaTime;
+			if (!(Mathf.Abs(turnAngle) < maxTurn))
 			{
-				bossTransform.Rotate((float) 0, (float) 0, Mathf.Sign(num) * num2);
+				bossTransform.Rotate(0f, 0f, Mathf.Sign(turnAngle) * maxTurn);
 			}
 			else
 			{
-				bossTransform.Rotate((float) 0, (float) 0, num);
+				bossTransform.Rotate(0f, 0f, turnAngle);
 			}
 		}
 		else if (attackAnimState == DEVOUR_STATE)
@@ -701,8 +667,8 @@ public class GalaxyDevourerHandler : BossHandler
 			{
 				currentSpeed = speed;
 			}
-			num3 = currentSpeed * Time.deltaTime;
-			bossTransform.localPosition = bossTransform.localPosition + bossTransform.up * num3;
+			step = currentSpeed * Time.deltaTime;
+			bossTransform.localPosition = bossTransform.localPosition + bossTransform.up * step;
 			// The charge ends 4 units inside the player's movement bounds on any side.
 			if (bossTransform.localPosition.x >= PlayerHandler.PLAYER_X_LIMIT - 4f || (bossTransform.localPosition.x <= -PlayerHandler.PLAYER_X_LIMIT + 4f || (bossTransform.localPosition.y >= PlayerHandler.PLAYER_Y_LIMIT - 4f || !(bossTransform.localPosition.y > -PlayerHandler.PLAYER_Y_LIMIT + 4f))))
 			{
@@ -711,11 +677,11 @@ public class GalaxyDevourerHandler : BossHandler
 		}
 		else if (attackAnimState == POST_DEVOUR_STATE)
 		{
-			num3 = RETURN_SPEED * Time.deltaTime;
-			bossTransform.localPosition = bossTransform.localPosition - bossTransform.up * num3;
+			step = RETURN_SPEED * Time.deltaTime;
+			bossTransform.localPosition = bossTransform.localPosition - bossTransform.up * step;
 			// When within one step of startPos the boss snaps onto it, so it never overshoots back
 			// and forth.
-			if (!(Vector3.Distance(bossTransform.localPosition, startPos) > num3))
+			if (!(Vector3.Distance(bossTransform.localPosition, startPos) > step))
 			{
 				bossTransform.localPosition = startPos;
 				attackAnimState = SHOOT_STATE;
@@ -762,10 +728,10 @@ public class GalaxyDevourerHandler : BossHandler
 		}
 		else if (bossHP <= 50)
 		{
-			scriptGDSH1.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, (float) 0);
-			scriptGDSH2.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, (float) 0);
-			scriptGDSH3.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, (float) 0);
-			scriptGDSH4.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, (float) 0);
+			scriptGDSH1.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, 0f);
+			scriptGDSH2.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, 0f);
+			scriptGDSH3.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, 0f);
+			scriptGDSH4.attackTimerTTL = START_SHOOT_TTL + Random.Range(-1f, 0f);
 			scriptGDSH1.shootSpeed = START_SHOOT_SPEED + Random.Range(2f, 9f);
 			scriptGDSH2.shootSpeed = START_SHOOT_SPEED + Random.Range(2f, 9f);
 			scriptGDSH3.shootSpeed = START_SHOOT_SPEED + Random.Range(2f, 9f);
@@ -790,10 +756,10 @@ public class GalaxyDevourerHandler : BossHandler
 			scriptGDSH2.attackTimerTTL = START_SHOOT_TTL + Random.Range(-0.8f, 0.2f);
 			scriptGDSH3.attackTimerTTL = START_SHOOT_TTL + Random.Range(-0.8f, 0.2f);
 			scriptGDSH4.attackTimerTTL = START_SHOOT_TTL + Random.Range(-0.8f, 0.2f);
-			scriptGDSH1.shootSpeed = START_SHOOT_SPEED + Random.Range((float) 0, 7f);
-			scriptGDSH2.shootSpeed = START_SHOOT_SPEED + Random.Range((float) 0, 7f);
-			scriptGDSH3.shootSpeed = START_SHOOT_SPEED + Random.Range((float) 0, 7f);
-			scriptGDSH4.shootSpeed = START_SHOOT_SPEED + Random.Range((float) 0, 7f);
+			scriptGDSH1.shootSpeed = START_SHOOT_SPEED + Random.Range(0f, 7f);
+			scriptGDSH2.shootSpeed = START_SHOOT_SPEED + Random.Range(0f, 7f);
+			scriptGDSH3.shootSpeed = START_SHOOT_SPEED + Random.Range(0f, 7f);
+			scriptGDSH4.shootSpeed = START_SHOOT_SPEED + Random.Range(0f, 7f);
 			shootProb = START_SHOOT_PROB;
 			shootDurationMin = 2f;
 			shootDurationMax = 4f;
@@ -817,54 +783,48 @@ public class GalaxyDevourerHandler : BossHandler
 	/// </summary>
 	private void GenerateSingleSP()
 	{
-		Transform transform = null;
+		Transform prefab = null;
 		int sPName = default(int);
-		float num = Random.value;
-		float num2 = pGenSP1;
-		float num3 = num2 + pGenSP2;
-		float num4 = num3 + pGenSP3;
-		if (pGenSP1 != 0 && !(num <= 0) && !(num > num2))
+		float roll = Random.value;
+		float sp1Bound = pGenSP1;
+		float sp2Bound = sp1Bound + pGenSP2;
+		float sp3Bound = sp2Bound + pGenSP3;
+		if (pGenSP1 != 0 && !(roll <= 0) && !(roll > sp1Bound))
 		{
-			transform = enemySP1Prefab;
+			prefab = enemySP1Prefab;
 			sPName = EnemySpecial.SP_1;
 		}
-		else if (pGenSP2 != 0 && !(num <= num2) && !(num > num3))
+		else if (pGenSP2 != 0 && !(roll <= sp1Bound) && !(roll > sp2Bound))
 		{
-			transform = enemySP2Prefab;
+			prefab = enemySP2Prefab;
 			sPName = EnemySpecial.SP_2;
 		}
 		else
 		{
-			if (!(pGenSP3 != 0 && !(num <= num3) && !(num > num4)))
+			if (!(pGenSP3 != 0 && !(roll <= sp2Bound) && !(roll > sp3Bound)))
 			{
 				return;
 			}
-			transform = enemySP3Prefab;
+			prefab = enemySP3Prefab;
 			sPName = EnemySpecial.SP_3;
 		}
 		// The enemy spawns within 5 units of the core, keeping the prefab's own z.
-		Vector2 vector = Random.insideUnitCircle * (float) 5;
-		float newX = bossCoreTransform.position.x + vector.x;
-		float newY = bossCoreTransform.position.y + vector.y;
-		Vector3 vector2;
-		Transform transform2;
-		EnemySpecial enemySpecial;
-		Vector3 position = transform.position;
-		vector2 = new Vector3(newX, newY, position.z);
-		transform2 = (Transform) Object.Instantiate(transform, vector2, transform.rotation);
-		transform2.parent = bossParent;
-		enemySpecial = (EnemySpecial) transform2.GetComponent(typeof(EnemySpecial));
+		Vector2 offset = Random.insideUnitCircle * 5f;
+		float newX = bossCoreTransform.position.x + offset.x;
+		float newY = bossCoreTransform.position.y + offset.y;
+		Transform enemyTransform = Object.Instantiate(prefab, new Vector3(newX, newY, prefab.position.z), prefab.rotation);
+		enemyTransform.parent = bossParent;
+		EnemySpecial enemySpecial = (EnemySpecial) enemyTransform.GetComponent(typeof(EnemySpecial));
 		enemySpecial.InitEnemy(playerTransform, sPName);
 	}
 
 	private void GenerateGroupST()
 	{
-		Transform transform = null;
-		float num = Random.value;
-		float num2 = pGenGSurround;
-		if (pGenGSurround != 0 && !(num <= 0) && !(num > num2))
+		Transform prefab = null;
+		float roll = Random.value;
+		if (pGenGSurround != 0 && !(roll <= 0) && !(roll > pGenGSurround))
 		{
-			transform = groupSurroundPrefab;
+			prefab = groupSurroundPrefab;
 		}
 		else
 		{
@@ -872,14 +832,9 @@ public class GalaxyDevourerHandler : BossHandler
 		}
 		float x = bossCoreTransform.position.x;
 		float y = bossCoreTransform.position.y;
-		Vector3 vector;
-		Transform transform2;
-		EnemyGroupSurround enemyGroupSurround;
-		Vector3 position = transform.position;
-		vector = new Vector3(x, y, position.z);
-		transform2 = (Transform) Object.Instantiate(transform, vector, transform.rotation);
-		transform2.parent = bossParent;
-		enemyGroupSurround = (EnemyGroupSurround) transform2.GetComponent(typeof(EnemyGroupSurround));
+		Transform groupTransform = Object.Instantiate(prefab, new Vector3(x, y, prefab.position.z), prefab.rotation);
+		groupTransform.parent = bossParent;
+		EnemyGroupSurround enemyGroupSurround = (EnemyGroupSurround) groupTransform.GetComponent(typeof(EnemyGroupSurround));
 		// maxInSurroundST is stored as a float and cut to int here.
 		enemyGroupSurround.InitGroup(playerTransform, bossCoreTransform, enemyST3Prefab, (int) maxInSurroundST, false);
 	}
@@ -892,22 +847,20 @@ public class GalaxyDevourerHandler : BossHandler
 	private bool Bounce()
 	{
 		t += Time.deltaTime;
-		int num;
+		int result;
 		if (!(t >= 1))
 		{
-			float f = P1_BOUNCE * t;
-			float num2 = P2_BOUNCE;
-			float num3 = Mathf.Cos(f + num2) * (MAX_SCALE * (1 - t));
-			if (!(num3 >= 0))
+			float scale = Mathf.Cos(P1_BOUNCE * t + P2_BOUNCE) * (MAX_SCALE * (1 - t));
+			if (!(scale >= 0))
 			{
-				num3 = -num3;
+				scale = -scale;
 			}
-			num3 += DEFAULT_SCALE;
-			tmpVec.x = num3;
-			tmpVec.y = num3;
+			scale += DEFAULT_SCALE;
+			tmpVec.x = scale;
+			tmpVec.y = scale;
 			tmpVec.z = DEFAULT_SCALE;
 			bossTransform.localScale = tmpVec;
-			num = 0;
+			result = 0;
 		}
 		else
 		{
@@ -918,9 +871,9 @@ public class GalaxyDevourerHandler : BossHandler
 			tmpVec.y = DEFAULT_SCALE;
 			tmpVec.z = DEFAULT_SCALE;
 			bossTransform.localScale = tmpVec;
-			num = 1;
+			result = 1;
 		}
-		return num != 0;
+		return result != 0;
 	}
 
 	/// <summary>
@@ -933,12 +886,9 @@ public class GalaxyDevourerHandler : BossHandler
 		Color color = default(Color);
 		if (damagedAnimState == BossCommon.ANIM_START)
 		{
-			float a = bossRenderer.color.a - Time.deltaTime * 4;
-			Color color2 = bossRenderer.color;
-			float num;
-			color2.a = num = a;
-			Color color3;
-			bossRenderer.color = color3 = color2;
+			Color bodyColor = bossRenderer.color;
+			bodyColor.a = bossRenderer.color.a - Time.deltaTime * 4;
+			bossRenderer.color = bodyColor;
 			color = tailDXRenderer.material.GetColor("_TintColor");
 			color.a -= Time.deltaTime * 4f;
 			tailDXRenderer.material.SetColor("_TintColor", color);
@@ -948,12 +898,9 @@ public class GalaxyDevourerHandler : BossHandler
 			if (!(bossRenderer.color.a > minA))
 			{
 				damagedAnimState = BossCommon.ANIM_STOP;
-				float num2 = minA;
-				Color color4 = bossRenderer.color;
-				float num3;
-				color4.a = num3 = num2;
-				Color color5;
-				bossRenderer.color = color5 = color4;
+				Color clampedColor = bossRenderer.color;
+				clampedColor.a = minA;
+				bossRenderer.color = clampedColor;
 				color.a = minA * 0.5f;
 				tailDXRenderer.material.SetColor("_TintColor", color);
 				tailSXRenderer.material.SetColor("_TintColor", color);
@@ -963,12 +910,9 @@ public class GalaxyDevourerHandler : BossHandler
 		}
 		else if (damagedAnimState == BossCommon.ANIM_STOP)
 		{
-			float a2 = bossRenderer.color.a + Time.deltaTime * 4;
-			Color color6 = bossRenderer.color;
-			float num4;
-			color6.a = num4 = a2;
-			Color color7;
-			bossRenderer.color = color7 = color6;
+			Color bodyColor = bossRenderer.color;
+			bodyColor.a = bossRenderer.color.a + Time.deltaTime * 4;
+			bossRenderer.color = bodyColor;
 			color = tailDXRenderer.material.GetColor("_TintColor");
 			color.a += Time.deltaTime * 4f;
 			tailDXRenderer.material.SetColor("_TintColor", color);
@@ -978,12 +922,9 @@ public class GalaxyDevourerHandler : BossHandler
 			if (!(bossRenderer.color.a < maxA))
 			{
 				damagedAnimState = BossCommon.ANIM_START;
-				float num5 = maxA;
-				Color color8 = bossRenderer.color;
-				float num6;
-				color8.a = num6 = num5;
-				Color color9;
-				bossRenderer.color = color9 = color8;
+				Color clampedColor = bossRenderer.color;
+				clampedColor.a = maxA;
+				bossRenderer.color = clampedColor;
 				color.a = maxA;
 				tailDXRenderer.material.SetColor("_TintColor", color);
 				tailSXRenderer.material.SetColor("_TintColor", color);
@@ -1008,12 +949,9 @@ public class GalaxyDevourerHandler : BossHandler
 		if (shieldAnimState == BossCommon.ANIM_START)
 		{
 			Color color = tailDXRenderer.material.GetColor("_TintColor");
-			float a = bossRenderer.color.a - Time.deltaTime;
-			Color color2 = bossRenderer.color;
-			float num;
-			color2.a = num = a;
-			Color color3;
-			bossRenderer.color = color3 = color2;
+			Color bodyColor = bossRenderer.color;
+			bodyColor.a = bossRenderer.color.a - Time.deltaTime;
+			bossRenderer.color = bodyColor;
 			color.a -= Time.deltaTime;
 			tailDXRenderer.material.SetColor("_TintColor", color);
 			tailSXRenderer.material.SetColor("_TintColor", color);
@@ -1022,12 +960,9 @@ public class GalaxyDevourerHandler : BossHandler
 			if (!(bossRenderer.color.a > minA))
 			{
 				shieldAnimState = BossCommon.NONE;
-				float num2 = minA;
-				Color color4 = bossRenderer.color;
-				float num3;
-				color4.a = num3 = num2;
-				Color color5;
-				bossRenderer.color = color5 = color4;
+				Color clampedColor = bossRenderer.color;
+				clampedColor.a = minA;
+				bossRenderer.color = clampedColor;
 				color.a = minA * 0.5f;
 				tailDXRenderer.material.SetColor("_TintColor", color);
 				tailSXRenderer.material.SetColor("_TintColor", color);
@@ -1050,12 +985,9 @@ public class GalaxyDevourerHandler : BossHandler
 	private bool ShieldStrengthenAnim()
 	{
 		Color color = tailDXRenderer.material.GetColor("_TintColor");
-		float a = bossRenderer.color.a + Time.deltaTime * 0.5f;
-		Color color2 = bossRenderer.color;
-		float num;
-		color2.a = num = a;
-		Color color3;
-		bossRenderer.color = color3 = color2;
+		Color bodyColor = bossRenderer.color;
+		bodyColor.a = bossRenderer.color.a + Time.deltaTime * 0.5f;
+		bossRenderer.color = bodyColor;
 		color.a += Time.deltaTime * 0.75f;
 		tailDXRenderer.material.SetColor("_TintColor", color);
 		tailSXRenderer.material.SetColor("_TintColor", color);
@@ -1064,12 +996,9 @@ public class GalaxyDevourerHandler : BossHandler
 		int result;
 		if (!(bossRenderer.color.a < 1))
 		{
-			num = 1;
-			Color color4 = bossRenderer.color;
-			float num2;
-			color4.a = num2 = num;
-			Color color5;
-			bossRenderer.color = color5 = color4;
+			Color clampedColor = bossRenderer.color;
+			clampedColor.a = 1;
+			bossRenderer.color = clampedColor;
 			color.a = 1f;
 			tailDXRenderer.material.SetColor("_TintColor", color);
 			tailSXRenderer.material.SetColor("_TintColor", color);
