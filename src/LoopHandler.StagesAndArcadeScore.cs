@@ -669,45 +669,45 @@ public partial class LoopHandler : MonoBehaviour
         // Init runs before the text is written, even when no start level matches below.
         if (update)
             textArcadeScoreScript.Init();
-        int num = 0;
+        int slotOffset = 0;
         // prev moves the index back one slot, to the best score of the checkpoint before the start
         // level. Start level 14 reads [3], or [2] with prev. Start level 1 always reads [0]
         // because no slot comes before it.
         if (prev)
-            num = -1;
+            slotOffset = -1;
         // RuntimeServices.op_Addition from the Boo runtime joins "score " with the best score
         // value into the displayed text.
         if (InGameHandler.arcadeStartLevel == 1)
             textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[0]);
         else if (InGameHandler.arcadeStartLevel == 7)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[1 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[1 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 11)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[2 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[2 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 14)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[3 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[3 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 15)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[4 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[4 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 21)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[5 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[5 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 25)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[6 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[6 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 28)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[7 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[7 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 29)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[8 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[8 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 35)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[9 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[9 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 39)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[10 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[10 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 42)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[11 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[11 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 43)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[12 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[12 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 49)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[13 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[13 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 53)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[14 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[14 + slotOffset]);
         else if (InGameHandler.arcadeStartLevel == 56)
-            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[15 + num]);
+            textArcadeScore.text = RuntimeServices.op_Addition("score ", InGameHandler.arcadeBestScores[15 + slotOffset]);
     }
 }
