@@ -197,7 +197,6 @@ public class GalaxyDevourerHandler : BossHandler
 	/// </summary>
 	public override void Update()
 	{
-		GalaxyDevourerHandler galaxyDevourerHandler = this;
 		if (LoopHandler.gameInPause)
 		{
 			return;
@@ -247,7 +246,7 @@ public class GalaxyDevourerHandler : BossHandler
 						startPos = bossTransform.localPosition;
 					}
 				}
-				else if (galaxyDevourerHandler.Bounce())
+				else if (Bounce())
 				{
 					state = BossCommon.LIVE_PHASE_1;
 					EnemyGenerator.bossPhase = BossCommon.LIVE_PHASE_1;
@@ -265,16 +264,16 @@ public class GalaxyDevourerHandler : BossHandler
 		{
 			// The attack cycle keeps running during the damage animation. The speed cut made on a
 			// hit only slows the charge.
-			galaxyDevourerHandler.DevoursAttack();
+			DevoursAttack();
 			if (subState == BossCommon.DAMAGED_PHASE_1)
 			{
-				if (galaxyDevourerHandler.DamageAnim(0.47f, 1))
+				if (DamageAnim(0.47f, 1))
 				{
 					damagedAnimState = BossCommon.NONE;
 				}
 				// The hit stays in effect until the flash has finished a full dip-and-recover and
 				// a bounce has also completed.
-				if (galaxyDevourerHandler.Bounce() && damagedAnimState == BossCommon.NONE)
+				if (Bounce() && damagedAnimState == BossCommon.NONE)
 				{
 					// phase1Res starts at PHASE_1_RES and loses one per laser hit. The shield
 					// breaks into phase 2 on the third hit.
@@ -311,11 +310,11 @@ public class GalaxyDevourerHandler : BossHandler
 		{
 			if (subState == BossCommon.DAMAGED_PHASE_2)
 			{
-				if (galaxyDevourerHandler.DamageAnim(0.15f, 0.35f))
+				if (DamageAnim(0.15f, 0.35f))
 				{
 					damagedAnimState = BossCommon.NONE;
 				}
-				if (galaxyDevourerHandler.Bounce() && damagedAnimState == BossCommon.NONE)
+				if (Bounce() && damagedAnimState == BossCommon.NONE)
 				{
 					if (phase2Res == 0)
 					{
@@ -331,7 +330,7 @@ public class GalaxyDevourerHandler : BossHandler
 			}
 			else if (shieldAnimState != BossCommon.NONE)
 			{
-				galaxyDevourerHandler.ShieldWeakenedAnim(0.35f);
+				ShieldWeakenedAnim(0.35f);
 			}
 			timerSPGen += Time.deltaTime;
 			if (!(timerSPGen < enemySP_TTL))
@@ -339,13 +338,13 @@ public class GalaxyDevourerHandler : BossHandler
 				// Subtracting the period, rather than zeroing the timer, keeps the leftover time
 				// so spawn spacing does not drift with frame time.
 				timerSPGen -= enemySP_TTL;
-				galaxyDevourerHandler.GenerateSingleSP();
+				GenerateSingleSP();
 			}
 			timerGSurroundGen += Time.deltaTime;
 			if (!(timerGSurroundGen < enemyGSurround_TTL))
 			{
 				timerGSurroundGen -= enemyGSurround_TTL;
-				galaxyDevourerHandler.GenerateGroupST();
+				GenerateGroupST();
 			}
 		}
 		else if (state == BossCommon.LIVE_PHASE_3)
@@ -354,14 +353,14 @@ public class GalaxyDevourerHandler : BossHandler
 			// Phase 3 lasts PHASE_3_TTL seconds. After that the boss returns to phase 1 only once
 			// ShieldStrengthenAnim reports full opacity, and the boss is then re-tuned for its
 			// current HP.
-			if (!(timerPhase3 < PHASE_3_TTL) && galaxyDevourerHandler.ShieldStrengthenAnim())
+			if (!(timerPhase3 < PHASE_3_TTL) && ShieldStrengthenAnim())
 			{
 				timerPhase3 = 0;
 				scriptBossCore.ClearCore();
 				state = BossCommon.LIVE_PHASE_1;
 				EnemyGenerator.bossPhase = BossCommon.LIVE_PHASE_1;
 				subState = BossCommon.NONE;
-				galaxyDevourerHandler.BossPowerUp();
+				BossPowerUp();
 				if (LoopHandler.gameSoundsFXOn != 0)
 				{
 					AudioManager.PlaySoundFX(AudioManager.BOSS_ROAR);
@@ -385,7 +384,7 @@ public class GalaxyDevourerHandler : BossHandler
 			}
 			else if (shieldAnimState != BossCommon.NONE)
 			{
-				galaxyDevourerHandler.ShieldWeakenedAnim(0.15f);
+				ShieldWeakenedAnim(0.15f);
 			}
 		}
 		else if (state == BossCommon.DEAD)
