@@ -103,10 +103,7 @@ public class EnemyGroupSpiral : MonoBehaviour {
 	{
 		// The prefab offset is added to the shared origin once per spawn, so every enemy starts
 		// from the same point.
-		Vector3 spawnPosition = position;
-		spawnPosition.x = position.x + enemyPrefab.position.x;
-		spawnPosition.y = position.y + enemyPrefab.position.y;
-		spawnPosition.z = position.z + enemyPrefab.position.z;
+		Vector3 spawnPosition = position + enemyPrefab.position;
 		
 		var enemyTransform = (Transform) Instantiate(enemyPrefab, spawnPosition, enemyPrefab.rotation);
 		enemyTransform.parent = groupTransform;
@@ -119,10 +116,7 @@ public class EnemyGroupSpiral : MonoBehaviour {
 	// Function GenerateEnemyDIM3Ext -------------------------------------------
 	private void GenerateEnemyDIM3Ext()
 	{
-		Vector3 spawnPosition = position;
-		spawnPosition.x = position.x + enemyPrefab.position.x;
-		spawnPosition.y = position.y + enemyPrefab.position.y;
-		spawnPosition.z = position.z + enemyPrefab.position.z;
+		Vector3 spawnPosition = position + enemyPrefab.position;
 		
 		var enemyTransform = (Transform) Instantiate(enemyPrefab, spawnPosition, enemyPrefab.rotation);
 		enemyTransform.parent = groupTransform;
