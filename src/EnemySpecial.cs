@@ -208,6 +208,10 @@ public class EnemySpecial : MonoBehaviour
         {
             return;
         }
+        if(this.state == DEAD)
+        {
+            return;
+        }
         laserscript = (LaserBarrier)other.GetComponent(typeof(LaserBarrier));
         // A laser barrier kills only while both the barrier and this enemy are LIVE, and it awards
         // double score.
@@ -223,7 +227,7 @@ public class EnemySpecial : MonoBehaviour
                 }
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_TAG) == true && this.state != DEAD)
+        else if(other.CompareTag(InGameHandler.WEAPON_TAG) == true)
         {
             ScoreHandler.ComputeScore(this.score, false, true);
             this.DestroyEnemy();
@@ -232,7 +236,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_MGUN_TAG) == true && this.state != DEAD)
+        else if(other.CompareTag(InGameHandler.WEAPON_MGUN_TAG) == true)
         {
 
             MachineGunFXHandler mgun_script = (MachineGunFXHandler)other.GetComponent(typeof(MachineGunFXHandler));
@@ -244,7 +248,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_MISSLE_TAG) == true && this.state != DEAD)
+        else if(other.CompareTag(InGameHandler.WEAPON_MISSLE_TAG) == true)
         {
             SeekerMissleFXHandler seeker_script = (SeekerMissleFXHandler)other.GetComponent(typeof(SeekerMissleFXHandler));
             seeker_script.DestroyBullet();
@@ -255,7 +259,7 @@ public class EnemySpecial : MonoBehaviour
                 AudioManager.PlaySoundFX(AudioManager.ENEMY_EXPLODE);
             }
         }
-        else if(other.CompareTag(InGameHandler.WEAPON_VIRUS_TAG) == true && this.state != DEAD)
+        else if(other.CompareTag(InGameHandler.WEAPON_VIRUS_TAG) == true)
         {
             ScoreHandler.ComputeScore(this.score, false, true);
             this.DestroyEnemy();
