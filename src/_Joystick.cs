@@ -208,8 +208,6 @@ public class Joystick : MonoBehaviour
 						
 						// Touches on button A's collider never grab or move this stick, even a
 						// finger that is already latched.
-						if (lastFingerId == touch.fingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled) && buttonACollider.OverlapPoint(touchPoint))
-							ResetJoystick();
 						if (!buttonACollider.OverlapPoint(touchPoint))
 						{
 			                // isLatched stops two joysticks from claiming the same finger. It
@@ -298,6 +296,9 @@ public class Joystick : MonoBehaviour
 								toShow = false;
 							}
 						}
+						// A latched finger that lifts on button A still lets go of the stick.
+						else if (lastFingerId == touch.fingerId && (touch.phase == TouchPhase.Ended || touch.phase == TouchPhase.Canceled))
+							ResetJoystick();
 		            }
 		        }
 			}
