@@ -10,9 +10,9 @@ public class CHCollider : MonoBehaviour
 		if(other.CompareTag(InGameHandler.LASER_BARRIER_TAG))
 			return;
 		
-		// Contact only matters in phase 1; a shield absorbs the hit and is spent, otherwise the
-		// player dies.
-		if((scriptBossHandler.state == BossCommon.LIVE_PHASE_1) && (PlayerHandler.state != PlayerHandler.DEAD))
+		// Contact only matters in phase 1, to a live player without post-hyper invincibility; a shield
+		// absorbs the hit and is spent, otherwise the player dies.
+		if((scriptBossHandler.state == BossCommon.LIVE_PHASE_1) && (PlayerHandler.state == PlayerHandler.LIVE) && (!PlayerHandler.postHyperInvincible))
 		{
 			if((ShieldFXHandler.state == ShieldFXHandler.BORN) || (ShieldFXHandler.state == ShieldFXHandler.LIVE))	
 			{

@@ -10,7 +10,7 @@ public class DFCollider : MonoBehaviour {
       if (other.CompareTag(InGameHandler.LASER_BARRIER_TAG)) return;
 
       if (scriptBossHandler.state == BossCommon.LIVE_PHASE_1 &&
-          PlayerHandler.state != PlayerHandler.DEAD) {
+          PlayerHandler.state == PlayerHandler.LIVE && !PlayerHandler.postHyperInvincible) {
          if (ShieldFXHandler.state == ShieldFXHandler.BORN ||
              ShieldFXHandler.state == ShieldFXHandler.LIVE) {
                 // An active shield is consumed instead of the player; a ghost player keeps it and
@@ -21,7 +21,7 @@ public class DFCollider : MonoBehaviour {
       }
 
       if (scriptBossHandler.state == BossCommon.LIVE_PHASE_1 &&
-          PlayerHandler.state != PlayerHandler.DEAD && !PlayerHandler.isGhost)
+          PlayerHandler.state == PlayerHandler.LIVE && !PlayerHandler.postHyperInvincible && !PlayerHandler.isGhost)
              PlayerHandler.state = PlayerHandler.DEAD;
    }
 }

@@ -10,9 +10,10 @@ public class GDCollider : MonoBehaviour {
 		 	return;
 		 }
 		 
-		 // Contact in phase 1 pops an active shield, or kills the player when no shield is active;
-		 // a ghost player keeps the shield and takes no kill.
-		 if (scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state != PlayerHandler.DEAD) {
+		 // Contact in phase 1 with a live player without post-hyper invincibility pops an active
+		 // shield, or kills the player when no shield is active; a ghost player keeps the shield
+		 // and takes no kill.
+		 if (scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state == PlayerHandler.LIVE && !PlayerHandler.postHyperInvincible) {
 		 	if (ShieldFXHandler.state == ShieldFXHandler.BORN || ShieldFXHandler.state == ShieldFXHandler.LIVE) {
 				if (!PlayerHandler.isGhost) {
 					ShieldFXHandler.subState = ShieldFXHandler.TO_EXPLODE;

@@ -12,9 +12,9 @@ using UnityEngine;
 			if(other.CompareTag(InGameHandler.LASER_BARRIER_TAG))
 				return;
 
-			// The body kills on contact only in phase 1, and a live or forming shield takes the
-			// hit in its place.
-			if(scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state != PlayerHandler.DEAD)
+			// The body kills on contact only in phase 1 and only a live player without post-hyper
+			// invincibility, and a live or forming shield takes the hit in its place.
+			if(scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state == PlayerHandler.LIVE && !PlayerHandler.postHyperInvincible)
 			{
 				if(ShieldFXHandler.state == ShieldFXHandler.BORN || ShieldFXHandler.state == ShieldFXHandler.LIVE)
 				{
@@ -25,7 +25,7 @@ using UnityEngine;
 				}
 			}
 
-    		if(scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state != PlayerHandler.DEAD)
+    		if(scriptBossHandler.state == BossCommon.LIVE_PHASE_1 && PlayerHandler.state == PlayerHandler.LIVE && !PlayerHandler.postHyperInvincible)
 				if(PlayerHandler.isGhost == false)
             		PlayerHandler.state = PlayerHandler.DEAD;
     	}

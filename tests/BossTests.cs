@@ -54,6 +54,17 @@ public class BossTests
         Assert.True(done());
     }
 
+    /// In phase 1 the body kills the ship, but not while it dashes: a mortal ship rams it and keeps
+    /// its life and its shield.
+    static void DashIntoTheBody(Collider2D ship, Action<Collider2D> bodyPart)
+    {
+        PlayerHandler.isGhost = false;
+        Ram(ship, bodyPart);
+        Assert.Equal(PlayerHandler.HYPER_LIGHT, PlayerHandler.state);
+        Assert.NotEqual(ShieldFXHandler.TO_EXPLODE, ShieldFXHandler.subState);
+        PlayerHandler.isGhost = true;
+    }
+
     static void AssertBlockGoesOn(Player player, int scoreBefore, int bossScore, params string[] scripts)
     {
         Assert.DoesNotContain(player.Errors, e => scripts.Any(s => e.Contains("at " + s + ".")));
@@ -68,7 +79,7 @@ public class BossTests
     /// A boss's three phases, each driven by its contacts: live laser barriers on the body in
     /// phase 1, the dashing ship on the shielded core in phase 2, rams on the open core in phase 3
     /// until its HP is gone; then its death and what the block does after it.
-    static void Fight(Player player, Func<int> subState, Func<int> hp, int phase1Res, Action<Collider2D> body,
+    static void Fight(Player player, Func<int> subState, Func<int> hp, int phase1Res, Action<Collider2D> body, Action<Collider2D> bodyPart,
         int phase2Res, Action<Collider2D> coreStay, Action<Collider2D> coreEnter, Func<bool> gone, int bossScore, params string[] scripts)
     {
         Start.Until(player, () => EnemyGenerator.bossPhase == BossCommon.LIVE_PHASE_1, 10);
@@ -79,6 +90,7 @@ public class BossTests
         Assert.Contains("LoopHandler.textBOSS: ", player.Show());
         Assert.Equal(6, bar.localScale.y, 3);
         Assert.Equal(AudioManager.BOSS_MUSIC, AudioManager.currentMusic);
+        DashIntoTheBody(ship, bodyPart);
         for (int i = 0; i < phase1Res; i++)
         {
             body(LiveBarrier());
@@ -109,7 +121,7 @@ public class BossTests
         Player player = AtCheckpoint(14);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(QueenMedusaHandler)).Length == 1, 10);
         var boss = Start.One<QueenMedusaHandler>();
-        Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+        Fight(player, () => boss.subState, () => boss.bossHP, QueenMedusaHandler.PHASE_1_RES, boss.OnTriggerStay2D, boss.bossCollidersList[0].OnTriggerStay2D,
             QueenMedusaHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             QueenMedusaHandler.BOSS_SCORE, "QueenMedusaHandler", "QMCollider", "QMCoreHandler", "QMShootHandler");
     }
@@ -120,7 +132,7 @@ public class BossTests
         Player player = AtCheckpoint(42);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(CosmicHunterHandler)).Length == 1, 10);
         var boss = Start.One<CosmicHunterHandler>();
-        Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+        Fight(player, () => boss.subState, () => boss.bossHP, CosmicHunterHandler.PHASE_1_RES, boss.OnTriggerStay2D, boss.bossCollidersList[0].OnTriggerStay2D,
             CosmicHunterHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             CosmicHunterHandler.BOSS_SCORE, "CosmicHunterHandler", "CHCollider", "CHCoreHandler", "CHShootHandler", "TrailCollidersGenerator", "TrailColliderHandler");
     }
@@ -131,7 +143,7 @@ public class BossTests
         Player player = AtCheckpoint(56);
         Start.Until(player, () => UnityEngine.Object.FindObjectsOfType(typeof(GalaxyDevourerHandler)).Length == 1, 10);
         var boss = Start.One<GalaxyDevourerHandler>();
-        Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D,
+        Fight(player, () => boss.subState, () => boss.bossHP, GalaxyDevourerHandler.PHASE_1_RES, boss.OnTriggerStay2D, boss.bossCollidersList[0].OnTriggerStay2D,
             GalaxyDevourerHandler.PHASE_2_RES, boss.scriptBossCore.OnTriggerStay2D, boss.scriptBossCore.OnTriggerEnter2D, () => boss == null,
             GalaxyDevourerHandler.BOSS_SCORE, "GalaxyDevourerHandler", "GDCollider", "GDCoreHandler", "GDShootHandler", "GDTailHandler", "GDWingHandler");
     }
@@ -150,6 +162,7 @@ public class BossTests
         foreach (DemonFoxHandler head in heads)
         {
             Assert.Equal(BossCommon.LIVE_PHASE_1, EnemyGenerator.bossPhase);
+            DashIntoTheBody(ship, head.bossCollidersList[0].OnTriggerStay2D);
             head.OnTriggerStay2D(LiveBarrier());
             Start.Until(player, () => head.state == BossCommon.LIVE_PHASE_2, 5);
             Start.Until(player, () => head.subState == BossCommon.NONE, 5);
