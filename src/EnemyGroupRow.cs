@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Spawns vertical columns of enemies at one screen edge, alternating 9 and 10 per column and
-/// stepping inward by 3 units per column.
+/// stepping outward by 3 units per column, so that the columns fly in one after another.
 /// </summary>
 [System.Serializable]
 public class EnemyGroupRow : MonoBehaviour {
@@ -90,8 +90,8 @@ public class EnemyGroupRow : MonoBehaviour {
 					stepPos = 3f;
 				}
 				
-				// dir > 0 starts at the right edge, yet x grows, so later columns move further
-				// right.
+				// Each later column stands 3 units further out beyond its edge, as EnemyGroupColumn
+				// does with its rows.
 				if (dir > 0)
 				{
 					xEnemyPos += stepPos;
